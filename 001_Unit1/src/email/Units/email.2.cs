@@ -1,0 +1,6 @@
+namespace email.Units
+{
+    public partial class email
+    {
+    }
+}

@@ -1,0 +1,449 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace FileListBox {
+public class TFileListBox : UserControl {
+  private Container Components ;
+  private ListBox ListBox1;
+  private string[] listaKatalogow;
+  private string[] listaPlikow;
+  private string[] listaDyskow;
+  private bool pokazujDwieKropki;
+  private string sciezkaKatalogu;
+  private bool uwzglednijKatalogi;
+  private bool uwzglednijPliki;
+  private bool uwzglednijDyski;
+  private bool uwzglednijKatalogNadrzedny;
+  private string filtr;
+  private bool mozliweZmienianieKatalogow;
+  private SelectedFileChangedEventHandler FSelectedFileChanged;
+  private EventHandler FDirectoryPathChanged;
+  private FileDoubleClickedEventHandler FFileDoubleClicked;
+  internal FileSystemWatcher wartownik;
+  private void InitializeComponent() {
+    ListBox1 = new ListBox();
+    this.SuspendLayout();
+    ListBox1.Dock = DockStyle.Fill;
+    ListBox1.HorizontalScrollbar = true;
+    ListBox1.ItemHeight = 16;
+    ListBox1.Location = new Point(0, 0);
+    ListBox1.Name = "ListBox1";
+    ListBox1.Size = new Size(376, 340);
+    ListBox1.TabIndex = 0;
+    ListBox1.MouseDown += new MouseEventHandler(this.ListBox1_MouseDown);
+    ListBox1.DoubleClick += new EventHandler(this.ListBox1_DoubleClick);
+    ListBox1.MouseHover += new EventHandler(this.ListBox1_MouseHover);
+    ListBox1.MouseUp += new MouseEventHandler(this.ListBox1_MouseUp);
+    ListBox1.MouseMove += new MouseEventHandler(this.ListBox1_MouseMove);
+    ListBox1.MouseEnter += new EventHandler(this.ListBox1_MouseEnter);
+    ListBox1.MouseLeave += new EventHandler(this.ListBox1_MouseLeave);
+    ListBox1.SelectedIndexChanged += new EventHandler(this.ListBox1_SelectedIndexChanged);
+    this.Controls.Add(ListBox1);
+    this.Name = "TFileListBox";
+    this.Size = new Size(376, 344);
+    this.ResumeLayout(false);
+  }
+  private void ListBox1_DoubleClick(object sender, EventArgs e) {
+    if (mozliweZmienianieKatalogow) {
+      int f, g, h;
+      string j, k;
+      int i = 0;
+      if (pokazujDwieKropki && uwzglednijKatalogi) i = 1;
+      // Items are laid out as optional "[..]", then directories, then files, then drives;
+      // subtracting i maps the selected row onto that order, so "[..]" becomes -1 and the first
+      // directory 0.
+      f = ListBox1.SelectedIndex - i;
+      g = 0;
+      if (uwzglednijKatalogi) {
+        g = listaKatalogow != null ? listaKatalogow.Length : 0;
+      }
+      // h is the end of the file block; with directories 3 and files 4, g = 3 and h = 7, so row
+      // index 7 is the first drive.
+      h = g;
+      if (uwzglednijPliki) {
+        h += listaPlikow != null ? listaPlikow.Length : 0;
+      }
+      j = null;
+      if ((f == -1) && (i == 1)) {
+        j = sciezkaKatalogu + "\\..";
+      }
+      if ((f >= 0) && (f < g)) {
+        j = listaKatalogow[f];
+      }
+      // Everything at or past h is a drive. A row here requires drives to be listed, so
+      // listaDyskow was filled by the last refresh.
+      if (f >= h) j = listaDyskow[f - h];
+      // Navigation happens only for a path that still exists, so a folder removed since the last
+      // refresh is ignored instead of throwing.
+      if (!string.IsNullOrEmpty(j) && Directory.Exists(j)) {
+        // GetFullPath collapses "\.." so the stored path is the parent itself and the root test in
+        // PobierzZawartoscKatalogu can match it.
+        sciezkaKatalogu = Path.GetFullPath(j);
+        PobierzZawartoscKatalogu();
+        OnDirectoryPathChanged(EventArgs.Empty);
+        // The watcher is pointed at the new folder only after the list is rebuilt; the refresh
+        // throws for a missing folder, and then the watcher keeps its old path.
+        wartownik.Path = sciezkaKatalogu;
+      }
+      k = null;
+      // Files sit between the directory block and the drive block, so f - g is the index into
+      // listaPlikow.
+      if ((f >= g) && (f < h)) {
+        k = listaPlikow[f - g];
+      }
+      if (!string.IsNullOrEmpty(k) && File.Exists(k)) {
+        OnFileDoubleClicked(e, Path.GetFullPath(k));
+      }
+    }
+  }
+  private void ListBox1_SelectedIndexChanged(object sender, EventArgs e) {
+    this.OnClick(e);
+    OnSelectedFileChanged(e);
+  }
+  private void ListBox1_MouseDown(object sender, MouseEventArgs e) {
+    OnMouseDown(e);
+  }
+  private void ListBox1_MouseUp(object sender, MouseEventArgs e) {
+    this.OnMouseUp(e);
+  }
+  private void ListBox1_MouseEnter(object sender, EventArgs e) {
+    this.OnMouseEnter(e);
+  }
+  private void ListBox1_MouseHover(object sender, EventArgs e) {
+    this.OnMouseHover(e);
+  }
+  private void ListBox1_MouseLeave(object sender, EventArgs e) {
+    this.OnMouseLeave(e);
+  }
+  private void ListBox1_MouseMove(object sender, MouseEventArgs e) {
+    this.OnMouseMove(e);
+  }
+  private void PobierzZawartoscKatalogu() {
+    int e, f, g;
+    if (string.IsNullOrEmpty(sciezkaKatalogu)) {
+      sciezkaKatalogu = Directory.GetCurrentDirectory();
+    }
+    // "[..]" is hidden at a drive root, where the path equals its own root, even when
+    // DoubleDotVisible is set.
+    this.pokazujDwieKropki = (sciezkaKatalogu != Path.GetPathRoot(sciezkaKatalogu)) && uwzglednijKatalogNadrzedny;
+    // The check comes before Items.Clear, so on a missing folder the list keeps its previous
+    // contents.
+    if (!(Directory.Exists(sciezkaKatalogu))) throw new Exception("Katalog " + sciezkaKatalogu + " nie istnieje!");
+    ListBox1.Items.Clear();
+    if (uwzglednijKatalogi) {
+      if (pokazujDwieKropki) ListBox1.Items.Add("[..]");
+      listaKatalogow = Directory.GetDirectories(sciezkaKatalogu);
+      // Arrays are sorted before display because row positions must match array positions for the
+      // index arithmetic in the double-click and FileName code.
+      Array.Sort(listaKatalogow);
+      e = 0;
+      f = (listaKatalogow != null ? listaKatalogow.Length : 0) - 1;
+      if (f >= e) {
+        do {
+          ListBox1.Items.Add("["+Path.GetFileName(listaKatalogow[e])+"]");
+        } while (e++ != f);
+      }
+    }
+    if (uwzglednijPliki) {
+      if (!string.IsNullOrEmpty(filtr)) {
+        listaPlikow = Directory.GetFiles(sciezkaKatalogu,filtr);
+      } else {
+        listaPlikow = Directory.GetFiles(sciezkaKatalogu);
+      }
+      Array.Sort(listaPlikow);
+      e = 0;
+      f = (listaPlikow != null ? listaPlikow.Length : 0) - 1;
+      if (f >= e) {
+        do {
+          ListBox1.Items.Add(Path.GetFileName(listaPlikow[e]));
+        } while (e++ != f);
+      }
+    }
+    if (uwzglednijDyski) {
+      listaDyskow = Directory.GetLogicalDrives();
+      e = 0;
+      g = (listaDyskow != null ? listaDyskow.Length : 0) - 1;
+      if (g >= e) {
+        do {
+          // Drive strings are shown by their first two characters, the letter and colon.
+          ListBox1.Items.Add("<"+listaDyskow[e].Substring(0, 2)+">");
+        } while (e++ != g);
+      }
+    }
+  }
+    /// <summary>
+    /// Every setter rebuilds the list at once, so setting a property to a missing folder throws
+    /// immediately.
+    /// </summary>
+    protected internal void setDirectoryPath(string ADirectoryPath) {
+        sciezkaKatalogu = ADirectoryPath;
+        PobierzZawartoscKatalogu();
+        OnDirectoryPathChanged(EventArgs.Empty);
+        wartownik.Path = sciezkaKatalogu;
+    }
+
+    protected internal void setFilter(string AFilter) {
+        filtr = AFilter;
+        PobierzZawartoscKatalogu();
+    }
+
+    protected internal void setDoubleDotVisible(bool ADoubleDotVisible) {
+        uwzglednijKatalogNadrzedny = ADoubleDotVisible;
+        PobierzZawartoscKatalogu();
+    }
+
+    protected internal void setDirectoriesVisible(bool ADirectoriesVisible) {
+        uwzglednijKatalogi = ADirectoriesVisible;
+        PobierzZawartoscKatalogu();
+    }
+
+    protected internal void setFilesVisible(bool AFilesVisible) {
+        uwzglednijPliki = AFilesVisible;
+        PobierzZawartoscKatalogu();
+    }
+
+    protected internal void setDrivesVisible(bool ADrivesVisible) {
+        uwzglednijDyski = ADrivesVisible;
+        PobierzZawartoscKatalogu();
+    }
+
+    /// <summary>
+    /// Returns the full path of the selected row, or null when nothing is selected; "[..]" yields
+    /// the parent folder.
+    /// </summary>
+    protected internal string getFileName() {
+    int e, f, g, h;
+    string i;
+    if (ListBox1.SelectedIndex < 0) {
+      i = null;
+    }
+    else {
+      h = 0;
+      // Uses the same row layout and offsets as ListBox1_DoubleClick; both must change together.
+      if (pokazujDwieKropki && uwzglednijKatalogi) h = 1;
+      e = ListBox1.SelectedIndex - h;
+      f = 0;
+      if (uwzglednijKatalogi) {
+        f = listaKatalogow != null ? listaKatalogow.Length : 0;
+      }
+      g = f;
+      if (uwzglednijPliki) {
+        g += listaPlikow != null ? listaPlikow.Length : 0;
+      }
+      string j;
+      j = null;
+      if ((e == -1) && (h == 1)) {
+        j = sciezkaKatalogu + "\\..";
+      }
+      if ((e >= 0) && (e < f)) {
+        j = listaKatalogow[e];
+      }
+      if ((e >= f) && (e < g)) {
+        j = listaPlikow[e-f];
+      }
+      if (e >= g) j = listaDyskow[e - g];
+      // An empty result is replaced by "" before GetFullPath.
+      if (string.IsNullOrEmpty(j)) j = "";
+      i = Path.GetFullPath(j);
+    }
+    return i;
+  }
+    [DescriptionAttribute("The DirectoryPath determines relative or absolute path of directory visible at component.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public string DirectoryPath {
+        get {
+            string Result = sciezkaKatalogu;
+            return Result;
+        }
+        set {
+            setDirectoryPath(value);
+        }
+    }
+    [DescriptionAttribute("The Filter determines the mask of files in the list.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public string Filter {
+        get {
+            string Result = filtr;
+            return Result;
+        }
+        set {
+            setFilter(value);
+        }
+    }
+    [DescriptionAttribute("The DoubleDotVisible determines if symbol of ***** directory should be displayed.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public bool DoubleDotVisible {
+        get {
+            bool Result = uwzglednijKatalogNadrzedny;
+            return Result;
+        }
+        set {
+            setDoubleDotVisible(value);
+        }
+    }
+    [DescriptionAttribute("The DirectoriesVisible determines if list of directories should be displayed.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public bool DirectoriesVisible {
+        get {
+            bool Result = uwzglednijKatalogi;
+            return Result;
+        }
+        set {
+            setDirectoriesVisible(value);
+        }
+    }
+    [DescriptionAttribute("The FilesVisible determines if list of files should be displayed.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public bool FilesVisible {
+        get {
+            bool Result = uwzglednijPliki;
+            return Result;
+        }
+        set {
+            setFilesVisible(value);
+        }
+    }
+    [DescriptionAttribute("The DrivesVisible determines if list of drives should be displayed.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public bool DrivesVisible {
+        get {
+            bool Result = uwzglednijDyski;
+            return Result;
+        }
+        set {
+            setDrivesVisible(value);
+        }
+    }
+    [DescriptionAttribute("The DirectoryChangeAllowed determines if user can change current directory by double-clicking on directory in the list.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public bool DirectoryChangeAllowed {
+        get {
+            bool Result = mozliweZmienianieKatalogow;
+            return Result;
+        }
+        set {
+            mozliweZmienianieKatalogow = value;
+        }
+    }
+    [DescriptionAttribute("The FileName expose the full path and filename to selected item.")]
+    [BrowsableAttribute(true)]
+    [CategoryAttribute("Directory")]
+    public string FileName {
+        get {
+            string Result = getFileName();
+            return Result;
+        }
+    }
+    [DescriptionAttribute("Occures when file selectecion is changed.")]
+    [CategoryAttribute("Directory")]
+    public event SelectedFileChangedEventHandler SelectedFileChanged {
+        // Synchronized accessors lock the instance while the handler list is combined or removed.
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        add { FSelectedFileChanged = (SelectedFileChangedEventHandler)System.Delegate.Combine(FSelectedFileChanged, value); }
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        remove { FSelectedFileChanged = (SelectedFileChangedEventHandler)System.Delegate.Remove(FSelectedFileChanged, value); }
+    }
+    protected virtual void OnSelectedFileChanged(EventArgs e) {
+        if (FSelectedFileChanged != null) {
+            FSelectedFileChanged(this, e);
+        }
+    }
+    [DescriptionAttribute("Occures when directory presented in component is changed.")]
+    [CategoryAttribute("Directory")]
+  public event EventHandler DirectoryPathChanged {
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    add { FDirectoryPathChanged = (EventHandler)System.Delegate.Combine(FDirectoryPathChanged, value); }
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    remove { FDirectoryPathChanged = (EventHandler)System.Delegate.Remove(FDirectoryPathChanged, value); }
+  }
+    protected virtual void OnDirectoryPathChanged(EventArgs e) {
+        if (FDirectoryPathChanged != null) {
+            FDirectoryPathChanged(this, e);
+        }
+    }
+    [DescriptionAttribute("Occures when one of the files in the list is double clicked.")]
+    [CategoryAttribute("Directory")]
+    public event FileDoubleClickedEventHandler FileDoubleClicked {
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        add { FFileDoubleClicked = (FileDoubleClickedEventHandler)System.Delegate.Combine(FFileDoubleClicked, value); }
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        remove { FFileDoubleClicked = (FileDoubleClickedEventHandler)System.Delegate.Remove(FFileDoubleClicked, value); }
+    }
+    protected virtual void OnFileDoubleClicked(EventArgs e, string filename) {
+        if (FFileDoubleClicked != null) {
+            FFileDoubleClicked(this, e, filename);
+        }
+    }
+  protected override void Dispose(bool Disposing) {
+    if (Disposing && Components != null) {
+      Components.Dispose();
+    }
+    base.Dispose(Disposing);
+  }
+  /// <summary>
+  /// The watcher is created once; later folder changes only reassign its Path.
+  /// </summary>
+  internal void UstawWartownika() {
+    if (wartownik == null) {
+      wartownik = new FileSystemWatcher();
+      wartownik.Path = sciezkaKatalogu;
+      // Only name changes of files and directories are watched, matching what the list shows;
+      // content writes cause no refresh.
+      wartownik.NotifyFilter = NotifyFilters.FileName|NotifyFilters.DirectoryName;
+      // SynchronizingObject marshals watcher events onto the control's thread, so PrzyZmianie may
+      // touch ListBox1 directly.
+      wartownik.SynchronizingObject = this;
+      wartownik.Changed += new FileSystemEventHandler(PrzyZmianie);
+      wartownik.Created += new FileSystemEventHandler(PrzyZmianie);
+      wartownik.Deleted += new FileSystemEventHandler(PrzyZmianie);
+      wartownik.Renamed += new RenamedEventHandler(PrzyZmianie_Renamed);
+      wartownik.EnableRaisingEvents = true;
+    }
+  }
+  internal void PrzyZmianie(object source, FileSystemEventArgs e) {
+    PobierzZawartoscKatalogu();
+  }
+  internal void PrzyZmianie_Renamed(object source, RenamedEventArgs e) {
+    PobierzZawartoscKatalogu();
+  }
+    /// <summary>
+    /// The first listing runs before the watcher exists, and with no path set it uses the process's
+    /// current directory.
+    /// </summary>
+    public TFileListBox() {
+        InitializeComponent();
+        // This value is replaced by the first refresh, which recomputes it from the root check.
+        this.pokazujDwieKropki = true;
+        this.sciezkaKatalogu = null;
+        this.uwzglednijKatalogi = true;
+        this.uwzglednijPliki = true;
+        this.uwzglednijDyski = true;
+        this.uwzglednijKatalogNadrzedny = true;
+        this.filtr = null;
+        this.mozliweZmienianieKatalogow = true;
+        PobierzZawartoscKatalogu();
+        UstawWartownika();
+    }
+  /// <summary>
+  /// Besides repainting, Refresh rereads the folder and rebuilds the list.
+  /// </summary>
+  public override void Refresh() {
+    base.Refresh();
+    PobierzZawartoscKatalogu();
+  }
+}
+
+    public delegate void FileDoubleClickedEventHandler(object sender, EventArgs e, string filename);
+    public delegate void SelectedFileChangedEventHandler(object sender, EventArgs e);
+}

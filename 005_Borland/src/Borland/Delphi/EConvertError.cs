@@ -1,0 +1,72 @@
+namespace Borland.Delphi
+{
+  using System;
+  using System.Runtime.CompilerServices;
+  using System.Runtime.InteropServices;
+
+  [TUnitName("Borland.Delphi.System")]
+  public class EConvertError : Exception
+  {
+    static EConvertError()
+    {
+      // Forces the System unit's class constructor to run before this type is first used, so unit
+      // initialization always precedes creating these errors.
+      RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
+    }
+
+    public EConvertError()
+    {
+    }
+
+    public EConvertError(string message)
+        : base(message)
+    {
+    }
+
+    public EConvertError(string message, Exception innerException)
+        : base(message, innerException)
+    {
+    }
+
+
+    [ComVisible(false), CLSCompliant(false)]
+    public class MetaEConvertError : d
+    {
+      public static MetaEConvertError Instance;
+
+      public MetaEConvertError()
+      {
+        // Ties this class reference to EConvertError.
+        this.FInstanceTypeHandle = typeof(EConvertError).TypeHandle;
+      }
+
+      static MetaEConvertError()
+      {
+        Instance = new MetaEConvertError();
+        // Touching the meta class also initializes the error type, and through it the unit.
+        RuntimeHelpers.RunClassConstructor(typeof(EConvertError).TypeHandle);
+      }
+
+      /// <summary>
+      /// Returns object, so callers cast to EConvertError.
+      /// </summary>
+      public virtual object Create()
+      {
+        object obj2 = new EConvertError();
+        return obj2;
+      }
+
+      public virtual object Create(string message)
+      {
+        object obj2 = new EConvertError(message);
+        return obj2;
+      }
+
+      public virtual object Create(string message, Exception innerException)
+      {
+        object obj2 = new EConvertError(message, innerException);
+        return obj2;
+      }
+    }
+  }
+}

@@ -1,0 +1,11 @@
+namespace Borland.Delphi
+{
+    public interface IFreeNotify
+    {
+
+        // 
+        // Public methods
+        // 
+        void BeforeFree();
+    }
+} // Borland.Delphi
