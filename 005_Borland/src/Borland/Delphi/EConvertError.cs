@@ -30,7 +30,7 @@ namespace Borland.Delphi
 
 
     [ComVisible(false), CLSCompliant(false)]
-    public class MetaEConvertError : d
+    public class MetaEConvertError : a
     {
       public static MetaEConvertError Instance;
 

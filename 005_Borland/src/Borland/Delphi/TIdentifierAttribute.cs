@@ -33,7 +33,7 @@ namespace Borland.Delphi
 
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public class Meta : Borland.Delphi.d
+        public class Meta : Borland.Delphi.a
         {
             public static TIdentifierAttribute.Meta Instance;
 

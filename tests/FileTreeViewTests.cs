@@ -1,0 +1,40 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class FileTreeViewTests
+{
+	[Fact]
+	public void FillsTreeWithBracketedFoldersAndFilesAtEveryDepth()
+	{
+		string root = Path.Combine(Path.GetTempPath(), "ftv" + Path.GetRandomFileName());
+		Directory.CreateDirectory(Path.Combine(root, "Docs", "Deep"));
+		File.WriteAllText(Path.Combine(root, "a.txt"), "");
+		File.WriteAllText(Path.Combine(root, "Docs", "Deep", "b.txt"), "");
+		using (var form = new WinForm1.TWinForm1())
+		{
+			var tree = Ui.Field<TreeView>(form, "TreeView1");
+			form.ZapelnijDrzewo(tree, null, root, true);
+			TreeNode top = Assert.Single(tree.Nodes.Cast<TreeNode>());
+			Assert.Equal(Path.GetFileName(root), top.Text);
+			Assert.Equal(new[] { "[Docs]", "a.txt" }, top.Nodes.Cast<TreeNode>().Select(n => n.Text));
+			TreeNode deep = Assert.Single(top.Nodes[0].Nodes.Cast<TreeNode>());
+			Assert.Equal("[Deep]", deep.Text);
+			Assert.Equal("b.txt", Assert.Single(deep.Nodes.Cast<TreeNode>()).Text);
+		}
+		Directory.Delete(root, true);
+	}
+
+	[Fact]
+	public void MissingFolderLeavesTreeEmptyAfterMessage()
+	{
+		using (var form = new WinForm1.TWinForm1())
+		{
+			var tree = Ui.Field<TreeView>(form, "TreeView1");
+			int boxes = Ui.ClosingMessageBoxes(() => form.ZapelnijDrzewo(tree, null, "/nonexistent/folder", true));
+			Assert.Equal(1, boxes);
+			Assert.Empty(tree.Nodes);
+		}
+	}
+}
