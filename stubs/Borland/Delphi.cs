@@ -6,7 +6,7 @@ namespace Borland.Delphi
 	using System;
 
 	/// <summary>The class reference (metaclass) base: it stands for the class whose type handle it holds.</summary>
-	public class a
+	public partial class a
 	{
 		protected RuntimeTypeHandle FInstanceTypeHandle;
 		protected a FClassParent;
@@ -22,7 +22,7 @@ namespace Borland.Delphi
 	public class c { }
 
 	/// <summary>The methods every Delphi object has, for .NET objects.</summary>
-	public class TObjectHelper
+	public partial class TObjectHelper
 	{
 		/// <summary>Free disposes what is disposable; a null reference is left alone.</summary>
 		public static void Free(object Self)

@@ -13,7 +13,7 @@ namespace Borland.Delphi.Units
 	using global::Borland.Delphi;
 	using global::System.Security;
 	
-	public sealed class System
+	public sealed partial class System
 	{
 		public static global::System.Text.Encoding AnsiEncoding;
 		public static readonly ushort[][] MonthDays;
