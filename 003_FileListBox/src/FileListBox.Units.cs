@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace FileListBox {
-public class TFileListBox : UserControl {
+public partial class TFileListBox : UserControl {
   private Container Components ;
   private ListBox ListBox1;
   private string[] listaKatalogow;
@@ -69,7 +69,7 @@ public class TFileListBox : UserControl {
       }
       j = null;
       if ((f == -1) && (i == 1)) {
-        j = sciezkaKatalogu + "\\..";
+        j = Path.Combine(sciezkaKatalogu, "..");
       }
       if ((f >= 0) && (f < g)) {
         j = listaKatalogow[f];
@@ -169,8 +169,9 @@ public class TFileListBox : UserControl {
       g = (listaDyskow != null ? listaDyskow.Length : 0) - 1;
       if (g >= e) {
         do {
-          // Drive strings are shown by their first two characters, the letter and colon.
-          ListBox1.Items.Add("<"+listaDyskow[e].Substring(0, 2)+">");
+          // Drive strings are shown without their trailing backslash, "C:\\" as "C:" (a mount point
+          // such as "/" as it is).
+          ListBox1.Items.Add("<"+listaDyskow[e].TrimEnd('\\')+">");
         } while (e++ != g);
       }
     }
@@ -237,7 +238,7 @@ public class TFileListBox : UserControl {
       string j;
       j = null;
       if ((e == -1) && (h == 1)) {
-        j = sciezkaKatalogu + "\\..";
+        j = Path.Combine(sciezkaKatalogu, "..");
       }
       if ((e >= 0) && (e < f)) {
         j = listaKatalogow[e];

@@ -6,12 +6,13 @@ namespace FileListBox
 
 
     [Borland.Delphi.TUnitNameAttribute("FileListBox")]
-    public class TFileListBox : System.Windows.Forms.UserControl
+    public partial class TFileListBox : System.Windows.Forms.UserControl
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public class MetaTFileListBox : Borland.Delphi.__na21253d601aa31a4612b438b
+        public class MetaTFileListBox : Borland.Delphi.a
         {
+            public static TFileListBox.MetaTFileListBox c;
             public MetaTFileListBox() : base()
             {
                 // Ties this metaclass to the TFileListBox type.

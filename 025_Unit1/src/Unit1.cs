@@ -8,9 +8,9 @@ namespace Unit1
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
     using Borland.Delphi;
-    using Borland.Delphi.Units;
     using Borland.Vcl;
     using Borland.Vcl.Units;
+    using TCreateMode = Borland.Vcl.__n42ae3995bb5a27f8201ec102;
 
     [TUnitName("Unit1")]
     public class TForm1 : TForm

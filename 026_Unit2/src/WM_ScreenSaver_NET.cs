@@ -48,6 +48,16 @@ namespace Unit2
 		{
 		}
 		
+		public class MetaClass : TForm.__n5b1e0a34e8ae09a62a0eb5a3
+		{
+			public static MetaClass Instance = new MetaClass();
+			
+			public override object __n44d8890f883820620ec58307(Component AOwner)
+			{
+				return new TForm2(AOwner);
+			}
+		}
+		
 		public void Button2Click(object Sender)
 		{
 			this.Close();
@@ -132,6 +142,16 @@ namespace Unit1
 		
 		public TForm1(Component AOwner) : base(AOwner)
 		{
+		}
+		
+		public class MetaClass : TForm.__n5b1e0a34e8ae09a62a0eb5a3
+		{
+			public static MetaClass Instance = new MetaClass();
+			
+			public override object __n44d8890f883820620ec58307(Component AOwner)
+			{
+				return new TForm1(AOwner);
+			}
 		}
 		
 		/// <summary>
@@ -450,7 +470,7 @@ namespace Unit2.Units
 {
 	using Borland.Vcl.Units;
 	using Unit1.Units;
-	using Unit2.Units;
+	using global::Unit2.Units;
 	using WM_ScreenSaver_NET.Units;
 	
 	
@@ -561,7 +581,7 @@ namespace Unit2.Units
 namespace Unit1.Units
 {
 	using Borland.Vcl.Units;
-	using Unit1.Units;
+	using global::Unit1.Units;
 	using Unit2.Units;
 	using WM_ScreenSaver_NET.Units;
 	

@@ -1,7 +1,6 @@
 namespace Unit1
 {
     using System;
-    using Borland.VclRtl;
     using Borland.Delphi;
     using Borland.Vcl;
 
@@ -12,6 +11,8 @@ namespace Unit1
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class TForm1Class : TForm.__n5b1e0a34e8ae09a62a0eb5a3
         {
+            public static TForm1Class e;
+
             /// <summary>
             /// The class reference records the instance type and parent class so the VCL can create
             /// TForm1 without a compile-time constructor call.

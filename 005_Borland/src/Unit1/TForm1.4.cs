@@ -4,13 +4,13 @@ namespace Unit1
     using Borland.Delphi;
     using Borland.Vcl;
 
-    [TUnitName("Unit1")]
     public partial class TForm1 : Borland.Vcl.TForm
     {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class a : global::Borland.Vcl.TForm.__n5b1e0a34e8ae09a62a0eb5a3
         {
+            public static TForm1.a i;
             /// <summary>
             /// Ties this descriptor to TForm1 and sets its class parent to the base form's
             /// descriptor.

@@ -23,7 +23,7 @@ using IdFTP.Units;
 using System;
 
 [TUnitName("Unit1")]
-public class TForm1 : TForm
+public partial class TForm1 : TForm
 {
 	public TGroupBox GroupBox1;
 	public TGroupBox GroupBox2;
@@ -48,6 +48,9 @@ public class TForm1 : TForm
 	public TLabel Label1;
 	public TLabel Label2;
 	public TForm1(global::System.ComponentModel.Component AOwner) : base(AOwner)
+	{
+	}
+	public TForm1(global::System.ComponentModel.Component AOwner, int Dummy, __n42ae3995bb5a27f8201ec102 CreateMode) : base(AOwner, Dummy, CreateMode)
 	{
 	}
 	public void Button6Click(object Sender)
@@ -117,7 +120,7 @@ public class TForm1 : TForm
 		TStringList NaList = new TStringList();
 		IdFTP1.List(NaList,"",false);
 		// The "." and ".." entries and empty names are skipped, since they are not files.
-		string NazwaLokalna = System.IO.Path.GetFileName(NaList.get_Strings(ListBox1.ItemIndex));
+		string NazwaLokalna = global::System.IO.Path.GetFileName(NaList.get_Strings(ListBox1.ItemIndex));
 		if (NazwaLokalna == null || NazwaLokalna.Length == 0 || NazwaLokalna == "." || NazwaLokalna == "..") {
 			return;
 		}

@@ -473,8 +473,45 @@ namespace WinForm
 		}
 		
 		
+		/// <summary>
+		/// Adds the command polecenie, described by opis, to the context menu of files with the
+		/// extension rozszerzenie (given without its dot): under the ProgID named by the extension
+		/// key, shell\polecenie runs this executable with the clicked file. An unregistered
+		/// extension or an existing command throws.
+		/// </summary>
 		protected void RozszerzMenuKontekstowe(string rozszerzenie, string polecenie, string opis)
 		{
+			Microsoft.Win32.RegistryKey Rejestr;
+			string klucz;
+			
+			Rejestr = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(("." + rozszerzenie));
+			if ((Rejestr == null))
+			{
+				throw new System.Exception(("Rozszerzenie \"" + rozszerzenie + "\" nie jest zarejestrowane"));
+			}
+			klucz = System.Convert.ToString(Rejestr.GetValue(""));
+			Rejestr.Close();
+			klucz = (klucz + "\\shell\\" + polecenie);
+			Rejestr = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(klucz);
+			if ((Rejestr != null))
+			{
+				Rejestr.Close();
+				throw new System.Exception(("Polecenie \"" + polecenie + "\" jest już zdefiniowane dla rozszerzenia \"." + rozszerzenie + "\""));
+			}
+			Rejestr = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(klucz);
+			if ((Rejestr == null))
+			{
+				throw new System.Exception(("Utworzenie klucza " + klucz + " nie jest możliwe"));
+			}
+			Rejestr.SetValue("", opis);
+			Rejestr.Close();
+			Rejestr = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey((klucz + "\\Command"));
+			if ((Rejestr == null))
+			{
+				throw new System.Exception(("Utworzenie klucza " + klucz + "\\Command nie jest możliwe"));
+			}
+			Rejestr.SetValue("", ("\"" + System.Windows.Forms.Application.ExecutablePath + "\" \"%1\""));
+			Rejestr.Close();
 		}
 	}
 	

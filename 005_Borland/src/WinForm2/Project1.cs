@@ -137,7 +137,7 @@ namespace WinForm2
     #region  Delphi Class Support  
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
-    public class p : Borland.Delphi.TSystemTypeInfo
+    public class p : Borland.Delphi.a
     {
       public static TWinForm2.p ah;
       #region  Constructor p  

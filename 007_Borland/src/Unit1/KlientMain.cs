@@ -43,10 +43,10 @@ namespace Unit1 {
                 
                 // Holds the caught exception only while it is logged, and is cleared to null
                 // afterwards.
-                Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = caught;
+                Borland.Delphi.Units.System.CurrentException = caught;
                 System.Exception E = caught;
                 Memo1.Lines.Add("!!! " + E.Message);
-                Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Borland.Delphi.Units.System.CurrentException = null;
             }
         }
         static TForm1() {

@@ -89,9 +89,9 @@ namespace WinForm
             {
                 // The caller only sees false. The exception is stored in the thread-static slot
                 // and then cleared again.
-                Borland.Delphi.Units.System.UnhandledException = e2;
+                Borland.Delphi.Units.System.CurrentException = e2;
                 Result = false;
-                Borland.Delphi.Units.System.UnhandledException = null;
+                Borland.Delphi.Units.System.CurrentException = null;
             }
             return Result;
         }

@@ -53,11 +53,11 @@ namespace WinForm
             }
             catch (Microsoft.DirectX.DirectXException e)
             {
-                Borland.Delphi.Units.System.ah = e;
+                Borland.Delphi.Units.System.CurrentException = e;
                 // A false result makes Main show the failure message instead of opening the
                 // window.
                 result = false;
-                Borland.Delphi.Units.System.ah = null;
+                Borland.Delphi.Units.System.CurrentException = null;
             }
             return result;
         }

@@ -90,9 +90,9 @@ namespace WinForm
             }
             catch (DirectXException exception1)
             {
-                global::Borland.Delphi.Units.System.RaisedException = exception1;
+                global::Borland.Delphi.Units.System.CurrentException = exception1;
                 flag = false;
-                global::Borland.Delphi.Units.System.RaisedException = null;
+                global::Borland.Delphi.Units.System.CurrentException = null;
             }
             return flag;
         }
@@ -115,12 +115,12 @@ namespace WinForm
                     }
                     catch (Microsoft.DirectX.Direct3D.DeviceLostException exception1)
                     {
-                        global::Borland.Delphi.Units.System.RaisedException = exception1;
-                        global::Borland.Delphi.Units.System.RaisedException = null;
+                        global::Borland.Delphi.Units.System.CurrentException = exception1;
+                        global::Borland.Delphi.Units.System.CurrentException = null;
                     }
                     catch (DeviceNotResetException exception2)
                     {
-                        global::Borland.Delphi.Units.System.RaisedException = exception2;
+                        global::Borland.Delphi.Units.System.CurrentException = exception2;
                         try
                         {
                             // Reset raises DeviceReset, which reloads the mesh and textures
@@ -131,10 +131,10 @@ namespace WinForm
                         }
                         catch (Microsoft.DirectX.Direct3D.DeviceLostException exception3)
                         {
-                            global::Borland.Delphi.Units.System.RaisedException = exception3;
-                            global::Borland.Delphi.Units.System.RaisedException = null;
+                            global::Borland.Delphi.Units.System.CurrentException = exception3;
+                            global::Borland.Delphi.Units.System.CurrentException = null;
                         }
-                        global::Borland.Delphi.Units.System.RaisedException = null;
+                        global::Borland.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 if (!this.urzadzUtracone)
@@ -153,9 +153,9 @@ namespace WinForm
                     }
                     catch (Microsoft.DirectX.Direct3D.DeviceLostException exception4)
                     {
-                        global::Borland.Delphi.Units.System.RaisedException = exception4;
+                        global::Borland.Delphi.Units.System.CurrentException = exception4;
                         this.urzadzUtracone = true;
-                        global::Borland.Delphi.Units.System.RaisedException = null;
+                        global::Borland.Delphi.Units.System.CurrentException = null;
                     }
                 }
             }
@@ -187,7 +187,7 @@ namespace WinForm
                 {
                     // A null or empty TextureFilename compares equal to null in StrCmp, so subsets
                     // without a texture get no file load and keep a null slot.
-                    if (global::Borland.Delphi.Units.System.StrCmp(materialArray[index].TextureFilename, null) != 0)
+                    if (global::Borland.Delphi.Units.System.CompareStrings(materialArray[index].TextureFilename, null) != 0)
                     {
                         string filename = Path.Combine(Path.GetDirectoryName(sciezka), materialArray[index].TextureFilename);
                         this.tekstury[index] = TextureLoader.FromFile(this.urzadzenie, filename);
@@ -311,7 +311,7 @@ namespace WinForm
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class MetaTWinForm : global::Borland.Delphi.TMetaClass
+        public class MetaTWinForm : global::Borland.Delphi.a
         {
             public static TWinForm.MetaTWinForm Instance;
 

@@ -105,16 +105,16 @@ namespace WinForm
 			{
 				// DirectX failures return false without a message box; CurrentExceptObject is set
 				// only while handling and is cleared afterwards.
-				Borland.Delphi.Units.System.CurrentExceptObject = E;
+				Borland.Delphi.Units.System.CurrentException = E;
 				InicjujGrafike = false;
-				Borland.Delphi.Units.System.CurrentExceptObject = null;
+				Borland.Delphi.Units.System.CurrentException = null;
 			}
 			catch (System.Exception E)
 			{
-				Borland.Delphi.Units.System.CurrentExceptObject = E;
-				MessageBox.Show((Borland.Delphi.Units.System.ExceptObject() as System.Exception).Message);
+				Borland.Delphi.Units.System.CurrentException = E;
+				MessageBox.Show((Borland.Delphi.Units.System.CurrentException as System.Exception).Message);
 				InicjujGrafike = false;
-				Borland.Delphi.Units.System.CurrentExceptObject = null;
+				Borland.Delphi.Units.System.CurrentException = null;
 			}
 			return InicjujGrafike;
 		}
@@ -202,7 +202,7 @@ namespace WinForm
 			}
 			catch (System.Exception E)
 			{
-				Borland.Delphi.Units.System.CurrentExceptObject = E;
+				Borland.Delphi.Units.System.CurrentException = E;
 				// The loader's own error is replaced by a generic message; the original exception
 				// is kept only in CurrentExceptObject.
 				throw new System.Exception("Tekstura nie została załadowana (Błąd pliku z teksturą?)!");

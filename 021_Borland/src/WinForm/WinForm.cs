@@ -10,7 +10,7 @@ namespace WinForm
 	{
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliantAttribute(false)]
-		public class MetaTWinForm : Borland.Delphi.TMetaClass
+		public class MetaTWinForm : Borland.Delphi.a
 		{
 			public static MetaTWinForm Instance;
 			public MetaTWinForm()
@@ -322,19 +322,19 @@ namespace Borland.Delphi.Units
 				MetaTypeMap = new global::System.Collections.Hashtable();
 			}
 		}
-		public static TMetaClass GetMetaFromHandle(global::System.RuntimeTypeHandle ATypeHandle)
+		public static a GetMetaFromHandle(global::System.RuntimeTypeHandle ATypeHandle)
 		{
 			global::System.Type ClassType;
-			TMetaClass Result = null;
+			a Result = null;
 			global::System.Type RealType;
 
 			InitMetaTypeMap();
-			Result = MetaTypeMap[ATypeHandle] as TMetaClass;
+			Result = MetaTypeMap[ATypeHandle] as a;
 			if (Result == null)
 			{
 				RealType = global::System.Type.GetTypeFromHandle(ATypeHandle);
 				ClassType = RealType;
-				if (!(ClassType.IsSubclassOf(typeof (TMetaClass))))
+				if (!(ClassType.IsSubclassOf(typeof (a))))
 				{
 					// The nested type looked for is named "@Meta" plus the class name, and it must
 					// expose a static "@Instance" field.
@@ -342,7 +342,7 @@ namespace Borland.Delphi.Units
 				}
 				if (ClassType != null)
 				{
-					Result = ClassType.GetField("@Instance").GetValue(null) as TMetaClass;
+					Result = ClassType.GetField("@Instance").GetValue(null) as a;
 				}
 				else
 				{
@@ -351,21 +351,21 @@ namespace Borland.Delphi.Units
 					{
 						// A class with no metaclass of its own gets a fresh instance of its base's
 						// metaclass type, retargeted to this type.
-						TMetaClass BaseMetaClass = GetMetaFromHandle(ClassType.TypeHandle);
+						a BaseMetaClass = GetMetaFromHandle(ClassType.TypeHandle);
 						ClassType = BaseMetaClass.GetType();
-						if (ClassType.IsSubclassOf(typeof (TMetaClass)))
+						if (ClassType.IsSubclassOf(typeof (a)))
 						{
 							global::System.Reflection.ConstructorInfo Ctor = ClassType.GetConstructor(global::System.Type.EmptyTypes);
 							if (Ctor != null)
 							{
-								Result = Ctor.Invoke(null) as TMetaClass;
+								Result = Ctor.Invoke(null) as a;
 								Result.SetInstanceType(ATypeHandle);
 							}
 						}
 					}
 					if (Result == null)
 					{
-						Result = new TMetaClass(ATypeHandle);
+						Result = new a(ATypeHandle);
 					}
 				}
 				// Hashtable.Add throws on a key that is already present. Two threads that both
@@ -374,16 +374,16 @@ namespace Borland.Delphi.Units
 			}
 			return Result;
 		}
-		public static TMetaClass GetMetaFromObject(object Obj)
+		public static a GetMetaFromObject(object Obj)
 		{
-			TMetaClass Result;
+			a Result;
 			if (Obj == null)
 			{
 				Result = null;
 			}
-			else if (Obj is TMetaClass)
+			else if (Obj is a)
 			{
-				Result = Obj as TMetaClass;
+				Result = Obj as a;
 			}
 			else
 			{
@@ -456,7 +456,7 @@ namespace Borland.Delphi.Units
 		/// </summary>
 		public static void InitializeUnit()
 		{
-			SystemObject = new TSystemObject();
+			SystemObject = new c();
 			AnsiEncoding = global::System.Text.Encoding.Default;
 			LMainThread = global::System.Threading.Thread.CurrentThread;
 		}

@@ -97,7 +97,7 @@ namespace WinForm
 		[ComVisible(false)]
 		
 		[CLSCompliant(false)]
-		public class MetaTWinForm : Borland.Delphi.ObjectType
+		public class MetaTWinForm : Borland.Delphi.a
 		{
 			public static WinForm.TWinForm.MetaTWinForm Instance;
 			static MetaTWinForm()

@@ -2,14 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.SysUtils;
-using Borland.Delphi.Classes;
-using Borland.Delphi.Windows;
-using Borland.Delphi.Graphics;
-using Borland.Delphi.Controls;
-using Borland.Delphi.Forms;
-using Borland.Delphi.ExtCtrls;
 
 namespace MDXPrzykladAudio2.Units
 {

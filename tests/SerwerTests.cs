@@ -1,0 +1,74 @@
+extern alias Serwer;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+using SerwerForm = Serwer::Unit1.TForm1;
+
+public class SerwerTests
+{
+	[Fact]
+	public void ListsEachPeerAndDropsItsAddressWhenItDisconnects()
+	{
+		using (var form = new SerwerForm(null))
+		{
+			form.Edit1.Text = Net.Loopback;
+			form.Edit2.Text = Net.FreePort().ToString();
+			form.Button1Click(form.Button1);
+			Assert.False(form.Button1.Enabled);
+			int port = int.Parse(form.Edit2.Text);
+			using (var first = new TcpClient(Net.Loopback, port))
+			using (var second = new TcpClient(Net.Loopback, port))
+			{
+				Net.Until(() => form.ListBox1.Count == 2);
+				Assert.Equal(new[] { Net.Loopback, Net.Loopback }, Net.Lines(form.ListBox1.Items));
+				// Both entries hold the one address, so one peer leaving drops both.
+				first.Close();
+				Net.Until(() => form.ListBox1.Count == 0);
+			}
+		}
+	}
+
+	[Fact]
+	public void PortThatIsNoNumberRaisesAndLeavesServerStopped()
+	{
+		using (var form = new SerwerForm(null))
+		{
+			form.Edit2.Text = "abc";
+			Assert.Throws<Borland.Delphi.EConvertError>(() => form.Button1Click(form.Button1));
+			Assert.False(form.IdTCPServer1.Active);
+			Assert.False(form.Button1.Enabled);
+		}
+	}
+}
+
+/// <summary>Loopback sockets for the TCP programs' tests, and waiting while the form's thread handles messages.</summary>
+static class Net
+{
+	public static readonly string Loopback = IPAddress.Loopback.ToString();
+
+	public static int FreePort()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	/// <summary>Handles this thread's messages (a connection thread's handler waits for them) until condition holds, at most 5 s.</summary>
+	public static void Until(Func<bool> condition)
+	{
+		DateTime end = DateTime.Now.AddSeconds(5);
+		while (!condition())
+		{
+			Assert.True(DateTime.Now < end, "timed out");
+			System.Windows.Forms.Application.DoEvents();
+			Thread.Sleep(10);
+		}
+	}
+
+	public static string[] Lines(Borland.Vcl.TStrings strings) => Enumerable.Range(0, strings.Count).Select(strings.get_Strings).ToArray();
+}
