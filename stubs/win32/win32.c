@@ -2,13 +2,14 @@
    WM_ScreenSaver_NET (026) declares in its own Windows class. Mono maps those DLL names to this
    library through the dllmap in WM_ScreenSaver_NET.exe.config; Mono marshals CharSet.Auto strings
    as UTF-8 on Linux and finds each function by its plain name. The user, computer and version
-   are the machine's own; the Windows and system folders are stand-in folders; the window calls
-   have no Windows window to act on and give a plain answer. */
+   are the machine's own; the Windows and system folders are stand-in folders; GetWindowRect measures
+   the X window; the other window calls have no Windows window to act on and give a plain answer. */
 #include <string.h>
 #include <unistd.h>
 #include <stdlib.h>
 #include <pwd.h>
 #include <sys/utsname.h>
+#include <X11/Xlib.h>
 
 typedef struct {
 	unsigned int dwOSVersionInfoSize;
@@ -93,6 +94,12 @@ int GetVersionEx(OSVERSIONINFO *info)
 	return 1;
 }
 
+/* A handle that is no X window makes the call fail instead of ending the process. */
+static int ignore_error(Display *display, XErrorEvent *error)
+{
+	return 0;
+}
+
 /* user32: the display counter of the cursor. */
 int ShowCursor(int show)
 {
@@ -125,11 +132,32 @@ int SetWindowLong(unsigned int window, int index, int value)
 	return 0;
 }
 
-/* No Windows window is there to measure: the rectangle stays empty and the call fails. */
+/* The X window of that handle (Mono's window handles are X window ids), 0 standing for the root
+   window, the whole screen: its rectangle on the screen. */
 int GetWindowRect(unsigned int window, RECT *rect)
 {
+	Display *display = XOpenDisplay(NULL);
+	Window root, child;
+	int x, y, ok = 0;
+	unsigned int width, height, border, depth;
+	XErrorHandler previous;
 	memset(rect, 0, sizeof(RECT));
-	return 0;
+	if (display == NULL)
+		return 0;
+	previous = XSetErrorHandler(ignore_error);
+	if (window == 0)
+		window = DefaultRootWindow(display);
+	if (XGetGeometry(display, window, &root, &x, &y, &width, &height, &border, &depth)
+		&& XTranslateCoordinates(display, window, root, 0, 0, &x, &y, &child)) {
+		rect->Left = x;
+		rect->Top = y;
+		rect->Right = x + width;
+		rect->Bottom = y + height;
+		ok = 1;
+	}
+	XCloseDisplay(display);
+	XSetErrorHandler(previous);
+	return ok;
 }
 
 int GetWindowText(unsigned int window, char *buffer, int size)

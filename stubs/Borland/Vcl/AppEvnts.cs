@@ -23,6 +23,9 @@ namespace Borland.Vcl
 		{
 			bool handled = false;
 			if (OnMessage == null || Owner is TControl owner && owner.Native.IsDisposed) return false;
+			// Mono's loop hands out WM_ENTERIDLE without a window whenever its queue is empty (for
+			// Application.Idle), where Windows' GetMessage waits: that one is no retrieved message.
+			if (m.Msg == 0x0121 && m.HWnd == IntPtr.Zero) return false;
 			System.Drawing.Point position = Cursor.Position;
 			tagMSG msg = new tagMSG
 			{
@@ -34,7 +37,16 @@ namespace Borland.Vcl
 				pt = new TPoint { X = position.X, Y = position.Y }
 			};
 			OnMessage(ref msg, ref handled);
+			// Mono leaves what a handler changes here unpainted (its pending paint goes out without
+			// it), so the owning form's windows are painted before the message goes on.
+			if (Owner is TControl form) Paint(form.Native);
 			return handled;
+		}
+
+		static void Paint(Control AControl)
+		{
+			AControl.Update();
+			foreach (Control child in AControl.Controls) Paint(child);
 		}
 
 		protected override void Dispose(bool disposing)

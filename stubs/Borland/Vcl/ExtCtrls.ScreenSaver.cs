@@ -5,23 +5,29 @@ namespace Borland.Vcl
 {
 	using System;
 	using System.Drawing;
+	using System.Reflection;
 	using System.Windows.Forms;
 
 	/// <summary>A list of colours; Selected is the chosen one; OnChange runs when the user chooses.</summary>
 	public partial class TColorBox : TWinControl
 	{
 		public TNotifyEvent OnChange;
+		bool FSetting;
 
 		public TColorBox(System.ComponentModel.Component AOwner)
 			: base(AOwner, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DrawMode = DrawMode.OwnerDrawFixed })
 		{
 			ComboBox box = (ComboBox)Native;
-			foreach (TColor color in Enum.GetValues(typeof(TColor))) box.Items.Add(color);
+			// The standard colours in the order they are declared.
+			foreach (FieldInfo color in typeof(TColor).GetFields(BindingFlags.Public | BindingFlags.Static)) box.Items.Add(color.GetValue(null));
 			box.DrawItem += DrawItem;
-			box.SelectionChangeCommitted += (s, e) => OnChange?.Invoke(this);
+			box.SelectedIndexChanged += (s, e) =>
+			{
+				if (!FSetting) OnChange?.Invoke(this);
+			};
 		}
 
-		/// <summary>A colour that is not in the list is added to it.</summary>
+		/// <summary>A colour that is not in the list is added to it. Setting it runs no OnChange.</summary>
 		public TColor Selected
 		{
 			get { return Sync(() => (TColor)(((ComboBox)Native).SelectedItem ?? TColor.clBlack)); }
@@ -31,7 +37,9 @@ namespace Borland.Vcl
 				{
 					ComboBox box = (ComboBox)Native;
 					if (!box.Items.Contains(value)) box.Items.Add(value);
+					FSetting = true;
 					box.SelectedItem = value;
+					FSetting = false;
 				});
 			}
 		}
