@@ -70,7 +70,7 @@ public class EmailTests
 	{
 		using (TForm1 form = Form("dwa@example.org"))
 		{
-			form.IdSMTP1.Port = LoopbackServer.FreePort();
+			form.IdSMTP1.Port = Net.FreePort();
 			form.Memo2.Lines.Add("Wiadomość wysłano");
 			form.Button1Click(null);
 			Assert.StartsWith("Błąd: ", form.Memo2.Lines[0]);
@@ -85,7 +85,7 @@ sealed class LoopbackServer : IDisposable
 	/// <summary>The tests' data folder (tests/data beside out/).</summary>
 	public static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "tests", "data");
 
-	public readonly int Port = FreePort();
+	public readonly int Port = Net.FreePort();
 	readonly Process FProcess;
 
 	/// <summary>Starts /usr/bin/python3 with Arguments ({0} is the port) in Folder; waits until the port accepts.</summary>
@@ -100,15 +100,6 @@ sealed class LoopbackServer : IDisposable
 		for (var watch = Stopwatch.StartNew(); ; System.Threading.Thread.Sleep(100))
 			try { using (new TcpClient("localhost", Port)) return; }
 			catch (SocketException) { if (watch.ElapsedMilliseconds > 10000 || FProcess.HasExited) { Dispose(); throw; } }
-	}
-
-	public static int FreePort()
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
 	}
 
 	public void Dispose()

@@ -32,8 +32,7 @@ public class FileTreeViewTests
 		using (var form = new WinForm1.TWinForm1())
 		{
 			var tree = Ui.Field<TreeView>(form, "TreeView1");
-			int boxes = Ui.ClosingMessageBoxes(() => form.ZapelnijDrzewo(tree, null, "/nonexistent/folder", true));
-			Assert.Equal(1, boxes);
+			Assert.Equal(new[] { "Katalog nie jest dostępny" }, Ui.Messages(() => form.ZapelnijDrzewo(tree, null, "/nonexistent/folder", true)));
 			Assert.Empty(tree.Nodes);
 		}
 	}

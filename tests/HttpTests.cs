@@ -10,33 +10,11 @@ using TForm1 = Http::Unit1.TForm1;
 
 public class HttpTests
 {
-	/// <summary>Runs action while every message box it opens is read and closed; returns their texts.</summary>
-	static List<string> Messages(Action action)
-	{
-		var texts = new List<string>();
-		using (var timer = new Timer { Interval = 50 })
-		{
-			timer.Tick += (s, e) =>
-			{
-				foreach (Form box in Application.OpenForms)
-					if (box.GetType().Name.Contains("MessageBox"))
-					{
-						texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
-						box.Close();
-						break;
-					}
-			};
-			timer.Start();
-			action();
-		}
-		return texts;
-	}
-
 	/// <summary>The form as the program creates it (its start-up check answered), then Edit1 set to Url.</summary>
 	static TForm1 Form(string Url)
 	{
 		TForm1 form = null;
-		Messages(() => form = new TForm1(null));
+		Ui.Messages(() => form = new TForm1(null));
 		form.Edit1.Text = Url;
 		return form;
 	}
@@ -56,9 +34,9 @@ public class HttpTests
 		using (var server = Serve(dir, ("wersja.txt", new byte[] { (byte)'1' }), ("nowa.txt", new byte[] { (byte)'2', (byte)'\n' })))
 		using (TForm1 form = Form("http://localhost:" + server.Port + "/wersja.txt"))
 		{
-			Assert.Empty(Messages(() => form.FormCreate(null)));
+			Assert.Empty(Ui.Messages(() => form.FormCreate(null)));
 			form.Edit1.Text = "http://localhost:" + server.Port + "/nowa.txt";
-			Assert.Equal(new[] { "Istnieje nowsza wersja programu o numerze: 2\n" }, Messages(() => form.FormCreate(null)));
+			Assert.Equal(new[] { "Istnieje nowsza wersja programu o numerze: 2\n" }, Ui.Messages(() => form.FormCreate(null)));
 		}
 		Directory.Delete(dir, true);
 	}
@@ -66,11 +44,11 @@ public class HttpTests
 	[Fact]
 	public void FormCreateShowsErrorOfDeadAddress()
 	{
-		string url = "http://localhost:" + LoopbackServer.FreePort() + "/wersja.txt";
+		string url = "http://localhost:" + Net.FreePort() + "/wersja.txt";
 		using (TForm1 form = Form(url))
 		{
 			string expected = Assert.Throws<WebException>(() => WebRequest.Create(url).GetResponse()).Message;
-			Assert.Equal(new[] { expected }, Messages(() => form.FormCreate(null)));
+			Assert.Equal(new[] { expected }, Ui.Messages(() => form.FormCreate(null)));
 		}
 	}
 
@@ -97,7 +75,7 @@ public class HttpTests
 	public void Button1ClickOfDeadAddressRaisesSavesNothingAndEnablesButton()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "http" + Path.GetRandomFileName());
-		using (TForm1 form = Form("http://localhost:" + LoopbackServer.FreePort() + "/program.zip"))
+		using (TForm1 form = Form("http://localhost:" + Net.FreePort() + "/program.zip"))
 		{
 			form.Edit2.Text = Path.Combine(dir, "pobrany.zip");
 			Assert.Throws<WebException>(() => form.Button1Click(null));

@@ -83,7 +83,7 @@ public class KomunikatorTests
 	{
 		using (var form = new KomunikatorForm(null))
 		{
-			Assert.Equal(1, Ui.ClosingMessageBoxes(() => form.Button1Click(form.Button1)));
+			Assert.Equal(new[] { "Nie zaznaczona żadnego adresu!" }, Ui.Messages(() => form.Button1Click(form.Button1)));
 			Assert.False(form.IdTCPClient1.Connected());
 			Assert.Equal(0, form.ListBox2.Count);
 		}

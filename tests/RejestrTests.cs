@@ -44,28 +44,6 @@ public class RejestrTests
 		typeof(TWinForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(form, new object[] { Ui.Field<object>(form, sender), EventArgs.Empty });
 
-	/// <summary>Runs action while every message box it opens is read and closed; returns their texts.</summary>
-	static List<string> Messages(Action action)
-	{
-		var texts = new List<string>();
-		using (var timer = new Timer { Interval = 50 })
-		{
-			timer.Tick += (s, e) =>
-			{
-				foreach (Form box in Application.OpenForms)
-					if (box.GetType().Name.Contains("MessageBox"))
-					{
-						texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
-						box.Close();
-						break;
-					}
-			};
-			timer.Start();
-			action();
-		}
-		return texts;
-	}
-
 	static object Value(RegistryKey root, string key, string name)
 	{
 		using (var k = root.OpenSubKey(key)) return k?.GetValue(name);
@@ -113,7 +91,7 @@ public class RejestrTests
 			}
 			Click(form, "Button4_Click", "Button4");
 			Assert.Null(Value(Registry.CurrentUser, Run, "Aplikacja"));
-			Assert.Equal(new[] { "Nie można otworzyć klucza!!!" }, Messages(() => Click(form, "Button4_Click", "Button4")));
+			Assert.Equal(new[] { "Nie można otworzyć klucza!!!" }, Ui.Messages(() => Click(form, "Button4_Click", "Button4")));
 		}
 	}
 
@@ -123,8 +101,8 @@ public class RejestrTests
 		Prepare(false);
 		using (var form = new TWinForm())
 		{
-			Assert.Equal(new[] { "Nie można otworzyć klucza!!!" }, Messages(form.Show));
-			Assert.Equal(new[] { "Nie można otworzyć klucza!!!" }, Messages(() => Click(form, "Button3_Click", "Button3")));
+			Assert.Equal(new[] { "Nie można otworzyć klucza!!!" }, Ui.Messages(form.Show));
+			Assert.Equal(new[] { "Nie można otworzyć klucza!!!" }, Ui.Messages(() => Click(form, "Button3_Click", "Button3")));
 			Assert.Null(Registry.CurrentUser.OpenSubKey(Run));
 		}
 	}
@@ -135,16 +113,16 @@ public class RejestrTests
 		Prepare();
 		using (var form = new TWinForm())
 		{
-			Assert.Equal(new[] { "Tworzę klucz: Projekt1" }, Messages(() => Click(form, "Button7_Click", "Button7")));
+			Assert.Equal(new[] { "Tworzę klucz: Projekt1" }, Ui.Messages(() => Click(form, "Button7_Click", "Button7")));
 			string entry = Uninstall + @"\Projekt1";
 			Assert.Equal("Projekt1", Value(Registry.LocalMachine, entry, "DisplayName"));
 			Assert.Equal(Application.ExecutablePath + "/uninstall", Value(Registry.LocalMachine, entry, "UninstallString"));
 			Assert.Equal(1, Value(Registry.LocalMachine, entry, "VersionMajor"));
 			Assert.Null(Value(Registry.LocalMachine, entry, "Language"));
-			Assert.Equal(new[] { "Klucz Dodaj/Usuń istnieje" }, Messages(() => Click(form, "Button9_Click", "Button9")));
-			Assert.Equal(new[] { "Usuwam klucz: Projekt1" }, Messages(() => Click(form, "Button7_Click", "Button8")));
+			Assert.Equal(new[] { "Klucz Dodaj/Usuń istnieje" }, Ui.Messages(() => Click(form, "Button9_Click", "Button9")));
+			Assert.Equal(new[] { "Usuwam klucz: Projekt1" }, Ui.Messages(() => Click(form, "Button7_Click", "Button8")));
 			Assert.Null(Registry.LocalMachine.OpenSubKey(entry));
-			Assert.Equal(new[] { "Klucz Dodaj/Usuń nie istnieje" }, Messages(() => Click(form, "Button9_Click", "Button9")));
+			Assert.Equal(new[] { "Klucz Dodaj/Usuń nie istnieje" }, Ui.Messages(() => Click(form, "Button9_Click", "Button9")));
 		}
 	}
 
@@ -168,7 +146,7 @@ public class RejestrTests
 		Prepare();
 		using (var form = new TWinForm())
 		{
-			Assert.Empty(Messages(() => Click(form, "Button5_Click", "Button5")));
+			Assert.Empty(Ui.Messages(() => Click(form, "Button5_Click", "Button5")));
 			Assert.Equal("edytuj w Projekt1", Value(Registry.ClassesRoot, @"rtffile\shell\edit", ""));
 			Assert.Equal("\"" + Application.ExecutablePath + "\" \"%1\"", Value(Registry.ClassesRoot, @"rtffile\shell\edit\Command", ""));
 			Assert.Equal("Polecenie \"edit\" jest już zdefiniowane dla rozszerzenia \".rtf\"",

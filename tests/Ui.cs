@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -8,20 +9,25 @@ static class Ui
 	public static T Field<T>(object owner, string name) =>
 		(T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
 
-	/// <summary>Runs action on this thread while a timer closes every message box it opens; returns how many it closed.</summary>
-	public static int ClosingMessageBoxes(Action action)
+	/// <summary>Runs action while every message box it opens is read and closed; returns their texts.</summary>
+	public static List<string> Messages(Action action)
 	{
-		int closed = 0;
+		var texts = new List<string>();
 		using (var timer = new Timer { Interval = 50 })
 		{
 			timer.Tick += (s, e) =>
 			{
-				foreach (Form form in Application.OpenForms)
-					if (form.GetType().Name.Contains("MessageBox")) { form.Close(); closed++; break; }
+				foreach (Form box in Application.OpenForms)
+					if (box.GetType().Name.Contains("MessageBox"))
+					{
+						texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+						box.Close();
+						break;
+					}
 			};
 			timer.Start();
 			action();
 		}
-		return closed;
+		return texts;
 	}
 }
