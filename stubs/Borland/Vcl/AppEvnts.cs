@@ -21,11 +21,11 @@ namespace Borland.Vcl
 
 		public bool PreFilterMessage(ref Message m)
 		{
-			bool handled = false;
 			if (OnMessage == null || Owner is TControl owner && owner.Native.IsDisposed) return false;
 			// Mono's loop hands out WM_ENTERIDLE without a window whenever its queue is empty (for
 			// Application.Idle), where Windows' GetMessage waits: that one is no retrieved message.
 			if (m.Msg == 0x0121 && m.HWnd == IntPtr.Zero) return false;
+			bool handled = false;
 			System.Drawing.Point position = Cursor.Position;
 			tagMSG msg = new tagMSG
 			{
