@@ -97,6 +97,12 @@ namespace Borland.Vcl
 
 		public TApplication(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
+		/// <summary>An exception that a handler lets through is shown in a message box and the message loop goes on.</summary>
+		static TApplication()
+		{
+			System.Windows.Forms.Application.ThreadException += (s, e) => Units.Dialogs.ShowMessage(e.Exception.Message);
+		}
+
 		public void Initialize() { }
 
 		/// <summary>Creates a form through its class reference; the first form created is the main form.</summary>

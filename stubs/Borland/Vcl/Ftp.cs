@@ -1,7 +1,6 @@
 // Stand-in for the parts of the VCL (Dialogs, Controls, SysUtils, StdCtrls, Forms units) that the FTP
 // form calls beyond the core: MessageDlg and InputBox as real dialogs, the modal result mrOk,
-// ExtractFileName, the list box's OnDblClick, and the Application showing an exception that a
-// handler lets through (the form's listing raises when a login was refused). Called members only.
+// ExtractFileName and the list box's OnDblClick. Called members only.
 namespace Borland.Vcl
 {
 	using System;
@@ -18,15 +17,6 @@ namespace Borland.Vcl
 	{
 		mbOK = 1,
 		mbCancel = 2
-	}
-
-	public partial class TApplication
-	{
-		/// <summary>An exception that a handler lets through is shown in a message box and the message loop goes on.</summary>
-		static TApplication()
-		{
-			System.Windows.Forms.Application.ThreadException += (s, e) => Units.Dialogs.ShowMessage(e.Exception.Message);
-		}
 	}
 
 	public partial class TListBox
