@@ -185,7 +185,7 @@ namespace WinForm
                 num3++;
                 do
                 {
-                    // A null or empty TextureFilename compares equal to null in StrCmp, so subsets
+                    // A null or empty TextureFilename compares equal to null in CompareStrings, so subsets
                     // without a texture get no file load and keep a null slot.
                     if (global::Borland.Delphi.Units.System.CompareStrings(materialArray[index].TextureFilename, null) != 0)
                     {
