@@ -10,12 +10,10 @@
 //   needs a public constructor taking (System.ComponentModel.Component AOwner) (the form is passed)
 //   or a public parameterless one. A TControl nested in a TWinControl gets it as Parent.
 // - `Prop = value` sets the public property or field Prop (case-insensitive) by reflection; a
-//   dotted path (`Font.Size`) walks through the properties first. Values: numbers, 'strings' (with
-//   #nnn character codes, joined with +), True/False, identifiers (an enum member, or the name of
-//   another component of the form for a TComponent-typed property), sets [a, b] (members OR-ed into
-//   a [Flags] enum), `X.Strings = ( 'a' 'b' )` (the lines of a TStrings), `OnX = Method` (a
-//   delegate-typed property or field, bound to the form's method Method). An unknown property
-//   raises, naming it.
+//   dotted path (`Lines.Strings`) walks through the properties first. Values: whole numbers,
+//   'strings' (with #nnn character codes, joined with +), True/False, identifiers (an enum member),
+//   `X.Strings = ( 'a' 'b' )` (the lines of a TStrings), `OnX = Method` (a delegate-typed property
+//   or field, bound to the form's method Method). An unknown property raises, naming it.
 // - Components see Loading = true while their properties are set; Loaded() runs on each when the
 //   whole view has been read (e.g. a server whose Active = True starts only then).
 namespace Borland.Vcl
@@ -32,9 +30,6 @@ namespace Borland.Vcl
 	{
 		/// <summary>An identifier value (enum member, component name, method name, True/False).</summary>
 		sealed class Ident { public string Name; }
-
-		/// <summary>A set value [a, b].</summary>
-		sealed class SetValue { public List<string> Members = new List<string>(); }
 
 		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase;
 
@@ -54,12 +49,6 @@ namespace Borland.Vcl
 		{
 			var state = new State { Form = Form, Tokens = Tokenize(Text) };
 			state.ReadObject(null, true);
-			foreach (var fixup in state.Fixups)
-			{
-				TComponent component = Form.Components.Find(c => string.Equals(c.Name, fixup.Item3, StringComparison.OrdinalIgnoreCase));
-				if (component == null) throw new Exception("Component " + fixup.Item3 + " not found");
-				SetMember(fixup.Item1, fixup.Item2, component);
-			}
 			foreach (TComponent component in state.Created) component.Loaded();
 			Form.Loaded();
 		}
@@ -70,7 +59,6 @@ namespace Borland.Vcl
 			public List<string> Tokens;
 			public int Pos;
 			public readonly List<TComponent> Created = new List<TComponent>();
-			public readonly List<Tuple<object, MemberInfo, string>> Fixups = new List<Tuple<object, MemberInfo, string>>();
 
 			string Peek => Pos < Tokens.Count ? Tokens[Pos] : "";
 			string Next() => Pos < Tokens.Count ? Tokens[Pos++] : throw new Exception(".dfm ends too early");
@@ -81,8 +69,7 @@ namespace Borland.Vcl
 				if (next != token) throw new Exception(".dfm: expected " + token + ", found " + next);
 			}
 
-			static bool IsObject(string token) =>
-				token.Equals("object", StringComparison.OrdinalIgnoreCase) || token.Equals("inherited", StringComparison.OrdinalIgnoreCase) || token.Equals("inline", StringComparison.OrdinalIgnoreCase);
+			static bool IsObject(string token) => token.Equals("object", StringComparison.OrdinalIgnoreCase);
 
 			public void ReadObject(TWinControl Parent, bool Root)
 			{
@@ -137,13 +124,6 @@ namespace Borland.Vcl
 					while (Peek == "+") { Next(); text.Append(Unquote(Next())); }
 					return text.ToString();
 				}
-				if (first == '[')
-				{
-					var set = new SetValue();
-					while (Peek != "]") { string member = Next(); if (member != ",") set.Members.Add(member); }
-					Next();
-					return set;
-				}
 				if (first == '(')
 				{
 					var list = new List<object>();
@@ -151,15 +131,7 @@ namespace Borland.Vcl
 					Next();
 					return list;
 				}
-				if (first == '{') return token;
-				if (first == '-' || first == '$' || char.IsDigit(first))
-				{
-					if (first == '$') return int.Parse(token.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
-					if (token.IndexOfAny(new[] { '.', 'E', 'e' }) >= 0) return double.Parse(token, CultureInfo.InvariantCulture);
-					long value = long.Parse(token, CultureInfo.InvariantCulture);
-					return value >= int.MinValue && value <= int.MaxValue ? (object)(int)value : value;
-				}
-				if (first == '<') throw new Exception(".dfm: collection values are not supported");
+				if (first == '-' || char.IsDigit(first)) return int.Parse(token, CultureInfo.InvariantCulture);
 				return new Ident { Name = token };
 			}
 
@@ -180,9 +152,7 @@ namespace Borland.Vcl
 				}
 				MemberInfo target = FindMember(Target, last);
 				Type type = target is PropertyInfo p ? p.PropertyType : ((FieldInfo)target).FieldType;
-				if (Value is Ident ident && typeof(TComponent).IsAssignableFrom(type))
-					Fixups.Add(Tuple.Create(Target, target, ident.Name));
-				else SetMember(Target, target, Convert(Value, type));
+				SetMember(Target, target, Convert(Value, type));
 			}
 
 			object Convert(object Value, Type Type)
@@ -198,12 +168,6 @@ namespace Borland.Vcl
 					if (Type == typeof(bool)) return bool.Parse(ident.Name);
 					if (Type.IsEnum) return Enum.Parse(Type, ident.Name, true);
 					throw new Exception(".dfm: " + ident.Name + " is no value of " + Type.Name);
-				}
-				if (Value is SetValue set)
-				{
-					long bits = 0;
-					foreach (string member in set.Members) bits |= System.Convert.ToInt64(Enum.Parse(Type, member, true));
-					return Enum.ToObject(Type, bits);
 				}
 				if (Type.IsEnum) return Enum.ToObject(Type, Value);
 				if (Type == typeof(char) && Value is string text) return text[0];
@@ -252,7 +216,7 @@ namespace Borland.Vcl
 			return null;
 		}
 
-		/// <summary>The .dfm text's tokens: names (with dots), numbers, quoted strings with #codes, {binary}, symbols.</summary>
+		/// <summary>The .dfm text's tokens: names (with dots), numbers, quoted strings with #codes, symbols.</summary>
 		static List<string> Tokenize(string Text)
 		{
 			var tokens = new List<string>();
@@ -266,12 +230,11 @@ namespace Borland.Vcl
 				{
 					while (i < Text.Length && (Text[i] == '\'' || Text[i] == '#'))
 					{
-						if (Text[i] == '#') { i++; while (i < Text.Length && (char.IsLetterOrDigit(Text[i]) || Text[i] == '$')) i++; }
+						if (Text[i] == '#') { i++; while (i < Text.Length && char.IsDigit(Text[i])) i++; }
 						else { i++; while (i < Text.Length && !(Text[i] == '\'' && (i + 1 >= Text.Length || Text[i + 1] != '\''))) i += Text[i] == '\'' ? 2 : 1; i++; }
 					}
 				}
-				else if (c == '{') { i = Text.IndexOf('}', i) + 1; }
-				else if (char.IsLetterOrDigit(c) || c == '_' || c == '$' || (c == '-' && i + 1 < Text.Length && char.IsDigit(Text[i + 1])))
+				else if (char.IsLetterOrDigit(c) || c == '_' || (c == '-' && i + 1 < Text.Length && char.IsDigit(Text[i + 1])))
 				{
 					i++;
 					while (i < Text.Length && (char.IsLetterOrDigit(Text[i]) || Text[i] == '_' || Text[i] == '.')) i++;
@@ -282,7 +245,7 @@ namespace Borland.Vcl
 			return tokens;
 		}
 
-		/// <summary>A quoted string token's text: 'it''s' gives it's, #13#10 and #$0D give characters.</summary>
+		/// <summary>A quoted string token's text: 'it''s' gives it's, #13#10 give characters.</summary>
 		static string Unquote(string Token)
 		{
 			var text = new StringBuilder();
@@ -294,7 +257,7 @@ namespace Borland.Vcl
 					int start = ++i;
 					while (i < Token.Length && Token[i] != '#' && Token[i] != '\'') i++;
 					string code = Token.Substring(start, i - start);
-					text.Append((char)(code.StartsWith("$") ? int.Parse(code.Substring(1), NumberStyles.HexNumber) : int.Parse(code)));
+					text.Append((char)int.Parse(code));
 				}
 				else
 				{
