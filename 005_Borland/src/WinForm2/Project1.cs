@@ -93,7 +93,10 @@ namespace WinForm2
           // Returns NoMatches when the press falls below the last entry, so no drag starts there.
           index = lb.IndexFromPoint(e.X, e.Y);
           if (index != ListBox.NoMatches)
+          {
+            lb.Capture = false;
             lb.DoDragDrop(lb.Items[index], System.Windows.Forms.DragDropEffects.Move);
+          }
       }
     }
     
