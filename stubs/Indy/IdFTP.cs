@@ -119,6 +119,7 @@ namespace IdFTP
 		/// <summary>Downloads ASourceFile to ADestFile: resumed when AResume, else replacing it when ACanOverwrite, else an existing one is kept.</summary>
 		public void Get(string ASourceFile, string ADestFile, bool ACanOverwrite, bool AResume)
 		{
+			if (!ACanOverwrite && !AResume && System.IO.File.Exists(ADestFile)) throw new Exception("Destination file already exists.");
 			Client.DownloadFile(ADestFile, ASourceFile, AResume ? FtpLocalExists.Resume : ACanOverwrite ? FtpLocalExists.Overwrite : FtpLocalExists.Skip);
 		}
 

@@ -58,6 +58,12 @@ namespace IdIOHandlerSocket
 			return read;
 		}
 
+		/// <summary>Drops what has come in and not been read.</summary>
+		public void DiscardInput()
+		{
+			lock (FBuffer) FBuffer.Clear();
+		}
+
 		public void WriteLn(string AOut)
 		{
 			if (Client == null) throw new InvalidOperationException("Not Connected");

@@ -13,9 +13,10 @@ namespace IdTCPClient
 
 		public TIdTCPClientCustom(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		/// <summary>Opens the connection; a refused or unreachable peer raises a SocketException.</summary>
+		/// <summary>Opens the connection; a refused or unreachable peer raises a SocketException, an open one "Already connected.".</summary>
 		public virtual void Connect()
 		{
+			if (Connected()) throw new System.Exception("Already connected.");
 			var client = new TcpClient();
 			try { client.Connect(Host, Port); }
 			catch { client.Close(); throw; }

@@ -1,6 +1,7 @@
 // Stand-in for Indy's IdTCPServer unit: a TCP server on System.Net TcpListeners, one per binding
 // (DefaultPort on every address when there is none). Each client gets its own thread, which runs
 // OnConnect, then OnExecute again and again while the client is connected, then OnDisconnect.
+// With no OnExecute, what the client sends is dropped unread.
 namespace IdTCPServer
 {
 	using System;
@@ -89,7 +90,7 @@ namespace IdTCPServer
 				while (connection.Connected())
 				{
 					if (OnExecute != null) OnExecute(context);
-					else Thread.Sleep(50);
+					else { connection.Socket.DiscardInput(); Thread.Sleep(50); }
 				}
 			}
 			catch (Exception) { }

@@ -44,7 +44,7 @@ namespace Microsoft.DirectX.AudioVideoPlayback
 					string id = new string(file.ReadChars(4));
 					int size = file.ReadInt32();
 					if (id == "data") return TimeSpan.FromSeconds((double)size / bytesPerSecond);
-					if (id == "fmt ") { file.ReadInt32(); bytesPerSecond = file.ReadInt32(); size -= 8; }
+					if (id == "fmt ") { file.ReadInt64(); bytesPerSecond = file.ReadInt32(); size -= 12; }
 					file.BaseStream.Seek(size + (size & 1), SeekOrigin.Current);
 				}
 			}
