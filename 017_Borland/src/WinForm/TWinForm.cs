@@ -103,7 +103,7 @@ namespace WinForm
 			}
 			catch (Microsoft.DirectX.DirectXException E)
 			{
-				// DirectX failures return false without a message box; CurrentExceptObject is set
+				// DirectX failures return false without a message box; CurrentException is set
 				// only while handling and is cleared afterwards.
 				Borland.Delphi.Units.System.CurrentException = E;
 				InicjujGrafike = false;
@@ -204,7 +204,7 @@ namespace WinForm
 			{
 				Borland.Delphi.Units.System.CurrentException = E;
 				// The loader's own error is replaced by a generic message; the original exception
-				// is kept only in CurrentExceptObject.
+				// is kept only in CurrentException.
 				throw new System.Exception("Tekstura nie została załadowana (Błąd pliku z teksturą?)!");
 			}
 			return WczytajTeksture;

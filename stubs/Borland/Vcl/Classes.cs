@@ -25,7 +25,6 @@ namespace Borland.Vcl
 	public partial class TComponent : System.ComponentModel.Component
 	{
 		public string Name = "";
-		public int Tag;
 		public TComponent Owner;
 		public readonly List<TComponent> Components = new List<TComponent>();
 
@@ -39,8 +38,6 @@ namespace Borland.Vcl
 			Owner = AOwner as TComponent;
 			if (Owner != null) Owner.Components.Add(this);
 		}
-
-		public int ComponentCount => Components.Count;
 
 		/// <summary>Runs after the view has set every property of the component.</summary>
 		public virtual void Loaded() { Loading = false; }
@@ -62,7 +59,6 @@ namespace Borland.Vcl
 	{
 		public abstract int Count { get; }
 		public abstract string Get(int Index);
-		public abstract void Put(int Index, string S);
 		public abstract void Insert(int Index, string S);
 		public abstract void Delete(int Index);
 		public abstract void Clear();
@@ -74,15 +70,9 @@ namespace Borland.Vcl
 			return index;
 		}
 
-		public string this[int Index]
-		{
-			get { return Get(Index); }
-			set { Put(Index, value); }
-		}
+		public string this[int Index] => Get(Index);
 
 		public string get_Strings(int Index) => Get(Index);
-
-		public void set_Strings(int Index, string Value) => Put(Index, Value);
 
 		/// <summary>The lines, each ended by a line break; setting it splits the text into lines.</summary>
 		public virtual string Text
@@ -127,7 +117,6 @@ namespace Borland.Vcl
 
 		public override int Count => FList.Count;
 		public override string Get(int Index) => FList[Index];
-		public override void Put(int Index, string S) { FList[Index] = S; }
 		public override void Insert(int Index, string S) { FList.Insert(Index, S); }
 		public override void Delete(int Index) { FList.RemoveAt(Index); }
 		public override void Clear() { FList.Clear(); }

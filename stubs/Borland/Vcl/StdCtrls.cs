@@ -83,7 +83,6 @@ namespace Borland.Vcl
 
 		public override int Count => Lines.Count;
 		public override string Get(int Index) => Lines[Index];
-		public override void Put(int Index, string S) { var lines = Lines; lines[Index] = S; SetLines(lines); }
 		public override void Insert(int Index, string S) { var lines = Lines; lines.Insert(Index, S); SetLines(lines); }
 		public override void Delete(int Index) { var lines = Lines; lines.RemoveAt(Index); SetLines(lines); }
 		public override void Clear() { SetLines(new List<string>()); }
@@ -127,7 +126,6 @@ namespace Borland.Vcl
 
 		public override int Count => TControl.Sync(FBox, () => FBox.Items.Count);
 		public override string Get(int Index) => TControl.Sync(FBox, () => (string)FBox.Items[Index]);
-		public override void Put(int Index, string S) { TControl.Sync(FBox, () => FBox.Items[Index] = S); }
 		public override void Insert(int Index, string S) { TControl.Sync(FBox, () => FBox.Items.Insert(Index, S)); }
 		public override void Delete(int Index) { TControl.Sync(FBox, () => FBox.Items.RemoveAt(Index)); }
 		public override void Clear() { TControl.Sync(FBox, () => FBox.Items.Clear()); }
