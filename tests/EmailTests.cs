@@ -46,10 +46,12 @@ public class EmailTests
 		File.WriteAllText(Path.Combine(dir, "adres.txt"), "ul. Długa 5\n");
 		using (TForm1 form = Form("dwa@example.org", Path.Combine(dir, "plan.txt"), Path.Combine(dir, "adres.txt")))
 		{
-			Assert.Equal("from: nadawca@example.org\nto: jeden@example.org dwa@example.org\nsubject: Zaproszenie\n" +
-				"body: Dzień dobry,\nzapraszam.\n\nattachment plan.txt: punkt 1\npunkt 2\n\nattachment adres.txt: ul. Długa 5\n\n",
-				SendToServer(form));
+			string expected = "from: nadawca@example.org\nto: jeden@example.org dwa@example.org\nsubject: Zaproszenie\n" +
+				"body: Dzień dobry,\nzapraszam.\n\nattachment plan.txt: punkt 1\npunkt 2\n\nattachment adres.txt: ul. Długa 5\n\n";
+			Assert.Equal(expected, SendToServer(form));
 			Assert.Equal("Wiadomość wysłano", form.Memo2.Lines[0]);
+			// A second send carries the same two files, not those of the first send as well.
+			Assert.Equal(expected, SendToServer(form));
 		}
 		Directory.Delete(dir, true);
 	}

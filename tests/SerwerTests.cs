@@ -24,22 +24,45 @@ public class SerwerTests
 			{
 				Net.Until(() => form.ListBox1.Count == 2);
 				Assert.Equal(new[] { Net.Loopback, Net.Loopback }, Net.Lines(form.ListBox1.Items));
-				// Both entries hold the one address, so one peer leaving drops both.
+				// Both entries hold the one address; one peer leaving drops one of them.
 				first.Close();
+				Net.Until(() => form.ListBox1.Count == 1);
+				second.Close();
 				Net.Until(() => form.ListBox1.Count == 0);
 			}
 		}
 	}
 
 	[Fact]
-	public void PortThatIsNoNumberRaisesAndLeavesServerStopped()
+	public void ManyPeersLeavingAtOnceLeaveNoEntry()
+	{
+		using (var form = new SerwerForm(null))
+		{
+			form.Edit1.Text = Net.Loopback;
+			form.Edit2.Text = Net.FreePort().ToString();
+			form.Button1Click(form.Button1);
+			var peers = Enumerable.Range(0, 20).Select(n => new TcpClient(Net.Loopback, int.Parse(form.Edit2.Text))).ToList();
+			Net.Until(() => form.ListBox1.Count == 20);
+			peers.ForEach(peer => peer.Close());
+			Net.Until(() => form.ListBox1.Count == 0);
+		}
+	}
+
+	[Fact]
+	public void PortThatIsNoNumberRaisesAndLeavesServerReadyToStart()
 	{
 		using (var form = new SerwerForm(null))
 		{
 			form.Edit2.Text = "abc";
 			Assert.Throws<Borland.Delphi.EConvertError>(() => form.Button1Click(form.Button1));
 			Assert.False(form.IdTCPServer1.Active);
-			Assert.False(form.Button1.Enabled);
+			// Nothing was changed, so a corrected port starts the server on one binding.
+			Assert.True(form.Button1.Enabled);
+			form.Edit1.Text = Net.Loopback;
+			form.Edit2.Text = Net.FreePort().ToString();
+			form.Button1Click(form.Button1);
+			Assert.True(form.IdTCPServer1.Active);
+			Assert.Single(form.IdTCPServer1.Bindings);
 		}
 	}
 }

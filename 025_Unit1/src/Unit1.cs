@@ -25,15 +25,21 @@ namespace Unit1
         
         public void IdTCPServer1Disconnect(IdContext.TIdContext AContext)
         {
-            int i = ListBox1.Count - 1;
-            for (; i >= 0; --i)
+            // Each connection runs this on its own thread: the lock keeps the walk and the delete
+            // of one from being interleaved with another connection's changes.
+            lock (ListBox1)
             {
-                // Walks backwards so Delete(i) shifts only entries already checked. Every entry
-                // equal to this peer address goes, so two clients from one address both vanish
-                // when either disconnects. An empty list gives -1 and the loop never runs.
-                if (ListBox1.Items[i] == AContext.Connection.Socket.Binding.PeerIP)
+                int i = ListBox1.Count - 1;
+                for (; i >= 0; --i)
                 {
-                    ListBox1.Items.Delete(i);
+                    // Walks backwards; only one entry equal to this peer address goes, so a second
+                    // client from that address stays listed. An empty list gives -1 and the loop
+                    // never runs.
+                    if (ListBox1.Items[i] == AContext.Connection.Socket.Binding.PeerIP)
+                    {
+                        ListBox1.Items.Delete(i);
+                        break;
+                    }
                 }
             }
         }
@@ -41,18 +47,22 @@ namespace Unit1
         public void IdTCPServer1Connect(IdContext.TIdContext AContext)
         {
             // One entry per connection, so the same address can appear more than once.
-            ListBox1.Items.Add(AContext.Connection.Socket.Binding.PeerIP);
+            lock (ListBox1)
+            {
+                ListBox1.Items.Add(AContext.Connection.Socket.Binding.PeerIP);
+            }
         }
 
         public void Button1Click(object Sender)
         {
+            // StrToInt raises on non-numeric text before the button is disabled and a binding is
+            // added, so a corrected port can still be started.
+            int port = SysUtils.StrToInt(Edit2.Text);
             // Disabled first so a second click cannot add another binding to the running server.
             Button1.Enabled = false;
             var binding = IdTCPServer1.Bindings.Add();
             binding.IP = Edit1.Text;
-            // StrToInt raises on non-numeric text; by then the button is already disabled and the
-            // binding already added.
-            binding.Port = SysUtils.StrToInt(Edit2.Text);
+            binding.Port = port;
             // The bindings must be set before this, since listening uses the bindings present at
             // activation.
             IdTCPServer1.Active = true;

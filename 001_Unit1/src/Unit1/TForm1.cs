@@ -54,6 +54,8 @@ namespace Unit1
             int last = ListBox1.Items.Count - 1;
             int index = first;
             IdAttachmentFile.TIdAttachmentFile attachment = null;
+            // The parts of an earlier send are dropped, so each send carries the listed files once.
+            IdMessage1.MessageParts.Clear();
             if (last >= index)
             {
                 // Last becomes an exclusive bound, so three files give indices 0, 1 and 2 and the
