@@ -75,9 +75,24 @@ public class FileListBoxTests
 			var ex = Assert.Throws<Exception>(() => box.DirectoryPath = Path.Combine(root, "none"));
 			Assert.Equal("Katalog " + Path.Combine(root, "none") + " nie istnieje!", ex.Message);
 			Assert.Equal("[a]", list.Items[1]);
+			// The folder and the "[..]" row stay too: at the root, row 0 is still its first folder.
+			Assert.Equal(root, box.DirectoryPath);
+			box.DirectoryPath = Path.GetPathRoot(root);
+			Assert.Throws<Exception>(() => box.DirectoryPath = Path.Combine(root, "none"));
+			list.SelectedIndex = 0;
+			Assert.Equal(Path.GetPathRoot(root) + ((string)list.Items[0]).Trim('[', ']'), box.FileName);
 			box.DirectoryPath = root;
 			Remove(box, root);
 		}
+	}
+
+	[Fact]
+	public void DisposingTheBoxReleasesItsFolderWatcher()
+	{
+		var box = new TFileListBox();
+		FileSystemWatcher watcher = Ui.Field<FileSystemWatcher>(box, "wartownik");
+		box.Dispose();
+		Assert.Throws<ObjectDisposedException>(() => watcher.EnableRaisingEvents = true);
 	}
 
 	[Fact]

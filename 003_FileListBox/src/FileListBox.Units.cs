@@ -82,8 +82,17 @@ public partial class TFileListBox : UserControl {
       if (!string.IsNullOrEmpty(j) && Directory.Exists(j)) {
         // GetFullPath collapses "\.." so the stored path is the parent itself and the root test in
         // PobierzZawartoscKatalogu can match it.
+        string poprzedniKatalog = sciezkaKatalogu;
         sciezkaKatalogu = Path.GetFullPath(j);
-        PobierzZawartoscKatalogu();
+        try {
+          PobierzZawartoscKatalogu();
+        } catch (UnauthorizedAccessException) {
+          // A folder that cannot be listed is ignored like a missing one: the old folder is
+          // listed again.
+          sciezkaKatalogu = poprzedniKatalog;
+          PobierzZawartoscKatalogu();
+          return;
+        }
         OnDirectoryPathChanged(EventArgs.Empty);
         // The watcher is pointed at the new folder only after the list is rebuilt; the refresh
         // throws for a missing folder, and then the watcher keeps its old path.
@@ -127,12 +136,12 @@ public partial class TFileListBox : UserControl {
     if (string.IsNullOrEmpty(sciezkaKatalogu)) {
       sciezkaKatalogu = Directory.GetCurrentDirectory();
     }
+    // The check comes before anything is changed, so on a missing folder the list and the "[..]"
+    // flag keep their previous state.
+    if (!(Directory.Exists(sciezkaKatalogu))) throw new Exception("Katalog " + sciezkaKatalogu + " nie istnieje!");
     // "[..]" is hidden at a drive root, where the path equals its own root, even when
     // DoubleDotVisible is set.
     this.pokazujDwieKropki = (sciezkaKatalogu != Path.GetPathRoot(sciezkaKatalogu)) && uwzglednijKatalogNadrzedny;
-    // The check comes before Items.Clear, so on a missing folder the list keeps its previous
-    // contents.
-    if (!(Directory.Exists(sciezkaKatalogu))) throw new Exception("Katalog " + sciezkaKatalogu + " nie istnieje!");
     ListBox1.Items.Clear();
     if (uwzglednijKatalogi) {
       if (pokazujDwieKropki) ListBox1.Items.Add("[..]");
@@ -178,11 +187,17 @@ public partial class TFileListBox : UserControl {
   }
     /// <summary>
     /// Every setter rebuilds the list at once, so setting a property to a missing folder throws
-    /// immediately.
+    /// immediately, and the previous folder stays.
     /// </summary>
     protected internal void setDirectoryPath(string ADirectoryPath) {
+        string poprzedniKatalog = sciezkaKatalogu;
         sciezkaKatalogu = ADirectoryPath;
-        PobierzZawartoscKatalogu();
+        try {
+          PobierzZawartoscKatalogu();
+        } catch {
+          sciezkaKatalogu = poprzedniKatalog;
+          throw;
+        }
         OnDirectoryPathChanged(EventArgs.Empty);
         wartownik.Path = sciezkaKatalogu;
     }
@@ -389,6 +404,9 @@ public partial class TFileListBox : UserControl {
   protected override void Dispose(bool Disposing) {
     if (Disposing && Components != null) {
       Components.Dispose();
+    }
+    if (Disposing && wartownik != null) {
+      wartownik.Dispose();
     }
     base.Dispose(Disposing);
   }
