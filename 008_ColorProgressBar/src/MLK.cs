@@ -62,7 +62,7 @@ namespace ColorProgressBar
         /// </summary>
         internal void SetRange(int AMin, int AMax, int APosition, int AStep)
         {
-            if ((AStep < 0) && (AStep > AMax - AMin))
+            if ((AStep < 0) || (AStep > AMax - AMin))
                 throw new Exception("Step cannot be lower that zero and larger then Max-Min");
             if (AMin > AMax)
                 throw new Exception("Min cannot be larger then Max");
@@ -180,11 +180,10 @@ namespace ColorProgressBar
                     lw = Height;
                     lh = Width;
                 }
-                // With Min equal to Max the ratio is NaN or infinite, and painting throws
-                // OverflowException instead of drawing.
+                // With Min equal to Max the ratio is NaN or infinite, and the bar is drawn empty.
                 z = (double)(FPosition - FMin) / (double)(FMax - FMin);
                 if (double.IsInfinity(z) || double.IsNaN(z))
-                    throw new OverflowException();
+                    z = 0;
 
                 // Filled length in pixels. On a 150-wide bar at position 50 of 0..100: 0.5 * 145 =
                 // 72.5, and Math.Round rounds that to the even 72, so the lines run from 2 to 74.
@@ -198,9 +197,9 @@ namespace ColorProgressBar
                 {
                     // In segmented mode, offsets whose remainder modulo step is 1 or 2 are
                     // skipped, leaving a 2-pixel gap per segment. With step 10, lines 11 and 12,
-                    // 21 and 22, and so on stay blank. A step of zero divides by zero here unless
-                    // Smooth short-circuits the test first.
-                    if (FSmooth || (i % step <= 0) || (i % step >= 3))
+                    // 21 and 22, and so on stay blank. A step of zero draws every line, as Smooth
+                    // does.
+                    if (FSmooth || (step == 0) || (i % step <= 0) || (i % step >= 3))
                     {
                         Canvas.Pen.Color = ObliczKolor(i);
                         if (FOrientation == TProgressBarOrientation.pbHorizontal)

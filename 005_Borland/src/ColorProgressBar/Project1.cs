@@ -789,7 +789,7 @@ namespace ColorProgressBar
 	/// </summary>
 	internal void SetRange(int AMin, int AMax, int APosition, int AStep)
 	{
-	    if (AStep < 0 && AStep > AMax-AMin) 
+	    if (AStep < 0 || AStep > AMax-AMin) 
 	    {	
 	    	throw new System.Exception("Step cannot be lower that zero and larger then Max-Min");
 	    }
@@ -942,8 +942,8 @@ namespace ColorProgressBar
 			for (L = 2 + Act; i <= L; i++) 
 			{
 				// In block mode, pixels where i % Thick is 1 or 2 are skipped. This leaves a
-				// 2-pixel gap every Thick pixels; Smooth draws every line.
-				if ((FSmooth) || (i % Thick <= 0) || (i % Thick >= 3)) 
+				// 2-pixel gap every Thick pixels; Smooth, like a Thick of zero, draws every line.
+				if ((FSmooth) || (Thick == 0) || (i % Thick <= 0) || (i % Thick >= 3)) 
 				{
 	                Canvas.Pen.Color = ObliczKolor(i);
 					if (FOrientation == TProgressBarOrientation.pbHorizontal) 
