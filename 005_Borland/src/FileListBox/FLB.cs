@@ -105,8 +105,20 @@ namespace FileListBox
                 // A row whose folder no longer exists is ignored instead of opened.
                 if (((System.String.CompareOrdinal(temp, null) != 0) && Directory.Exists(temp)))
                 {
+                    string staraSciezka = sciezkaKatalogu;
                     sciezkaKatalogu = Path.GetFullPath(temp);
-                    PobierzZawartoscKatalogu();
+                    try
+                    {
+                        PobierzZawartoscKatalogu();
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        // A folder that cannot be listed is ignored like a missing one: the old
+                        // folder is listed again.
+                        sciezkaKatalogu = staraSciezka;
+                        PobierzZawartoscKatalogu();
+                        return;
+                    }
                     OnDirectoryPathChanged(EventArgs.Empty);
                     // The watcher is moved after the reload and the event, so DirectoryPathChanged
                     // handlers already see the new DirectoryPath.
@@ -184,7 +196,8 @@ namespace FileListBox
             if ((!System.IO.Directory.Exists(sciezkaKatalogu)))
             {
                 // This throws before the list is cleared, so the old rows stay shown. The setters
-                // have already stored their new value by then.
+                // have already stored their new value by then; setDirectoryPath puts its old path
+                // back.
                 throw new System.Exception(("Katalog " + (sciezkaKatalogu + " nie istnieje!")));
             }
             uint i;
@@ -243,12 +256,23 @@ namespace FileListBox
 
         /// <summary>
         /// Every setter reloads at once, so setting DirectoryPath to a missing folder throws. In
-        /// that case DirectoryPathChanged and the watcher update are skipped.
+        /// that case the old folder is listed again, and DirectoryPathChanged and the watcher
+        /// update are skipped.
         /// </summary>
         protected internal void setDirectoryPath(string ADirectoryPath)
         {
+            string staraSciezka = sciezkaKatalogu;
             sciezkaKatalogu = ADirectoryPath;
-            PobierzZawartoscKatalogu();
+            try
+            {
+                PobierzZawartoscKatalogu();
+            }
+            catch
+            {
+                sciezkaKatalogu = staraSciezka;
+                PobierzZawartoscKatalogu();
+                throw;
+            }
             OnDirectoryPathChanged(EventArgs.Empty);
             wartownik.Path = sciezkaKatalogu;
         }
@@ -509,6 +533,10 @@ namespace FileListBox
                 if (Components != null)
                 {
                     Components.Dispose();
+                }
+                if (wartownik != null)
+                {
+                    wartownik.Dispose();
                 }
             }
             base.Dispose(Disposing);

@@ -36,20 +36,21 @@ namespace Pliki
             this.czyDodawacPliki = czyDodawacPliki;
             this.czyPosortowac = czyPosortowac;
             this.FreeOnTerminate = true;
-            Resume();
             Pliki.Units.Pliki.ZapelnijDrzewoWatek_Zakonczony = false;
+            Resume();
         }
         
         public override void Execute()
         {
             // The tree is given one color while it fills and another once filling is done, so the
-            // state shows on screen.
-            drzewo.Color = (TColor)(-16777196);
-            Pliki.Units.Pliki.ZapelnijDrzewo(drzewo, wezel, katalog, czyDodawacPliki, czyPosortowac);
+            // state shows on screen. The tree belongs to the main thread, so each change to it runs
+            // there through Synchronize.
+            Synchronize(delegate { drzewo.Color = (TColor)(-16777196); });
+            Synchronize(delegate { Pliki.Units.Pliki.ZapelnijDrzewo(drzewo, wezel, katalog, czyDodawacPliki, czyPosortowac); });
             // Set only after ZapelnijDrzewo returns, so readers of this flag see true only once
             // the fill is complete.
             Pliki.Units.Pliki.ZapelnijDrzewoWatek_Zakonczony = true;
-            drzewo.Color = (TColor)(-16777211);
+            Synchronize(delegate { drzewo.Color = (TColor)(-16777211); });
         }
     }
 }

@@ -139,13 +139,19 @@ namespace Drukowanie.Units
          Borland.Delphi.Units.System.AssignFile(ref UDruku, "LPT1");
          Borland.Delphi.Units.System.Rewrite(UDruku);
          Borland.Delphi.Units.System.CheckInOutRes();
-         for (i = 0; i <= tekst.Count - 1; i++)
+         try
          {
-            UDruku.WriteWideString(tekst.get_Strings(i), 0).WriteLn();
+            for (i = 0; i <= tekst.Count - 1; i++)
+            {
+               UDruku.WriteWideString(tekst.get_Strings(i), 0).WriteLn();
+               Borland.Delphi.Units.System.CheckInOutRes();
+            }
+         }
+         finally
+         {
+            Borland.Delphi.Units.System.CloseFile(UDruku);
             Borland.Delphi.Units.System.CheckInOutRes();
          }
-         Borland.Delphi.Units.System.CloseFile(UDruku);
-         Borland.Delphi.Units.System.CheckInOutRes();
       }
 
       public static void Inicjalizacja()

@@ -33,13 +33,19 @@ namespace Pliki.Units
          Borland.Delphi.Units.System.AssignFile(ref PliTxt, nazwaPliku);
          Borland.Delphi.Units.System.Rewrite(PliTxt);
          Borland.Delphi.Units.System.CheckInOutRes();
-         for (i = 0; i <= linie.Count - 1; i++)
+         try
          {
-            PliTxt.WriteWideString(linie.get_Strings(i), 0).WriteLn();
+            for (i = 0; i <= linie.Count - 1; i++)
+            {
+               PliTxt.WriteWideString(linie.get_Strings(i), 0).WriteLn();
+               Borland.Delphi.Units.System.CheckInOutRes();
+            }
+         }
+         finally
+         {
+            Borland.Delphi.Units.System.CloseFile(PliTxt);
             Borland.Delphi.Units.System.CheckInOutRes();
          }
-         Borland.Delphi.Units.System.CloseFile(PliTxt);
-         Borland.Delphi.Units.System.CheckInOutRes();
       }
 
       public static TStrings CzytajZPlikuTekstowego(string nazwaPliku)
@@ -55,18 +61,24 @@ namespace Pliki.Units
          Borland.Delphi.Units.System.CheckInOutRes();
          // The loop adds a line before it tests Eof, so an empty file still yields one empty
          // string. The caller owns the returned list.
-         do
+         try
          {
-            s = PliTxt.ReadWideString();
-            PliTxt.ReadLn();
-            Borland.Delphi.Units.System.CheckInOutRes();
-            CzytajZPlikuTekstowego_result.Add(s);
-            koniec = PliTxt.Eof();
+            do
+            {
+               s = PliTxt.ReadWideString();
+               PliTxt.ReadLn();
+               Borland.Delphi.Units.System.CheckInOutRes();
+               CzytajZPlikuTekstowego_result.Add(s);
+               koniec = PliTxt.Eof();
+               Borland.Delphi.Units.System.CheckInOutRes();
+            }
+            while (!koniec);
+         }
+         finally
+         {
+            Borland.Delphi.Units.System.CloseFile(PliTxt);
             Borland.Delphi.Units.System.CheckInOutRes();
          }
-         while (!koniec);
-         Borland.Delphi.Units.System.CloseFile(PliTxt);
-         Borland.Delphi.Units.System.CheckInOutRes();
          return CzytajZPlikuTekstowego_result;
       }
 

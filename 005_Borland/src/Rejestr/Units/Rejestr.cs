@@ -84,10 +84,13 @@ namespace Rejestr.Units
          REg.Access = 131078;
          REg.RootKey = Windows.HKEY_CURRENT_USER;
          // CreateKey is tried only when the key is absent; if that fails, the method returns false
-         // and shows a message even when komunikaty is false.
+         // and shows a message when komunikaty is true.
          if (!REg.KeyExists(klucz) && !REg.CreateKey(klucz))
          {
-            Dialogs.ShowMessage(string.Concat("Klucz \"", klucz, "\" nie może być utworzony."));
+            if (komunikaty)
+            {
+               Dialogs.ShowMessage(string.Concat("Klucz \"", klucz, "\" nie może być utworzony."));
+            }
             REg.Free();
          }
          else
@@ -103,7 +106,10 @@ namespace Rejestr.Units
             }
             else
             {
-               Dialogs.ShowMessage(string.Concat("Klucz \"", klucz, "\" nie może być otwarty."));
+               if (komunikaty)
+               {
+                  Dialogs.ShowMessage(string.Concat("Klucz \"", klucz, "\" nie może być otwarty."));
+               }
             }
             REg.Free();
          }
@@ -246,15 +252,17 @@ namespace Rejestr.Units
             // OpenKey with true creates it.
             if (REg.OpenKey(Klucz, true))
             {
-               // DisplayName and UninstallString are required. If either is empty an exception is
-               // thrown after the key was created, so an entry may be left holding only
-               // DisplayName or nothing.
+               // DisplayName and UninstallString are required. If either is empty the key this call
+               // created is deleted again before the exception is thrown, so no partial entry is
+               // left.
                if (!string.IsNullOrEmpty(rekord.DisplayName))
                {
                   REg.WriteString("DisplayName", rekord.DisplayName);
                }
                else
                {
+                  REg.CloseKey();
+                  REg.DeleteKey(Klucz);
                   REg.Free();
                   throw new Exception("Pole \"DisplayName\" musi zawierać nazwę aplikacji.");
                }
@@ -264,6 +272,8 @@ namespace Rejestr.Units
                }
                else
                {
+                  REg.CloseKey();
+                  REg.DeleteKey(Klucz);
                   REg.Free();
                   throw new Exception("Pole \"UninstallString\" musi zawierać ścieżkę do pliku instalatora.");
                }
@@ -492,6 +502,7 @@ namespace Rejestr.Units
             REg.Free();
             throw new Exception(string.Concat("Utworzenie klucza ", klucz, " nie jest możliwe"));
          }
+         REg.Free();
       }
 
       #region TDodajUsunInfo
