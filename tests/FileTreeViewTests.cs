@@ -36,4 +36,21 @@ public class FileTreeViewTests
 			Assert.Empty(tree.Nodes);
 		}
 	}
+
+	[Fact]
+	public void SubfolderThatCannotBeReadKeepsTheRestOfTheTree()
+	{
+		string root = Path.Combine(Path.GetTempPath(), "ftv" + Path.GetRandomFileName());
+		Directory.CreateDirectory(Path.Combine(root, "Docs"));
+		using (var form = new WinForm1.TWinForm1())
+		{
+			var tree = Ui.Field<TreeView>(form, "TreeView1");
+			form.ZapelnijDrzewo(tree, null, root, true);
+			// The recursive call for a subfolder whose listing fails.
+			Directory.Delete(Path.Combine(root, "Docs"));
+			Assert.Empty(Ui.Messages(() => form.ZapelnijDrzewo(tree, tree.Nodes[0].Nodes[0], Path.Combine(root, "Docs"), true)));
+			Assert.Equal("[Docs]", Assert.Single(Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>()).Text);
+		}
+		Directory.Delete(root, true);
+	}
 }

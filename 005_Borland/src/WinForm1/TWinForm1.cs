@@ -131,8 +131,9 @@ namespace WinForm1
 		/// <summary>
 		/// Adds katalog's subfolders (recursively) and, if czyDodawacPliki, its files under wezel.
 		/// When wezel is null, a root node named after the folder is added to drzewo first. An
-		/// exception at any depth is caught by the call it happens in, which clears all of drzewo
-		/// and shows a message.
+		/// exception at any depth is caught by the call it happens in; for the chosen folder itself
+		/// that call clears all of drzewo and shows a message, while a subfolder that cannot be read
+		/// is left without children and the rest of the tree is filled.
 		/// </summary>
 		public void ZapelnijDrzewo(global::System.Windows.Forms.TreeView drzewo, global::System.Windows.Forms.TreeNode wezel, string katalog, bool czyDodawacPliki) {
 			try {
@@ -180,8 +181,10 @@ namespace WinForm1
 				// is exposed as CurrentException while the message is up, then reset to null.
 				object exceptionObject = (object)ex is global::System.Runtime.CompilerServices.RuntimeWrappedException ? (object)((global::System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : (object)ex;
 				Borland.Delphi.Units.System.CurrentException = exceptionObject;
-				drzewo.Nodes.Clear();
-				global::System.Windows.Forms.MessageBox.Show("Katalog nie jest dostępny");
+				if (wezel == null || wezel.Parent == null) {
+					drzewo.Nodes.Clear();
+					global::System.Windows.Forms.MessageBox.Show("Katalog nie jest dostępny");
+				}
 				Borland.Delphi.Units.System.CurrentException = null;
 			}
 		}
