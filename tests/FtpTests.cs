@@ -142,7 +142,7 @@ public class FtpTests : IDisposable
 		Exception listing = null;
 		List<string> texts = Answering(DialogResult.OK, "", () => listing = Record.Exception(() => FForm.Button1Click(null)));
 		Assert.Contains("Authentication failed.", Assert.Single(texts));
-		Assert.Equal("Not Connected", listing.Message);
+		Assert.Null(listing);
 		Assert.False(FForm.IdFTP1.Connected());
 		Assert.Equal("", FForm.Memo1.Lines.Text);
 	}

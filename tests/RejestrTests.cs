@@ -116,7 +116,7 @@ public class RejestrTests
 			Assert.Equal(new[] { "Tworzę klucz: Projekt1" }, Ui.Messages(() => Click(form, "Button7_Click", "Button7")));
 			string entry = Uninstall + @"\Projekt1";
 			Assert.Equal("Projekt1", Value(Registry.LocalMachine, entry, "DisplayName"));
-			Assert.Equal(Application.ExecutablePath + "/uninstall", Value(Registry.LocalMachine, entry, "UninstallString"));
+			Assert.Equal(Application.ExecutablePath + " /uninstall", Value(Registry.LocalMachine, entry, "UninstallString"));
 			Assert.Equal(1, Value(Registry.LocalMachine, entry, "VersionMajor"));
 			Assert.Null(Value(Registry.LocalMachine, entry, "Language"));
 			Assert.Equal(new[] { "Klucz Dodaj/Usuń istnieje" }, Ui.Messages(() => Click(form, "Button9_Click", "Button9")));

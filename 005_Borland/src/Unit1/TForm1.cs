@@ -55,7 +55,7 @@ public partial class TForm1 : TForm
 	}
 	public void Button6Click(object Sender)
 	{
-		if (IdFTP1.Connected()) {
+		if (IdFTP1.Connected() && ListBox1.ItemIndex >= 0) {
 			TStringList NaList = new TStringList();
 			// The names-only listing is indexed by the list box row, which comes from the detailed
 			// listing, so both listings must return entries in the same order and count.
@@ -113,10 +113,15 @@ public partial class TForm1 : TForm
 				Dialogs.ShowMessage((E).Message);
 			}
 		}
-		ListowanieKatalogu();
+		if (IdFTP1.Connected()) {
+			ListowanieKatalogu();
+		}
 	}
 	public void Button2Click(object Sender)
 	{
+		if (!IdFTP1.Connected() || ListBox1.ItemIndex < 0) {
+			return;
+		}
 		TStringList NaList = new TStringList();
 		IdFTP1.List(NaList,"",false);
 		// The "." and ".." entries and empty names are skipped, since they are not files.
@@ -132,6 +137,9 @@ public partial class TForm1 : TForm
 	}
 	public void ListBox1DblClick(object Sender)
 	{
+		if (ListBox1.ItemIndex < 0) {
+			return;
+		}
 		TStringList NaList = new TStringList();
 		IdFTP1.List(NaList,"",false);
 		string Linia = ListBox1.Items.get_Strings(ListBox1.ItemIndex);
@@ -143,8 +151,10 @@ public partial class TForm1 : TForm
 	}
 	public void Button4Click(object Sender)
 	{
-		IdFTP1.ChangeDirUp();
-		ListowanieKatalogu();
+		if (IdFTP1.Connected()) {
+			IdFTP1.ChangeDirUp();
+			ListowanieKatalogu();
+		}
 	}
 	public void Button1Click(object Sender)
 	{
@@ -159,7 +169,9 @@ public partial class TForm1 : TForm
 		catch (Exception E) {
 			Dialogs.ShowMessage((E).Message);
 		}
-		ListowanieKatalogu();
+		if (IdFTP1.Connected()) {
+			ListowanieKatalogu();
+		}
 	}
 	public void CheckBox1Click(object Sender)
 	{

@@ -45,7 +45,7 @@ namespace WinForm
             }
 
             /// <summary>
-            /// Returns true when the named entry exists under the Uninstall key and opens writable.
+            /// Returns true when the named entry exists under the Uninstall key.
             /// The empty record is ignored by action 1.
             /// </summary>
             public static bool CzyIstniejeZapisDodajUsun(string nazwaKlucza)
@@ -73,9 +73,9 @@ namespace WinForm
                 {
                     bool ow;
                     string name = "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + nazwaKlucza;
-                    // Opening the entry writable means an existing entry is reported only when it
-                    // can be opened with write access.
-                    r = Registry.LocalMachine.OpenSubKey(name, true);
+                    r.Close();
+                    // The entry is opened writable only to be changed; the check opens it read-only.
+                    r = Registry.LocalMachine.OpenSubKey(name, czynnosc != 1);
                     if (r != null)
                     {
                         ow = true;
@@ -102,6 +102,7 @@ namespace WinForm
                                 // Creating over an existing entry is refused and reports false, so
                                 // existing values are never overwritten.
                                 ou = false;
+                                r.Close();
                                 break;
 
                             case 3:
@@ -115,6 +116,7 @@ namespace WinForm
 
                             default:
                                 ou = false;
+                                r.Close();
                                 break;
                         }
                     }
@@ -204,9 +206,7 @@ namespace WinForm
                             }
                             if (!string.IsNullOrEmpty(rekord.HelpTelephone))
                             {
-                                // The value name written here is "HelpTelephon", not the field's
-                                // name.
-                                r.SetValue("HelpTelephon", rekord.HelpTelephone);
+                                r.SetValue("HelpTelephone", rekord.HelpTelephone);
                             }
                             if (!string.IsNullOrEmpty(rekord.RegCompany))
                             {

@@ -272,7 +272,7 @@ namespace WinForm
 			TDodajUsunInfo Info = default(TDodajUsunInfo);
 			
 			Info.DisplayName = "Projekt1";
-			Info.UninstallString = (System.Windows.Forms.Application.ExecutablePath + "/uninstall");
+			Info.UninstallString = (System.Windows.Forms.Application.ExecutablePath + " /uninstall");
 			Info.DisplayIcon = System.Windows.Forms.Application.ExecutablePath;
 			Info.DisplayVersion = "1.0";
 			Info.Contact = "autor@author.example";
@@ -281,7 +281,7 @@ namespace WinForm
 			Info.URLUpdateInfo = "http://www.author.example/";
 			Info.URLInfoAbout = "http://velmelio.example";
 			
-			Info.InstallLocation = System.Windows.Forms.Application.ExecutablePath;
+			Info.InstallLocation = System.Windows.Forms.Application.StartupPath;
 			Info.InstallSource = System.Environment.CurrentDirectory;
 			Info.UninstallPath = (System.Windows.Forms.Application.ExecutablePath + " /uninstall");
 			Info.ModifyPath = (System.Windows.Forms.Application.ExecutablePath + " /modify");
@@ -359,6 +359,7 @@ namespace WinForm
 			if ((Rejestr == null))
 			{
 				Rejestr = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(klucz);
+				Rejestr.Close();
 				result = false;
 			}
 			else
@@ -412,10 +413,16 @@ namespace WinForm
 					return result;
 				}
 			}
-			Rejestr.SetValue("Left", okno.Left);
-			Rejestr.SetValue("Top", okno.Top);
-			Rejestr.SetValue("Height", okno.Height);
-			Rejestr.SetValue("Width", okno.Width);
+			// A minimized window saves the bounds it has when restored.
+			System.Drawing.Rectangle Granice = okno.Bounds;
+			if ((okno.WindowState == System.Windows.Forms.FormWindowState.Minimized))
+			{
+				Granice = okno.RestoreBounds;
+			}
+			Rejestr.SetValue("Left", Granice.Left);
+			Rejestr.SetValue("Top", Granice.Top);
+			Rejestr.SetValue("Height", Granice.Height);
+			Rejestr.SetValue("Width", Granice.Width);
 			Rejestr.Close();
 			return result;
 		}
