@@ -30,6 +30,11 @@ public class DragDropTests
 			Assert.Equal(new[] { "Lista 1 : 2", "Lista 1 : 4", "Lista 1 : 7" }, right.Items.Cast<string>().Skip(11));
 			Assert.Equal(8, left.Items.Count);
 			Assert.DoesNotContain("Lista 1 : 4", left.Items.Cast<string>());
+			// Text from another program, with no press in the form since, is added as it is.
+			left.SetSelected(0, true);
+			Handle(form, "ListBox2_DragDrop", right, Drag(DragDropEffects.Move));
+			Assert.Equal("x", right.Items.Cast<string>().Last());
+			Assert.Equal(8, left.Items.Count);
 		}
 	}
 

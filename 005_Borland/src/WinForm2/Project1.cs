@@ -115,6 +115,12 @@ namespace WinForm2
       ListBox Source, Target;
 	
       Target = (ListBox)((sender));
+      // Text dragged in from another program has no source list: the dropped text is added.
+      if (sourcelb == null)
+      {
+        Target.Items.Add(e.Data.GetData(System.Windows.Forms.DataFormats.Text));
+        return;
+      }
       // Reads the selection of the list where the drag began, so every selected entry moves, not
       // only the one carried in the drag data. Their order is kept.
       for (I = 0, Source = sourcelb; I <= Source.Items.Count - 1; I++)
@@ -129,6 +135,8 @@ namespace WinForm2
           if (Source.GetSelected(I) == true)
             Source.Items.Remove(Source.Items[I]);
         }
+      // The drag is over, so a later drop from another program has no source list here.
+      sourcelb = null;
     }
     private void Button1_Click(object sender, System.EventArgs e)
     {
