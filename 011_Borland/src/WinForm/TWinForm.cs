@@ -41,6 +41,14 @@ namespace WinForm
                 {
                     Components.Dispose();
                 }
+                if (this.wierzcholki != null)
+                {
+                    this.wierzcholki.Dispose();
+                }
+                if (this.urzadzenie != null)
+                {
+                    this.urzadzenie.Dispose();
+                }
             }
             base.Dispose(Disposing);
         }
@@ -134,6 +142,8 @@ namespace WinForm
                 Microsoft.DirectX.Direct3D.Pool.Default);
 
             this.WypelnijBuforWierzch(ref bufor);
+            // A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+            bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
             Result = bufor;
 
             return Result;
@@ -152,7 +162,7 @@ namespace WinForm
             do
             {
                 // Each band ii holds 50 vertex pairs, which is 100 vertices, so it starts at ii ×
-                // 100 (ii = 3 starts at 300). 50 bands fill the 10000-element array exactly.
+                // 100 (ii = 3 starts at 300). 50 bands fill the first 5000 of the 10000 elements.
                 i = (ii << 1) * 50;
                 j = 0;
                 do

@@ -48,6 +48,12 @@ namespace WinForm
             {
                 this.Components.Dispose();
             }
+            if (Disposing && (this.urzadzenie != null))
+            {
+                this.ZwolnijTekstury();
+                this.siatka.Dispose();
+                this.urzadzenie.Dispose();
+            }
             base.Dispose(Disposing);
         }
 
@@ -91,6 +97,12 @@ namespace WinForm
             catch (DirectXException exception1)
             {
                 global::Borland.Delphi.Units.System.CurrentException = exception1;
+                // A mesh or texture that fails to load releases the device already created.
+                if (this.urzadzenie != null)
+                {
+                    this.urzadzenie.Dispose();
+                    this.urzadzenie = null;
+                }
                 flag = false;
                 global::Borland.Delphi.Units.System.CurrentException = null;
             }

@@ -30,6 +30,14 @@ public class TWinForm : System.Windows.Forms.Form
         {
             Components.Dispose();
         }
+        if (Disposing && wierzcholki != null)
+        {
+            wierzcholki.Dispose();
+        }
+        if (Disposing && urzadzenie != null)
+        {
+            urzadzenie.Dispose();
+        }
         base.Dispose(Disposing);
     }
 
@@ -95,6 +103,8 @@ public class TWinForm : System.Windows.Forms.Form
         bufor = new Microsoft.DirectX.Direct3D.VertexBuffer(typeof(Microsoft.DirectX.Direct3D.CustomVertex.TransformedColored), 3, urzadzenie, Microsoft.DirectX.Direct3D.Usage.WriteOnly, Microsoft.DirectX.Direct3D.CustomVertex.TransformedColored.Format, Microsoft.DirectX.Direct3D.Pool.Default);
 
         WypelnijBuforWierzch(ref bufor);
+        // A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+        bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
 
         return bufor;
     }
@@ -108,8 +118,8 @@ public class TWinForm : System.Windows.Forms.Form
         gs = bufor.Lock(0, 0, Microsoft.DirectX.Direct3D.LockFlags.None);
 
         // Transformed vertices are window pixels taken from the client size when the buffer is
-        // filled, so later resizing does not move them. For 592x566 this gives (296, 141.5), (444,
-        // 424.5) and (148, 424.5).
+        // filled, at creation and after each device reset (a resize). For 592x566 this gives (296,
+        // 141.5), (444, 424.5) and (148, 424.5).
         wierzch[0] = new Microsoft.DirectX.Direct3D.CustomVertex.TransformedColored((float)ClientSize.Width / 2, (float)ClientSize.Height / 4, 1.0f, 1.0f, System.Drawing.Color.Red.ToArgb());
         // The order top, bottom right, bottom left runs clockwise on screen, so the default
         // counter-clockwise culling keeps the triangle visible.

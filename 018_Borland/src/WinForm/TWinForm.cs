@@ -32,6 +32,14 @@ namespace WinForm
 				{
 					this.Components.Dispose();
 				}
+				if ((this.wierzcholki != null))
+				{
+					this.wierzcholki.Dispose();
+				}
+				if ((this.urzadzenie != null))
+				{
+					this.urzadzenie.Dispose();
+				}
 			}
 			base.Dispose(Disposing);
 		}
@@ -76,6 +84,8 @@ namespace WinForm
 				// With lighting off, the vertices' own diffuse colours are drawn as they are
 				// instead of being computed from lights.
 				urzadzenie.RenderState.Lighting = false;
+				// A device reset (a resize) brings back the default render states, so both are set again.
+				urzadzenie.DeviceReset += delegate { urzadzenie.RenderState.CullMode = Cull.None; urzadzenie.RenderState.Lighting = false; };
 				
 				Result = true;
 			}
@@ -122,6 +132,8 @@ namespace WinForm
 			// VertexFormat set just above.
 			bufor = new VertexBuffer(typeof(CustomVertex.PositionColored), 3, urzadzenie, Usage.WriteOnly, VertexFormats.Diffuse | VertexFormats.Position, Pool.Default);
 			WypelnijBuforWierzch(ref bufor);
+			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+			bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
 			
 			Result = bufor;
 			

@@ -28,6 +28,14 @@ public class TWinForm : System.Windows.Forms.Form
 		{
 			Components.Dispose();
 		}
+		if (Disposing && (wierzcholki != null) )
+		{
+			wierzcholki.Dispose();
+		}
+		if (Disposing && (urzadzenie != null) )
+		{
+			urzadzenie.Dispose();
+		}
 		base.Dispose(Disposing);
 	}
 
@@ -82,6 +90,8 @@ public class TWinForm : System.Windows.Forms.Form
 		// above.
 		bufor = new VertexBuffer(typeof(CustomVertex.PositionNormalColored),3,urzadzenie,Usage.WriteOnly,(VertexFormats) (VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse),Pool.Default);
 		WypelnijBuforWierzch(ref bufor);
+		// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+		bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
 
 		result = bufor;
 		return result;

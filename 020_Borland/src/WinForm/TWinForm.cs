@@ -66,6 +66,8 @@ namespace WinForm
 			VertexBuffer vertexBuffer = default(VertexBuffer);
 			VertexBuffer vertexBuffer2 = new VertexBuffer(typeof(CustomVertex.PositionNormalColored), 12, urzadzenie, Usage.WriteOnly, VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse, Pool.Default);
 			WypelnijBuforWierzch(ref vertexBuffer2);
+			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+			vertexBuffer2.Created += delegate { WypelnijBuforWierzch(ref vertexBuffer2); };
 			vertexBuffer = vertexBuffer2;
 			return vertexBuffer;
 		}
@@ -181,6 +183,14 @@ namespace WinForm
 			if (Disposing && Components != null)
 			{
 				Components.Dispose();
+			}
+			if (Disposing && wierzcholki != null)
+			{
+				wierzcholki.Dispose();
+			}
+			if (Disposing && urzadzenie != null)
+			{
+				urzadzenie.Dispose();
 			}
 			base.Dispose(Disposing);
 		}

@@ -50,6 +50,10 @@ namespace WinForm
 		{
 			if (Disposing && Components != null)
 				Components.Dispose();
+			if (Disposing && wierzcholki != null)
+				wierzcholki.Dispose();
+			if (Disposing && urzadzenie != null)
+				urzadzenie.Dispose();
 			base.Dispose(Disposing);
 		}
 		public TWinForm()
@@ -116,10 +120,11 @@ namespace WinForm
 			// or the stream is read with the wrong stride.
 			urzadzenie.VertexFormat = (Microsoft.DirectX.Direct3D.VertexFormats.PositionNormal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse);
 			Microsoft.DirectX.Direct3D.VertexBuffer bufor;
-			// A buffer in the default pool is lost when the device resets. Nothing here recreates
-			// it.
+			// A buffer in the default pool comes back empty when the device resets (a resize); its
+			// Created event fills it again.
 			bufor = new Microsoft.DirectX.Direct3D.VertexBuffer(typeof (Microsoft.DirectX.Direct3D.CustomVertex.PositionNormalColored), 48, urzadzenie, (Microsoft.DirectX.Direct3D.Usage.WriteOnly), (Microsoft.DirectX.Direct3D.VertexFormats.PositionNormal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse), (Microsoft.DirectX.Direct3D.Pool.Default));
 			this.WypelnijBuforWierzch(ref bufor);
+			bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
 			Result = bufor;
 			return Result;
 		}

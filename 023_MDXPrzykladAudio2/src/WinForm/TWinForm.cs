@@ -22,6 +22,10 @@ namespace WinForm {
             if (Disposing && Components != null) {
                 Components.Dispose();
             }
+            if (Disposing && bufor != null) {
+                bufor.Dispose();
+                urzadzenie.Dispose();
+            }
             base.Dispose(Disposing);
         }
 

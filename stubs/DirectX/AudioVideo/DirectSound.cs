@@ -10,10 +10,12 @@ namespace Microsoft.DirectX.DirectSound
 
 	public enum BufferPlayFlags { Default }
 
-	public class Device
+	public class Device : System.IDisposable
 	{
 		/// <summary>Nothing is mixed, so the window and level that would share the sound card are not needed.</summary>
 		public void SetCooperativeLevel(Control owner, CooperativeLevel level) { }
+
+		public void Dispose() { }
 	}
 
 	public struct BufferStatus
@@ -21,7 +23,7 @@ namespace Microsoft.DirectX.DirectSound
 		public bool Playing { get; internal set; }
 	}
 
-	public class Buffer
+	public class Buffer : System.IDisposable
 	{
 		private Audio sound;
 
@@ -32,5 +34,8 @@ namespace Microsoft.DirectX.DirectSound
 		public void Play(int priority, BufferPlayFlags flags) { sound.Play(); }
 
 		public BufferStatus Status => new BufferStatus { Playing = sound.Playing };
+
+		/// <summary>Stops the sound.</summary>
+		public void Dispose() { sound.Dispose(); }
 	}
 }

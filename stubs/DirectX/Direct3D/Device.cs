@@ -139,7 +139,7 @@ namespace Microsoft.DirectX.Direct3D
 		public DeviceNotResetException() : base("The device is lost and can be reset now.") { }
 	}
 
-	public class Device
+	public class Device : IDisposable
 	{
 		private readonly Control window;
 		private PresentParameters presentParameters;
@@ -169,7 +169,7 @@ namespace Microsoft.DirectX.Direct3D
 		public Transforms Transform { get; } = new Transforms();
 		public LightsCollection Lights { get; } = new LightsCollection();
 		public Material Material { get; set; }
-		public RenderStateManager RenderState { get; } = new RenderStateManager();
+		public RenderStateManager RenderState { get; private set; } = new RenderStateManager();
 
 		private bool Hidden => !window.Visible || window is Form form && form.WindowState == FormWindowState.Minimized;
 
@@ -223,14 +223,21 @@ namespace Microsoft.DirectX.Direct3D
 			throw new DeviceNotResetException();
 		}
 
-		/// <summary>Raises DeviceLost, takes the new parameters, then raises DeviceReset.</summary>
+		/// <summary>Raises DeviceLost, takes the new parameters and the default render states, then raises DeviceReset.</summary>
 		public void Reset(params PresentParameters[] presentationParameters)
 		{
 			if (Hidden) throw new DeviceLostException();
 			DeviceLost?.Invoke(this, EventArgs.Empty);
 			presentParameters = presentationParameters[0];
+			RenderState = new RenderStateManager();
 			lost = false;
 			DeviceReset?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>A disposed device no longer follows its window.</summary>
+		public void Dispose()
+		{
+			window.Resize -= Resize;
 		}
 
 		/// <summary>A resized window resets the device unless a DeviceResizing handler cancels it.</summary>

@@ -73,11 +73,16 @@ namespace Microsoft.DirectX.Direct3D
 		}
 	}
 
-	/// <summary>Holds numVerts vertices of one type; what is written between Lock and Unlock becomes its contents.</summary>
-	public class VertexBuffer
+	/// <summary>
+	/// Holds numVerts vertices of one type; what is written between Lock and Unlock becomes its contents.
+	/// A default-pool buffer raises Created after each device reset, when Direct3D hands it back empty
+	/// for the program to fill again; this stand-in keeps its contents.
+	/// </summary>
+	public class VertexBuffer : IDisposable
 	{
 		private readonly Type vertexType;
 		private readonly int numberVertices;
+		private readonly Device device;
 		private Array vertices;
 		private Array written;
 
@@ -85,6 +90,20 @@ namespace Microsoft.DirectX.Direct3D
 		{
 			vertexType = typeVertexType;
 			numberVertices = numVerts;
+			this.device = device;
+			if (pool == Pool.Default) device.DeviceReset += Recreate;
+		}
+
+		public event EventHandler Created;
+
+		private void Recreate(object sender, EventArgs e)
+		{
+			Created?.Invoke(this, EventArgs.Empty);
+		}
+
+		public void Dispose()
+		{
+			device.DeviceReset -= Recreate;
 		}
 
 		public GraphicsStream Lock(int offsetToLock, int sizeToLock, LockFlags flags)
