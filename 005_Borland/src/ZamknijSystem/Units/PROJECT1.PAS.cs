@@ -72,6 +72,8 @@ namespace ZamknijSystem.Units
 				{
 					Borland.Vcl.Units.Dialogs.ShowMessage("Odebranie uprawnienia nie powiodlo sie.");
 				}
+				// The token opened above is closed again.
+				Borland.Vcl.Units.Windows.CloseHandle(TokenHandle);
 				// The result reflects only ExitWindowsEx; privilege errors show a message but do
 				// not change it.
 				result = j;
