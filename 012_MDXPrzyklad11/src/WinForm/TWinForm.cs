@@ -87,6 +87,8 @@ namespace WinForm
 			VertexBuffer bufor = new VertexBuffer(typeof(CustomVertex.PositionNormal), 200 * 50, urzadzenie, Usage.WriteOnly, VertexFormats.Position | VertexFormats.Normal, Pool.Default);
 
 			this.WypelnijBuforWierzch(ref bufor);
+			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+			bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
 
 			utworzBuforWierzch = bufor;
 			return utworzBuforWierzch;

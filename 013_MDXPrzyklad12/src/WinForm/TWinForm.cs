@@ -92,6 +92,8 @@ namespace WinForm
             urzadzenie.VertexFormat = Microsoft.DirectX.Direct3D.VertexFormats.Normal | Microsoft.DirectX.Direct3D.VertexFormats.Position;
             bufor = new Microsoft.DirectX.Direct3D.VertexBuffer(typeof(Microsoft.DirectX.Direct3D.CustomVertex.PositionNormal), 10000, urzadzenie, Microsoft.DirectX.Direct3D.Usage.WriteOnly, Microsoft.DirectX.Direct3D.CustomVertex.PositionNormal.Format, Microsoft.DirectX.Direct3D.Pool.Default);
             WypelnijBuforWierzch(ref bufor);
+            // A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+            bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
             result = bufor;
             return result;
         }

@@ -150,9 +150,11 @@ namespace WinForm
 			// Fixed-function pipeline: vertex format must match the buffer's format, or
 			// DrawPrimitives reads the stream wrongly.
 			urzadzenie.VertexFormat = CustomVertex.TransformedTextured.Format;
-			// Pool.Default with WriteOnly: contents are filled once and not read back.
+			// Pool.Default with WriteOnly: contents are filled here and after each reset, never read back.
 			VertexBuffer BBuff = new VertexBuffer((typeof(CustomVertex.TransformedTextured)), 6, urzadzenie, Usage.WriteOnly, CustomVertex.TransformedTextured.Format, Pool.Default);
 			WypelnijBuforWierzch(ref BBuff);
+			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
+			BBuff.Created += delegate { WypelnijBuforWierzch(ref BBuff); };
 			UtworzBuforWierzch = BBuff;
 			return UtworzBuforWierzch;
 		}
