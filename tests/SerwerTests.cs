@@ -9,14 +9,20 @@ using SerwerForm = Serwer::Unit1.TForm1;
 
 public class SerwerTests
 {
+	/// <summary>Starts the form's server on a free loopback port.</summary>
+	static void Start(SerwerForm form)
+	{
+		form.Edit1.Text = Net.Loopback;
+		form.Edit2.Text = Net.FreePort().ToString();
+		form.Button1Click(form.Button1);
+	}
+
 	[Fact]
 	public void ListsEachPeerAndDropsItsAddressWhenItDisconnects()
 	{
 		using (var form = new SerwerForm(null))
 		{
-			form.Edit1.Text = Net.Loopback;
-			form.Edit2.Text = Net.FreePort().ToString();
-			form.Button1Click(form.Button1);
+			Start(form);
 			Assert.False(form.Button1.Enabled);
 			int port = int.Parse(form.Edit2.Text);
 			using (var first = new TcpClient(Net.Loopback, port))
@@ -38,9 +44,7 @@ public class SerwerTests
 	{
 		using (var form = new SerwerForm(null))
 		{
-			form.Edit1.Text = Net.Loopback;
-			form.Edit2.Text = Net.FreePort().ToString();
-			form.Button1Click(form.Button1);
+			Start(form);
 			var peers = Enumerable.Range(0, 20).Select(n => new TcpClient(Net.Loopback, int.Parse(form.Edit2.Text))).ToList();
 			Net.Until(() => form.ListBox1.Count == 20);
 			peers.ForEach(peer => peer.Close());
@@ -58,9 +62,7 @@ public class SerwerTests
 			Assert.False(form.IdTCPServer1.Active);
 			// Nothing was changed, so a corrected port starts the server on one binding.
 			Assert.True(form.Button1.Enabled);
-			form.Edit1.Text = Net.Loopback;
-			form.Edit2.Text = Net.FreePort().ToString();
-			form.Button1Click(form.Button1);
+			Start(form);
 			Assert.True(form.IdTCPServer1.Active);
 			Assert.Single(form.IdTCPServer1.Bindings);
 		}
