@@ -36,8 +36,7 @@ namespace WinForm
         {
             if (Disposing)
             {
-                object Obj = this.Components;
-                if (Obj != null)
+                if (this.Components != null)
                 {
                     Components.Dispose();
                 }
@@ -128,8 +127,6 @@ namespace WinForm
 
         internal Microsoft.DirectX.Direct3D.VertexBuffer UtworzBuforWierzch(ref Microsoft.DirectX.Direct3D.Device urzadzenie)
         {
-            Microsoft.DirectX.Direct3D.VertexBuffer Result;
-            
             // This must match the format given to the buffer below and the PositionNormalColored
             // layout, or the vertices are read with the wrong stride.
             urzadzenie.VertexFormat = Microsoft.DirectX.Direct3D.VertexFormats.Position | Microsoft.DirectX.Direct3D.VertexFormats.Normal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse;
@@ -144,9 +141,7 @@ namespace WinForm
             this.WypelnijBuforWierzch(ref bufor);
             // A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
             bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
-            Result = bufor;
-
-            return Result;
+            return bufor;
         }
         internal void WypelnijBuforWierzch(ref Microsoft.DirectX.Direct3D.VertexBuffer bufor)
         {
@@ -240,9 +235,7 @@ namespace WinForm
             }
             public virtual object CreateInstance()
             {
-                object Result = new TWinForm();
-
-                return Result;
+                return new TWinForm();
             }
         }
     }

@@ -80,7 +80,6 @@ namespace WinForm
 		}
 
 		internal VertexBuffer UtworzBuforWierzch(ref Device urzadzenie) {
-			VertexBuffer utworzBuforWierzch;
 			urzadzenie.VertexFormat = VertexFormats.Position | VertexFormats.Normal;
 
 			// Room for 10000 vertices, though the fill writes only the first 5000.
@@ -90,8 +89,7 @@ namespace WinForm
 			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 			bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
 
-			utworzBuforWierzch = bufor;
-			return utworzBuforWierzch;
+			return bufor;
 		}
 
 		internal void WypelnijBuforWierzch(ref VertexBuffer bufor) {

@@ -85,7 +85,6 @@ namespace WinForm
         
         internal Microsoft.DirectX.Direct3D.VertexBuffer UtworzBuforWierzch(ref Microsoft.DirectX.Direct3D.Device urzadzenie)
         {
-            Microsoft.DirectX.Direct3D.VertexBuffer result;
             Microsoft.DirectX.Direct3D.VertexBuffer bufor;
             
             // Matches the PositionNormal vertices stored in the buffer.
@@ -94,8 +93,7 @@ namespace WinForm
             WypelnijBuforWierzch(ref bufor);
             // A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
             bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
-            result = bufor;
-            return result;
+            return bufor;
         }
         
         internal void WypelnijBuforWierzch(ref Microsoft.DirectX.Direct3D.VertexBuffer bufor)

@@ -114,9 +114,7 @@ namespace WinForm
 			
 			public virtual object Create()
 			{
-				object Result;
-				Result = new TWinForm();
-				return Result;
+				return new TWinForm();
 			}
 		}
 	}

@@ -75,7 +75,6 @@ namespace Borland.Delphi.Units
         // 
         public static a GetMetaClass(RuntimeTypeHandle ATypeHandle)
         {
-            a Result;
             InitMetaTypeMap();
             
             Type MetaType;
@@ -123,9 +122,7 @@ namespace Borland.Delphi.Units
                 // Cached, so later calls for the same handle return the same object.
                 MetaTypeMap.Add(ATypeHandle, FMetaClass);
             }
-            Result = FMetaClass;
-
-            return Result;
+            return FMetaClass;
         }
         /// <summary>
         /// Returns null for null input. An object that is already a metaclass is returned as
@@ -140,8 +137,7 @@ namespace Borland.Delphi.Units
             }
             else
             {
-                bool LocalAssigned = Obj is a;
-                Result = LocalAssigned ? Obj as a : GetMetaClass(Type.GetTypeHandle(Obj));
+                Result = Obj is a ? Obj as a : GetMetaClass(Type.GetTypeHandle(Obj));
             }
             return Result;
         }
@@ -153,8 +149,7 @@ namespace Borland.Delphi.Units
         {
             FieldInfo[] Fields = Obj.GetType().GetFields();
             FieldInfo  F = Fields[0];
-            int Result = (int)(F.GetValue(Obj));
-            return Result;
+            return (int)F.GetValue(Obj);
         }
         /// <summary>
         /// A null string counts as length 0.
