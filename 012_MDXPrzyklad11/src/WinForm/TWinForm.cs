@@ -24,7 +24,7 @@ namespace WinForm
 			this.Text = "DirectX.NET Przykład 11";
 		}
 		protected override void Dispose(bool Disposing) {
-			if (Disposing && !Object.Equals(this.Components, null)) {
+			if (Disposing && this.Components != null) {
 				this.Components.Dispose();
 			}
 			base.Dispose(Disposing);
@@ -59,7 +59,7 @@ namespace WinForm
 			return inicjujGrafike;
 		}
 		public void Rysuj() {
-			if (!Object.Equals(urzadzenie, null)) {
+			if (urzadzenie != null) {
 				// The depth buffer must be reset to 1.0 each frame, or the previous frame's depths
 				// hide new pixels.
 				urzadzenie.Clear(ClearFlags.Target | ClearFlags.ZBuffer, Color.White, 1.0f, 0);
