@@ -125,7 +125,6 @@ namespace WinForm
 
 			miejscePrzeznaczenia.Write(wierzcholki);
 			bufor.Unlock();
-			return;
 		}
 
 		internal void UstawMacierze() {
