@@ -106,7 +106,7 @@ namespace WinForm
 				i = 0;
 				do {
 					v = Math.PI * wiersz / 49;
-					double tmpD1 = Math.PI * (wiersz + 1) / 49;
+					double vNastepny = Math.PI * (wiersz + 1) / 49;
 					// i runs to 49, so u reaches 2π and the last column coincides with the first,
 					// closing the seam.
 					u = 2 * Math.PI * i / 49;
@@ -114,7 +114,7 @@ namespace WinForm
 					// On a unit sphere centred at the origin, the position is already the unit
 					// normal.
 					wierzcholki[j + 2 * i].Normal = wierzcholki[j + 2 * i].Position;
-					wierzcholki[j + 2 * i + 1].Position = new Vector3((float) (Math.Sin(tmpD1) * Math.Cos(u)), (float) (Math.Sin(tmpD1) * Math.Sin(u)), (float) Math.Cos(tmpD1));
+					wierzcholki[j + 2 * i + 1].Position = new Vector3((float) (Math.Sin(vNastepny) * Math.Cos(u)), (float) (Math.Sin(vNastepny) * Math.Sin(u)), (float) Math.Cos(vNastepny));
 					wierzcholki[j + 2 * i + 1].Normal = wierzcholki[j + 2 * i + 1].Position;
 					i++;
 				}
