@@ -100,7 +100,7 @@ namespace WinForm
         {
             int W;
             int I;
-            double funkcja;
+            double Psi;
             double Fi1;
             double Fi2;
             // Only the first 5000 entries are filled; the rest stay zeroed beyond the drawn strip.
@@ -125,12 +125,12 @@ namespace WinForm
                                     {
                                         Fi1 = System.Math.PI * W / 49;
                                         Fi2 = System.Math.PI * (W + 1) / 49;
-                                        funkcja = 2 * System.Math.PI * V1 / 49;
-                                        tablica[I+(2 * V1)].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi1) * System.Math.Cos(funkcja)), (float)(System.Math.Sin(Fi1) * System.Math.Sin(funkcja)), (float)System.Math.Cos(Fi1));
+                                        Psi = 2 * System.Math.PI * V1 / 49;
+                                        tablica[I+(2 * V1)].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi1) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi1) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi1));
                                         // The sphere has radius 1 and is centred at the origin, so
                                         // each position is already its unit outward normal.
                                         tablica[I+(2 * V1)].Normal = tablica[I+(2 * V1)].Position;
-                                        tablica[I+(2 * V1) + 1].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi2) * System.Math.Cos(funkcja)), (float)(System.Math.Sin(Fi2) * System.Math.Sin(funkcja)), (float)System.Math.Cos(Fi2));
+                                        tablica[I+(2 * V1) + 1].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi2) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi2) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi2));
                                         tablica[I+(2 * V1) + 1].Normal = tablica[I+(2 * V1) + 1].Position;
                                     }
                                     V1 = V1 + 1;
