@@ -116,26 +116,26 @@ namespace WinForm
                         // each of its two rings.
                         I = (W << 1) * (50);
                         {
-                            int V1 = 0;
-                            int V2 = 49;
-                            if (V1 <= V2)
+                            int K = 0;
+                            int KMax = 49;
+                            if (K <= KMax)
                             {
                                 do
                                 {
                                     {
                                         Fi1 = System.Math.PI * W / 49;
                                         Fi2 = System.Math.PI * (W + 1) / 49;
-                                        Psi = 2 * System.Math.PI * V1 / 49;
-                                        tablica[I+(2 * V1)].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi1) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi1) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi1));
+                                        Psi = 2 * System.Math.PI * K / 49;
+                                        tablica[I+(2 * K)].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi1) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi1) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi1));
                                         // The sphere has radius 1 and is centred at the origin, so
                                         // each position is already its unit outward normal.
-                                        tablica[I+(2 * V1)].Normal = tablica[I+(2 * V1)].Position;
-                                        tablica[I+(2 * V1) + 1].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi2) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi2) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi2));
-                                        tablica[I+(2 * V1) + 1].Normal = tablica[I+(2 * V1) + 1].Position;
+                                        tablica[I+(2 * K)].Normal = tablica[I+(2 * K)].Position;
+                                        tablica[I+(2 * K) + 1].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi2) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi2) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi2));
+                                        tablica[I+(2 * K) + 1].Normal = tablica[I+(2 * K) + 1].Position;
                                     }
-                                    V1 = V1 + 1;
+                                    K = K + 1;
                                 }
-                                while (V1 != V2 + 1);
+                                while (K != KMax + 1);
                             }
                         }
                     }
