@@ -92,11 +92,11 @@ namespace WinForm
                 this.wierzcholki = this.UtworzBuforWierzch(ref this.urzadzenie);
                 Result = true;
             }
-            catch (Microsoft.DirectX.DirectXException e2)
+            catch (Microsoft.DirectX.DirectXException e)
             {
                 // The caller only sees false. The exception is stored in the thread-static slot
                 // and then cleared again.
-                Borland.Delphi.Units.System.CurrentException = e2;
+                Borland.Delphi.Units.System.CurrentException = e;
                 Result = false;
                 Borland.Delphi.Units.System.CurrentException = null;
             }
