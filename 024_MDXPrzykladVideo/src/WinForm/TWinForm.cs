@@ -68,11 +68,11 @@ namespace WinForm
 		{
 			if (!(this.vid == null))
 			{
-				System.Windows.Forms.PictureBox aq = new System.Windows.Forms.PictureBox();
-				aq.Visible = false;
+				System.Windows.Forms.PictureBox ukrytyObraz = new System.Windows.Forms.PictureBox();
+				ukrytyObraz.Visible = false;
 				// Reassigning the owner to a hidden PictureBox that is never added to any form
 				// moves rendering off this window without disposing the video.
-				this.vid.Owner = aq;
+				this.vid.Owner = ukrytyObraz;
 			}
 		}
 		
@@ -83,8 +83,7 @@ namespace WinForm
 				if (this.vid.Playing)
 					this.vid.Stop();
 				// The audio part is disposed separately, before the video itself.
-				Microsoft.DirectX.AudioVideoPlayback.Audio aq = this.vid.Audio;
-				aq.Dispose();
+				this.vid.Audio.Dispose();
 				this.vid.Dispose();
 			}
 		}
