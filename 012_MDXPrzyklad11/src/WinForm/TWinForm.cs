@@ -24,7 +24,7 @@ namespace WinForm
 			this.Text = "DirectX.NET Przykład 11";
 		}
 		protected override void Dispose(bool Disposing) {
-			if (Disposing && !Object.Equals(this.Components, null)) {
+			if (Disposing && this.Components != null) {
 				this.Components.Dispose();
 			}
 			base.Dispose(Disposing);
@@ -59,7 +59,7 @@ namespace WinForm
 			return inicjujGrafike;
 		}
 		public void Rysuj() {
-			if (!Object.Equals(urzadzenie, null)) {
+			if (urzadzenie != null) {
 				// The depth buffer must be reset to 1.0 each frame, or the previous frame's depths
 				// hide new pixels.
 				urzadzenie.Clear(ClearFlags.Target | ClearFlags.ZBuffer, Color.White, 1.0f, 0);
@@ -80,7 +80,6 @@ namespace WinForm
 		}
 
 		internal VertexBuffer UtworzBuforWierzch(ref Device urzadzenie) {
-			VertexBuffer utworzBuforWierzch;
 			urzadzenie.VertexFormat = VertexFormats.Position | VertexFormats.Normal;
 
 			// Room for 10000 vertices, though the fill writes only the first 5000.
@@ -90,8 +89,7 @@ namespace WinForm
 			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 			bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
 
-			utworzBuforWierzch = bufor;
-			return utworzBuforWierzch;
+			return bufor;
 		}
 
 		internal void WypelnijBuforWierzch(ref VertexBuffer bufor) {
@@ -108,7 +106,7 @@ namespace WinForm
 				i = 0;
 				do {
 					v = Math.PI * wiersz / 49;
-					double tmpD1 = Math.PI * (wiersz + 1) / 49;
+					double vNastepny = Math.PI * (wiersz + 1) / 49;
 					// i runs to 49, so u reaches 2π and the last column coincides with the first,
 					// closing the seam.
 					u = 2 * Math.PI * i / 49;
@@ -116,7 +114,7 @@ namespace WinForm
 					// On a unit sphere centred at the origin, the position is already the unit
 					// normal.
 					wierzcholki[j + 2 * i].Normal = wierzcholki[j + 2 * i].Position;
-					wierzcholki[j + 2 * i + 1].Position = new Vector3((float) (Math.Sin(tmpD1) * Math.Cos(u)), (float) (Math.Sin(tmpD1) * Math.Sin(u)), (float) Math.Cos(tmpD1));
+					wierzcholki[j + 2 * i + 1].Position = new Vector3((float) (Math.Sin(vNastepny) * Math.Cos(u)), (float) (Math.Sin(vNastepny) * Math.Sin(u)), (float) Math.Cos(vNastepny));
 					wierzcholki[j + 2 * i + 1].Normal = wierzcholki[j + 2 * i + 1].Position;
 					i++;
 				}
@@ -127,7 +125,6 @@ namespace WinForm
 
 			miejscePrzeznaczenia.Write(wierzcholki);
 			bufor.Unlock();
-			return;
 		}
 
 		internal void UstawMacierze() {

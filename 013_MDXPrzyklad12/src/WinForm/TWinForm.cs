@@ -85,7 +85,6 @@ namespace WinForm
         
         internal Microsoft.DirectX.Direct3D.VertexBuffer UtworzBuforWierzch(ref Microsoft.DirectX.Direct3D.Device urzadzenie)
         {
-            Microsoft.DirectX.Direct3D.VertexBuffer result;
             Microsoft.DirectX.Direct3D.VertexBuffer bufor;
             
             // Matches the PositionNormal vertices stored in the buffer.
@@ -94,17 +93,16 @@ namespace WinForm
             WypelnijBuforWierzch(ref bufor);
             // A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
             bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
-            result = bufor;
-            return result;
+            return bufor;
         }
         
         internal void WypelnijBuforWierzch(ref Microsoft.DirectX.Direct3D.VertexBuffer bufor)
         {
             int W;
             int I;
-            double funkcja;
-            double SinFi1;
-            double SinFi2;
+            double Psi;
+            double Fi1;
+            double Fi2;
             // Only the first 5000 entries are filled; the rest stay zeroed beyond the drawn strip.
             Microsoft.DirectX.Direct3D.CustomVertex.PositionNormal[] tablica = new Microsoft.DirectX.Direct3D.CustomVertex.PositionNormal[10000];
             // Size 0 locks the whole buffer, which must be unlocked before it is drawn.
@@ -118,26 +116,26 @@ namespace WinForm
                         // each of its two rings.
                         I = (W << 1) * (50);
                         {
-                            int V1 = 0;
-                            int V2 = 49;
-                            if (V1 <= V2)
+                            int K = 0;
+                            int KMax = 49;
+                            if (K <= KMax)
                             {
                                 do
                                 {
                                     {
-                                        SinFi1 = System.Math.PI * W / 49;
-                                        SinFi2 = System.Math.PI * (W + 1) / 49;
-                                        funkcja = 2 * System.Math.PI * V1 / 49;
-                                        tablica[I+(2 * V1)].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(SinFi1) * System.Math.Cos(funkcja)), (float)(System.Math.Sin(SinFi1) * System.Math.Sin(funkcja)), (float)System.Math.Cos(SinFi1));
+                                        Fi1 = System.Math.PI * W / 49;
+                                        Fi2 = System.Math.PI * (W + 1) / 49;
+                                        Psi = 2 * System.Math.PI * K / 49;
+                                        tablica[I+(2 * K)].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi1) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi1) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi1));
                                         // The sphere has radius 1 and is centred at the origin, so
                                         // each position is already its unit outward normal.
-                                        tablica[I+(2 * V1)].Normal = tablica[I+(2 * V1)].Position;
-                                        tablica[I+(2 * V1) + 1].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(SinFi2) * System.Math.Cos(funkcja)), (float)(System.Math.Sin(SinFi2) * System.Math.Sin(funkcja)), (float)System.Math.Cos(SinFi2));
-                                        tablica[I+(2 * V1) + 1].Normal = tablica[I+(2 * V1) + 1].Position;
+                                        tablica[I+(2 * K)].Normal = tablica[I+(2 * K)].Position;
+                                        tablica[I+(2 * K) + 1].Position = new Microsoft.DirectX.Vector3((float)(System.Math.Sin(Fi2) * System.Math.Cos(Psi)), (float)(System.Math.Sin(Fi2) * System.Math.Sin(Psi)), (float)System.Math.Cos(Fi2));
+                                        tablica[I+(2 * K) + 1].Normal = tablica[I+(2 * K) + 1].Position;
                                     }
-                                    V1 = V1 + 1;
+                                    K = K + 1;
                                 }
-                                while (V1 != V2 + 1);
+                                while (K != KMax + 1);
                             }
                         }
                     }
