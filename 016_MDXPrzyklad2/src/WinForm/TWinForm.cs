@@ -51,7 +51,7 @@ public class TWinForm : System.Windows.Forms.Form
 
     public bool InicjujGrafike()
     {
-        //  Funkcja inicjuje mo?liwo?ci MDX
+        //  Funkcja inicjuje możliwości MDX
         try
         {
             Microsoft.DirectX.Direct3D.PresentParameters praw_pr = new Microsoft.DirectX.Direct3D.PresentParameters
@@ -81,18 +81,18 @@ public class TWinForm : System.Windows.Forms.Form
             //czyszczenie ekranu na kolor bialy
             urzadzenie.Clear(Microsoft.DirectX.Direct3D.ClearFlags.Target, System.Drawing.Color.White, 1.0f, 0);
             urzadzenie.BeginScene();
-            //  ustalenie ?ród?a wierzcho?ków
+            //  ustalenie źródła wierzchołków
             urzadzenie.SetStreamSource(0, wierzcholki, 0);
-            //  wykonanie operacji rysuj?cych
+            //  wykonanie operacji rysujących
             urzadzenie.DrawPrimitives(Microsoft.DirectX.Direct3D.PrimitiveType.TriangleList, 0, 1);
-            //  zako?czenie fragmentu sceny
+            //  zakończenie fragmentu sceny
             urzadzenie.EndScene();
-            // wy?wietlenie nowej zawarto?ci bufora
+            // wyświetlenie nowej zawartości bufora
             urzadzenie.Present();
         }
     }
 
-    //  tworzenie bufora wierzcho?ków na tr?jk?t zdefiniowany we wsp. ekranowych
+    //  tworzenie bufora wierzchołków na trójkąt zdefiniowany we wsp. ekranowych
     internal Microsoft.DirectX.Direct3D.VertexBuffer UtworzBuforWierzch(ref Microsoft.DirectX.Direct3D.Device urzadzenie)
     {
         // The device format must match the TransformedColored buffer layout so the stream is read
