@@ -85,10 +85,10 @@ public class TWinForm : System.Windows.Forms.Form
 	{
 		VertexBuffer result;
 		VertexBuffer bufor;
-		urzadzenie.VertexFormat = (VertexFormats) (VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse);
+		urzadzenie.VertexFormat = VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse;
 		// Three vertices make one triangle; the format matches the device's vertex format set
 		// above.
-		bufor = new VertexBuffer(typeof(CustomVertex.PositionNormalColored),3,urzadzenie,Usage.WriteOnly,(VertexFormats) (VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse),Pool.Default);
+		bufor = new VertexBuffer(typeof(CustomVertex.PositionNormalColored),3,urzadzenie,Usage.WriteOnly,VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse,Pool.Default);
 		WypelnijBuforWierzch(ref bufor);
 		// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 		bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
@@ -120,7 +120,7 @@ public class TWinForm : System.Windows.Forms.Form
 		// The sine, in -1..1, is used as radians: up to one radian either side, once per 4
 		// seconds.
 		float p = (float)Math.Sin(Geometry.DegreeToRadian((float)kat));
-		urzadzenie.Transform.World = Matrix.RotationY((float)p);
+		urzadzenie.Transform.World = Matrix.RotationY(p);
 
 		urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3(0.0f,0.0f,-3.0f),new Vector3(0.0f,0.0f,0.0f),new Vector3(0.0f,1.0f,0.0f));
 		urzadzenie.Transform.Projection = Matrix.PerspectiveFovLH(Geometry.DegreeToRadian(60.0f),1.0f,1.0f,100.0f);
