@@ -83,7 +83,6 @@ public class TWinForm : System.Windows.Forms.Form
 
 	internal VertexBuffer UtworzBuforWierzch(ref Device urzadzenie)
 	{
-		VertexBuffer result;
 		VertexBuffer bufor;
 		urzadzenie.VertexFormat = VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse;
 		// Three vertices make one triangle; the format matches the device's vertex format set
@@ -93,8 +92,7 @@ public class TWinForm : System.Windows.Forms.Form
 		// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 		bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
 
-		result = bufor;
-		return result;
+		return bufor;
 	}
 
 	internal void WypelnijBuforWierzch(ref VertexBuffer bufor)
