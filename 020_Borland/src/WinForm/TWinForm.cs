@@ -63,13 +63,11 @@ namespace WinForm
 			// This format must match the PositionNormalColored layout, or the stream is read with
 			// the wrong stride.
 			urzadzenie.VertexFormat = VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse;
-			VertexBuffer vertexBuffer = default(VertexBuffer);
 			VertexBuffer vertexBuffer2 = new VertexBuffer(typeof(CustomVertex.PositionNormalColored), 12, urzadzenie, Usage.WriteOnly, VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse, Pool.Default);
 			WypelnijBuforWierzch(ref vertexBuffer2);
 			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 			vertexBuffer2.Created += delegate { WypelnijBuforWierzch(ref vertexBuffer2); };
-			vertexBuffer = vertexBuffer2;
-			return vertexBuffer;
+			return vertexBuffer2;
 		}
 
 		internal void WypelnijBuforWierzch(ref VertexBuffer bufor)
@@ -137,10 +135,7 @@ namespace WinForm
 			// The solid makes one full turn every 10000 ms, so at 2500 ms the angle is 90 degrees.
 			// The same angle drives yaw, pitch and roll.
 			double num = Geometry.DegreeToRadian((float)(Environment.TickCount * 360.0 / 10000.0));
-			float num2 = (float)num;
-			float z = (float)num;
-			float y = (float)num;
-			urzadzenie.Transform.World = Matrix.RotationYawPitchRoll(num2, z, y);
+			urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float)num, (float)num, (float)num);
 			urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3(0f, 0f, -3f), new Vector3(0f, 0f, 0f), new Vector3(0f, 1f, 0f));
 			// With the camera at distance 3, the solid (radius about 0.612) sits well inside the 1
 			// to 100 depth range.
