@@ -63,70 +63,70 @@ namespace WinForm
 			// This format must match the PositionNormalColored layout, or the stream is read with
 			// the wrong stride.
 			urzadzenie.VertexFormat = VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse;
-			VertexBuffer vertexBuffer2 = new VertexBuffer(typeof(CustomVertex.PositionNormalColored), 12, urzadzenie, Usage.WriteOnly, VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse, Pool.Default);
-			WypelnijBuforWierzch(ref vertexBuffer2);
+			VertexBuffer bufor = new VertexBuffer(typeof(CustomVertex.PositionNormalColored), 12, urzadzenie, Usage.WriteOnly, VertexFormats.Position | VertexFormats.Normal | VertexFormats.Diffuse, Pool.Default);
+			WypelnijBuforWierzch(ref bufor);
 			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
-			vertexBuffer2.Created += delegate { WypelnijBuforWierzch(ref vertexBuffer2); };
-			return vertexBuffer2;
+			bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
+			return bufor;
 		}
 
 		internal void WypelnijBuforWierzch(ref VertexBuffer bufor)
 		{
-			CustomVertex.PositionNormalColored[] array = new CustomVertex.PositionNormalColored[12];
-			Vector3[] array2 = new Vector3[4];
-			Vector3[] array3 = new Vector3[4];
-			int[] array4 = new int[4];
+			CustomVertex.PositionNormalColored[] wierzch = new CustomVertex.PositionNormalColored[12];
+			Vector3[] wierzcholek = new Vector3[4];
+			Vector3[] normalna = new Vector3[4];
+			int[] kolory = new int[4];
 			GraphicsStream graphicsStream = bufor.Lock(0, 0, LockFlags.None);
 			// The base triangle lies at z = -sqrt(6)/12 (about -0.204) and the apex at z =
 			// sqrt(6)/4 (about 0.612). This gives every edge length 1 and puts the centroid at the
 			// origin, so the rotation spins the solid in place. For example, corners 1 and 2
 			// differ only by 1 in Y.
-			array2[0].X = (float)(Math.Sqrt(3.0) / 3.0);
-			array2[0].Y = 0f;
-			array2[0].Z = (float)(-Math.Sqrt(6.0) / 12.0);
-			array2[1].X = (float)(-Math.Sqrt(3.0) / 6.0);
-			array2[1].Y = 0.5f;
-			array2[1].Z = (float)(-Math.Sqrt(6.0) / 12.0);
-			array2[2].X = (float)(-Math.Sqrt(3.0) / 6.0);
-			array2[2].Y = -0.5f;
-			array2[2].Z = (float)(-Math.Sqrt(6.0) / 12.0);
-			array2[3].X = 0f;
-			array2[3].Y = 0f;
-			array2[3].Z = (float)(Math.Sqrt(6.0) / 4.0);
+			wierzcholek[0].X = (float)(Math.Sqrt(3.0) / 3.0);
+			wierzcholek[0].Y = 0f;
+			wierzcholek[0].Z = (float)(-Math.Sqrt(6.0) / 12.0);
+			wierzcholek[1].X = (float)(-Math.Sqrt(3.0) / 6.0);
+			wierzcholek[1].Y = 0.5f;
+			wierzcholek[1].Z = (float)(-Math.Sqrt(6.0) / 12.0);
+			wierzcholek[2].X = (float)(-Math.Sqrt(3.0) / 6.0);
+			wierzcholek[2].Y = -0.5f;
+			wierzcholek[2].Z = (float)(-Math.Sqrt(6.0) / 12.0);
+			wierzcholek[3].X = 0f;
+			wierzcholek[3].Y = 0f;
+			wierzcholek[3].Z = (float)(Math.Sqrt(6.0) / 4.0);
 			// The operand order decides which way each normal points. Face 0 comes out as (0, 0,
 			// -0.866) before normalising, which points away from the apex. Swapping the operands
 			// flips the normal and the face goes dark.
-			array3[0] = Vector3.Cross(array2[2] - array2[0], array2[1] - array2[2]);
-			array3[1] = Vector3.Cross(array2[2] - array2[1], array2[3] - array2[2]);
-			array3[2] = Vector3.Cross(array2[2] - array2[3], array2[0] - array2[2]);
-			array3[3] = Vector3.Cross(array2[0] - array2[3], array2[1] - array2[3]);
+			normalna[0] = Vector3.Cross(wierzcholek[2] - wierzcholek[0], wierzcholek[1] - wierzcholek[2]);
+			normalna[1] = Vector3.Cross(wierzcholek[2] - wierzcholek[1], wierzcholek[3] - wierzcholek[2]);
+			normalna[2] = Vector3.Cross(wierzcholek[2] - wierzcholek[3], wierzcholek[0] - wierzcholek[2]);
+			normalna[3] = Vector3.Cross(wierzcholek[0] - wierzcholek[3], wierzcholek[1] - wierzcholek[3]);
 			// Fixed-function lighting expects unit normals, but the raw cross products have length
 			// about 0.866.
 			for (int i = 0; i != 4; i++)
 			{
-				array3[i].Normalize();
+				normalna[i].Normalize();
 			}
-			array4[0] = Color.Red.ToArgb();
-			array4[1] = Color.Green.ToArgb();
-			array4[2] = Color.Blue.ToArgb();
-			array4[3] = Color.Yellow.ToArgb();
+			kolory[0] = Color.Red.ToArgb();
+			kolory[1] = Color.Green.ToArgb();
+			kolory[2] = Color.Blue.ToArgb();
+			kolory[3] = Color.Yellow.ToArgb();
 			// Each face gets its own three vertices, so a face shares one flat normal while each
 			// colour stays tied to its corner. The order inside each triple sets the winding,
 			// which culling uses to hide back faces. The 12 entries must match the buffer size and
 			// the 4 primitives drawn.
-			array[0] = new CustomVertex.PositionNormalColored(array2[0], array3[0], array4[0]);
-			array[1] = new CustomVertex.PositionNormalColored(array2[2], array3[0], array4[2]);
-			array[2] = new CustomVertex.PositionNormalColored(array2[1], array3[0], array4[1]);
-			array[3] = new CustomVertex.PositionNormalColored(array2[1], array3[1], array4[1]);
-			array[4] = new CustomVertex.PositionNormalColored(array2[2], array3[1], array4[2]);
-			array[5] = new CustomVertex.PositionNormalColored(array2[3], array3[1], array4[3]);
-			array[6] = new CustomVertex.PositionNormalColored(array2[3], array3[2], array4[3]);
-			array[7] = new CustomVertex.PositionNormalColored(array2[2], array3[2], array4[2]);
-			array[8] = new CustomVertex.PositionNormalColored(array2[0], array3[2], array4[0]);
-			array[9] = new CustomVertex.PositionNormalColored(array2[3], array3[3], array4[3]);
-			array[10] = new CustomVertex.PositionNormalColored(array2[0], array3[3], array4[0]);
-			array[11] = new CustomVertex.PositionNormalColored(array2[1], array3[3], array4[1]);
-			graphicsStream.Write(array);
+			wierzch[0] = new CustomVertex.PositionNormalColored(wierzcholek[0], normalna[0], kolory[0]);
+			wierzch[1] = new CustomVertex.PositionNormalColored(wierzcholek[2], normalna[0], kolory[2]);
+			wierzch[2] = new CustomVertex.PositionNormalColored(wierzcholek[1], normalna[0], kolory[1]);
+			wierzch[3] = new CustomVertex.PositionNormalColored(wierzcholek[1], normalna[1], kolory[1]);
+			wierzch[4] = new CustomVertex.PositionNormalColored(wierzcholek[2], normalna[1], kolory[2]);
+			wierzch[5] = new CustomVertex.PositionNormalColored(wierzcholek[3], normalna[1], kolory[3]);
+			wierzch[6] = new CustomVertex.PositionNormalColored(wierzcholek[3], normalna[2], kolory[3]);
+			wierzch[7] = new CustomVertex.PositionNormalColored(wierzcholek[2], normalna[2], kolory[2]);
+			wierzch[8] = new CustomVertex.PositionNormalColored(wierzcholek[0], normalna[2], kolory[0]);
+			wierzch[9] = new CustomVertex.PositionNormalColored(wierzcholek[3], normalna[3], kolory[3]);
+			wierzch[10] = new CustomVertex.PositionNormalColored(wierzcholek[0], normalna[3], kolory[0]);
+			wierzch[11] = new CustomVertex.PositionNormalColored(wierzcholek[1], normalna[3], kolory[1]);
+			graphicsStream.Write(wierzch);
 			bufor.Unlock();
 		}
 
@@ -134,8 +134,8 @@ namespace WinForm
 		{
 			// The solid makes one full turn every 10000 ms, so at 2500 ms the angle is 90 degrees.
 			// The same angle drives yaw, pitch and roll.
-			double num = Geometry.DegreeToRadian((float)(Environment.TickCount * 360.0 / 10000.0));
-			urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float)num, (float)num, (float)num);
+			double kat = Geometry.DegreeToRadian((float)(Environment.TickCount * 360.0 / 10000.0));
+			urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float)kat, (float)kat, (float)kat);
 			urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3(0f, 0f, -3f), new Vector3(0f, 0f, 0f), new Vector3(0f, 1f, 0f));
 			// With the camera at distance 3, the solid (radius about 0.612) sits well inside the 1
 			// to 100 depth range.
