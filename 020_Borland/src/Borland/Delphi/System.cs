@@ -108,7 +108,7 @@ namespace Borland.Delphi.Units
 		/// </summary>
 		static System()
 		{
-			ushort[][] array = new ushort[2][]
+			MonthDays = new ushort[2][]
 			{
 				new ushort[12]
 				{
@@ -121,7 +121,6 @@ namespace Borland.Delphi.Units
 					30, 31
 				}
 			};
-			MonthDays = array;
 			RandSeed = 0;
 			TraditionalClassNames = false;
 			ProxySystemSupport = null;
