@@ -142,27 +142,27 @@ namespace Borland.Delphi.Units
 			a result = MetaTypeMap[ATypeHandle] as a;
 			if (result == null)
 			{
-				Type type = Type.GetTypeFromHandle(ATypeHandle);
-				Type type2 = type;
-				if (!type2.IsSubclassOf(typeof(a)))
+				Type realType = Type.GetTypeFromHandle(ATypeHandle);
+				Type classType = realType;
+				if (!classType.IsSubclassOf(typeof(a)))
 				{
-					type2 = type2.GetNestedType("@Meta" + type2.Name, BindingFlags.Public | BindingFlags.NonPublic);
+					classType = classType.GetNestedType("@Meta" + classType.Name, BindingFlags.Public | BindingFlags.NonPublic);
 				}
-				if (type2 != null)
+				if (classType != null)
 				{
 					// The type found here must expose a static field named "@Instance".
-					result = type2.GetField("@Instance").GetValue(null) as a;
+					result = classType.GetField("@Instance").GetValue(null) as a;
 				}
 				else
 				{
-					type2 = type.BaseType;
-					if (type2 != null)
+					classType = realType.BaseType;
+					if (classType != null)
 					{
-						a baseMeta = TypeOf(type2.TypeHandle);
-						type2 = baseMeta.GetType();
-						if (type2.IsSubclassOf(typeof(a)))
+						a baseMeta = TypeOf(classType.TypeHandle);
+						classType = baseMeta.GetType();
+						if (classType.IsSubclassOf(typeof(a)))
 						{
-							ConstructorInfo constructor = type2.GetConstructor(Type.EmptyTypes);
+							ConstructorInfo constructor = classType.GetConstructor(Type.EmptyTypes);
 							if (constructor != null)
 							{
 								result = constructor.Invoke(null) as a;
@@ -226,31 +226,31 @@ namespace Borland.Delphi.Units
 		/// </summary>
 		public static int CompareStr([In] string L, [In] string R)
 		{
-			int num = Length(L);
-			int num2 = Length(R);
-			int num3 = 1;
+			int lLen = Length(L);
+			int rLen = Length(R);
+			int i = 1;
 			while (true)
 			{
-				if (num3 <= num && num3 <= num2)
+				if (i <= lLen && i <= rLen)
 				{
-					char c = L[num3 - 1];
-					char c2 = R[num3 - 1];
-					if (c != c2)
+					char c1 = L[i - 1];
+					char c2 = R[i - 1];
+					if (c1 != c2)
 					{
-						if (c < c2)
+						if (c1 < c2)
 						{
 							return -1;
 						}
 						return 1;
 					}
-					num3 = num3 + 1;
+					i = i + 1;
 					continue;
 				}
-				if (num3 <= num)
+				if (i <= lLen)
 				{
 					return 1;
 				}
-				if (num3 <= num2)
+				if (i <= rLen)
 				{
 					return -1;
 				}
