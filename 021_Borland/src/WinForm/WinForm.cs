@@ -26,8 +26,7 @@ namespace WinForm
 			}
 			public virtual object CreateInstance()
 			{
-				object Result = new TWinForm();
-				return Result;
+				return new TWinForm();
 			}
 		}
 		/// <summary>
@@ -115,7 +114,6 @@ namespace WinForm
 		}
 		internal	Microsoft.DirectX.Direct3D.VertexBuffer UtworzBuforWierzch(ref Microsoft.DirectX.Direct3D.Device urzadzenie)
 		{
-			Microsoft.DirectX.Direct3D.VertexBuffer Result;
 			// The device vertex format must match the PositionNormalColored layout of the buffer,
 			// or the stream is read with the wrong stride.
 			urzadzenie.VertexFormat = (Microsoft.DirectX.Direct3D.VertexFormats.PositionNormal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse);
@@ -125,8 +123,7 @@ namespace WinForm
 			bufor = new Microsoft.DirectX.Direct3D.VertexBuffer(typeof (Microsoft.DirectX.Direct3D.CustomVertex.PositionNormalColored), 48, urzadzenie, (Microsoft.DirectX.Direct3D.Usage.WriteOnly), (Microsoft.DirectX.Direct3D.VertexFormats.PositionNormal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse), (Microsoft.DirectX.Direct3D.Pool.Default));
 			this.WypelnijBuforWierzch(ref bufor);
 			bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
-			Result = bufor;
-			return Result;
+			return bufor;
 		}
 		internal void WypelnijBuforWierzch(ref Microsoft.DirectX.Direct3D.VertexBuffer bufor)
 		{
@@ -401,8 +398,7 @@ namespace Borland.Delphi.Units
 			// The message ID is taken from the first public field, so that field must be an int.
 			// GetFields does not promise an order.
 			global::System.Reflection.FieldInfo FirstField = Obj.GetType().GetFields()[0];
-			int Result = (int)FirstField.GetValue(Obj);
-			return Result;
+			return (int)FirstField.GetValue(Obj);
 		}
 		public static int StringLength([global::System.Runtime.InteropServices.In] string Dest)
 		{
