@@ -237,7 +237,7 @@ namespace WinForm
 			this.urzadzenie.Lights[0].Type = LightType.Directional;
 			// The light shines along +z, the same way the camera at z = -3 looks, so faces turned
 			// toward the viewer are lit.
-			this.urzadzenie.Lights[0].Direction = new Vector3(0, 0, (float)1);
+			this.urzadzenie.Lights[0].Direction = new Vector3(0, 0, 1);
 			this.urzadzenie.Lights[0].Update();
 			this.urzadzenie.Lights[0].Enabled = true;
 		}
@@ -313,7 +313,7 @@ namespace Borland.Delphi.Units
 			RandSeed = 0;
 			TraditionalClassNames = false;
 			ProxySystemSupport = null;
-			LastRandSeed = (int)-1;
+			LastRandSeed = -1;
 
 			InitializeUnit();
 		}
