@@ -137,7 +137,7 @@ namespace WinForm
 			int Licz;
 			int Warstwa;
 			int[] Kolory = new int[4];
-			Dane = bufor.Lock(0, 0, 0);
+			Dane = bufor.Lock(0, 0, LockFlags.None);
 			// The four corners form a regular tetrahedron of edge length 1, with its centroid at
 			// the origin: the base triangle sits at z = -sqrt(6)/12 and the apex at z = sqrt(6)/4.
 			Wierzcholek[0].X = (float)(global::System.Math.Sqrt(3) / 3);
