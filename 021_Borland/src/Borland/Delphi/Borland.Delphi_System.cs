@@ -16,7 +16,7 @@ namespace Borland.Delphi
 		/// <summary>
 		/// This returns false when no method of that name is found, and ACode is then left unset.
 		/// </summary>
-		bool GetMethodAddress([TAliasType(typeof(TMetaClass))] TMetaClass AClass, [System.Runtime.InteropServices.In] string AName, out System.Reflection.MemberInfo ACode);
+		bool GetMethodAddress([TAliasType(typeof(a))] a AClass, [System.Runtime.InteropServices.In] string AName, out System.Reflection.MemberInfo ACode);
 	}
 	public delegate void TVCLFreeNotify(object AInstance);
 	public delegate string TVCLGetClassName(System.Type AType, string ASuggestedName);
