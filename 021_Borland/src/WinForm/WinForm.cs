@@ -26,8 +26,7 @@ namespace WinForm
 			}
 			public virtual object CreateInstance()
 			{
-				object Result = new TWinForm();
-				return Result;
+				return new TWinForm();
 			}
 		}
 		/// <summary>
@@ -115,7 +114,6 @@ namespace WinForm
 		}
 		internal	Microsoft.DirectX.Direct3D.VertexBuffer UtworzBuforWierzch(ref Microsoft.DirectX.Direct3D.Device urzadzenie)
 		{
-			Microsoft.DirectX.Direct3D.VertexBuffer Result;
 			// The device vertex format must match the PositionNormalColored layout of the buffer,
 			// or the stream is read with the wrong stride.
 			urzadzenie.VertexFormat = (Microsoft.DirectX.Direct3D.VertexFormats.PositionNormal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse);
@@ -125,8 +123,7 @@ namespace WinForm
 			bufor = new Microsoft.DirectX.Direct3D.VertexBuffer(typeof (Microsoft.DirectX.Direct3D.CustomVertex.PositionNormalColored), 48, urzadzenie, (Microsoft.DirectX.Direct3D.Usage.WriteOnly), (Microsoft.DirectX.Direct3D.VertexFormats.PositionNormal | Microsoft.DirectX.Direct3D.VertexFormats.Diffuse), (Microsoft.DirectX.Direct3D.Pool.Default));
 			this.WypelnijBuforWierzch(ref bufor);
 			bufor.Created += delegate { this.WypelnijBuforWierzch(ref bufor); };
-			Result = bufor;
-			return Result;
+			return bufor;
 		}
 		internal void WypelnijBuforWierzch(ref Microsoft.DirectX.Direct3D.VertexBuffer bufor)
 		{
@@ -140,7 +137,7 @@ namespace WinForm
 			int Licz;
 			int Warstwa;
 			int[] Kolory = new int[4];
-			Dane = bufor.Lock(0, 0, 0);
+			Dane = bufor.Lock(0, 0, LockFlags.None);
 			// The four corners form a regular tetrahedron of edge length 1, with its centroid at
 			// the origin: the base triangle sits at z = -sqrt(6)/12 and the apex at z = sqrt(6)/4.
 			Wierzcholek[0].X = (float)(global::System.Math.Sqrt(3) / 3);
@@ -240,7 +237,7 @@ namespace WinForm
 			this.urzadzenie.Lights[0].Type = LightType.Directional;
 			// The light shines along +z, the same way the camera at z = -3 looks, so faces turned
 			// toward the viewer are lit.
-			this.urzadzenie.Lights[0].Direction = new Vector3(0, 0, (float)1);
+			this.urzadzenie.Lights[0].Direction = new Vector3(0, 0, 1);
 			this.urzadzenie.Lights[0].Update();
 			this.urzadzenie.Lights[0].Enabled = true;
 		}
@@ -316,7 +313,7 @@ namespace Borland.Delphi.Units
 			RandSeed = 0;
 			TraditionalClassNames = false;
 			ProxySystemSupport = null;
-			LastRandSeed = (int)-1;
+			LastRandSeed = -1;
 
 			InitializeUnit();
 		}
@@ -401,8 +398,7 @@ namespace Borland.Delphi.Units
 			// The message ID is taken from the first public field, so that field must be an int.
 			// GetFields does not promise an order.
 			global::System.Reflection.FieldInfo FirstField = Obj.GetType().GetFields()[0];
-			int Result = (int)FirstField.GetValue(Obj);
-			return Result;
+			return (int)FirstField.GetValue(Obj);
 		}
 		public static int StringLength([global::System.Runtime.InteropServices.In] string Dest)
 		{
