@@ -30,8 +30,7 @@ namespace FileListBox
             /// </summary>
             public virtual object __n44d8890f883820620ec58307()
             {
-                object instance = new TFileListBox();
-                return instance;
+                return new TFileListBox();
             }
         }
     }

@@ -273,8 +273,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public string DirectoryPath {
         get {
-            string Result = sciezkaKatalogu;
-            return Result;
+            return sciezkaKatalogu;
         }
         set {
             setDirectoryPath(value);
@@ -285,8 +284,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public string Filter {
         get {
-            string Result = filtr;
-            return Result;
+            return filtr;
         }
         set {
             setFilter(value);
@@ -297,8 +295,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public bool DoubleDotVisible {
         get {
-            bool Result = uwzglednijKatalogNadrzedny;
-            return Result;
+            return uwzglednijKatalogNadrzedny;
         }
         set {
             setDoubleDotVisible(value);
@@ -309,8 +306,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public bool DirectoriesVisible {
         get {
-            bool Result = uwzglednijKatalogi;
-            return Result;
+            return uwzglednijKatalogi;
         }
         set {
             setDirectoriesVisible(value);
@@ -321,8 +317,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public bool FilesVisible {
         get {
-            bool Result = uwzglednijPliki;
-            return Result;
+            return uwzglednijPliki;
         }
         set {
             setFilesVisible(value);
@@ -333,8 +328,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public bool DrivesVisible {
         get {
-            bool Result = uwzglednijDyski;
-            return Result;
+            return uwzglednijDyski;
         }
         set {
             setDrivesVisible(value);
@@ -345,8 +339,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public bool DirectoryChangeAllowed {
         get {
-            bool Result = mozliweZmienianieKatalogow;
-            return Result;
+            return mozliweZmienianieKatalogow;
         }
         set {
             mozliweZmienianieKatalogow = value;
@@ -357,8 +350,7 @@ public partial class TFileListBox : UserControl {
     [CategoryAttribute("Directory")]
     public string FileName {
         get {
-            string Result = getFileName();
-            return Result;
+            return getFileName();
         }
     }
     [DescriptionAttribute("Occures when file selectecion is changed.")]
