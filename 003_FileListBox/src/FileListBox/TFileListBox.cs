@@ -49,41 +49,41 @@ public partial class TFileListBox : UserControl {
   }
   private void ListBox1_DoubleClick(object sender, EventArgs e) {
     if (mozliweZmienianieKatalogow) {
-      int f, g, h;
-      string j, k;
-      int i = 0;
-      if (pokazujDwieKropki && uwzglednijKatalogi) i = 1;
+      int pozycja, koniecKatalogow, koniecPlikow;
+      string katalog, plik;
+      int przesuniecie = 0;
+      if (pokazujDwieKropki && uwzglednijKatalogi) przesuniecie = 1;
       // Items are laid out as optional "[..]", then directories, then files, then drives;
-      // subtracting i maps the selected row onto that order, so "[..]" becomes -1 and the first
+      // subtracting przesuniecie maps the row onto that order, so "[..]" becomes -1 and the first
       // directory 0.
-      f = ListBox1.SelectedIndex - i;
-      g = 0;
+      pozycja = ListBox1.SelectedIndex - przesuniecie;
+      koniecKatalogow = 0;
       if (uwzglednijKatalogi) {
-        g = listaKatalogow != null ? listaKatalogow.Length : 0;
+        koniecKatalogow = listaKatalogow != null ? listaKatalogow.Length : 0;
       }
-      // h is the end of the file block; with directories 3 and files 4, g = 3 and h = 7, so row
-      // index 7 is the first drive.
-      h = g;
+      // koniecPlikow is the end of the file block; with directories 3 and files 4,
+      // koniecKatalogow = 3 and koniecPlikow = 7, so row index 7 is the first drive.
+      koniecPlikow = koniecKatalogow;
       if (uwzglednijPliki) {
-        h += listaPlikow != null ? listaPlikow.Length : 0;
+        koniecPlikow += listaPlikow != null ? listaPlikow.Length : 0;
       }
-      j = null;
-      if ((f == -1) && (i == 1)) {
-        j = Path.Combine(sciezkaKatalogu, "..");
+      katalog = null;
+      if ((pozycja == -1) && (przesuniecie == 1)) {
+        katalog = Path.Combine(sciezkaKatalogu, "..");
       }
-      if ((f >= 0) && (f < g)) {
-        j = listaKatalogow[f];
+      if ((pozycja >= 0) && (pozycja < koniecKatalogow)) {
+        katalog = listaKatalogow[pozycja];
       }
-      // Everything at or past h is a drive. A row here requires drives to be listed, so
+      // Everything at or past koniecPlikow is a drive. A row here requires drives to be listed, so
       // listaDyskow was filled by the last refresh.
-      if (f >= h) j = listaDyskow[f - h];
+      if (pozycja >= koniecPlikow) katalog = listaDyskow[pozycja - koniecPlikow];
       // Navigation happens only for a path that still exists, so a folder removed since the last
       // refresh is ignored instead of throwing.
-      if (!string.IsNullOrEmpty(j) && Directory.Exists(j)) {
-        // GetFullPath collapses "\.." so the stored path is the parent itself and the root test in
+      if (!string.IsNullOrEmpty(katalog) && Directory.Exists(katalog)) {
+        // GetFullPath collapses ".." so the stored path is the parent itself and the root test in
         // PobierzZawartoscKatalogu can match it.
         string poprzedniKatalog = sciezkaKatalogu;
-        sciezkaKatalogu = Path.GetFullPath(j);
+        sciezkaKatalogu = Path.GetFullPath(katalog);
         try {
           PobierzZawartoscKatalogu();
         } catch (UnauthorizedAccessException) {
@@ -98,14 +98,14 @@ public partial class TFileListBox : UserControl {
         // throws for a missing folder, and then the watcher keeps its old path.
         wartownik.Path = sciezkaKatalogu;
       }
-      k = null;
-      // Files sit between the directory block and the drive block, so f - g is the index into
+      plik = null;
+      // Files sit between the folder and drive blocks, so pozycja - koniecKatalogow is the index into
       // listaPlikow.
-      if ((f >= g) && (f < h)) {
-        k = listaPlikow[f - g];
+      if ((pozycja >= koniecKatalogow) && (pozycja < koniecPlikow)) {
+        plik = listaPlikow[pozycja - koniecKatalogow];
       }
-      if (!string.IsNullOrEmpty(k) && File.Exists(k)) {
-        OnFileDoubleClicked(e, Path.GetFullPath(k));
+      if (!string.IsNullOrEmpty(plik) && File.Exists(plik)) {
+        OnFileDoubleClicked(e, Path.GetFullPath(plik));
       }
     }
   }
@@ -232,41 +232,41 @@ public partial class TFileListBox : UserControl {
     /// the parent folder.
     /// </summary>
     protected internal string getFileName() {
-    int e, f, g, h;
-    string i;
+    int pozycja, koniecKatalogow, koniecPlikow, przesuniecie;
+    string nazwaPliku;
     if (ListBox1.SelectedIndex < 0) {
-      i = null;
+      nazwaPliku = null;
     }
     else {
-      h = 0;
+      przesuniecie = 0;
       // Uses the same row layout and offsets as ListBox1_DoubleClick; both must change together.
-      if (pokazujDwieKropki && uwzglednijKatalogi) h = 1;
-      e = ListBox1.SelectedIndex - h;
-      f = 0;
+      if (pokazujDwieKropki && uwzglednijKatalogi) przesuniecie = 1;
+      pozycja = ListBox1.SelectedIndex - przesuniecie;
+      koniecKatalogow = 0;
       if (uwzglednijKatalogi) {
-        f = listaKatalogow != null ? listaKatalogow.Length : 0;
+        koniecKatalogow = listaKatalogow != null ? listaKatalogow.Length : 0;
       }
-      g = f;
+      koniecPlikow = koniecKatalogow;
       if (uwzglednijPliki) {
-        g += listaPlikow != null ? listaPlikow.Length : 0;
+        koniecPlikow += listaPlikow != null ? listaPlikow.Length : 0;
       }
-      string j;
-      j = null;
-      if ((e == -1) && (h == 1)) {
-        j = Path.Combine(sciezkaKatalogu, "..");
+      string sciezka;
+      sciezka = null;
+      if ((pozycja == -1) && (przesuniecie == 1)) {
+        sciezka = Path.Combine(sciezkaKatalogu, "..");
       }
-      if ((e >= 0) && (e < f)) {
-        j = listaKatalogow[e];
+      if ((pozycja >= 0) && (pozycja < koniecKatalogow)) {
+        sciezka = listaKatalogow[pozycja];
       }
-      if ((e >= f) && (e < g)) {
-        j = listaPlikow[e-f];
+      if ((pozycja >= koniecKatalogow) && (pozycja < koniecPlikow)) {
+        sciezka = listaPlikow[pozycja-koniecKatalogow];
       }
-      if (e >= g) j = listaDyskow[e - g];
+      if (pozycja >= koniecPlikow) sciezka = listaDyskow[pozycja - koniecPlikow];
       // An empty result is replaced by "" before GetFullPath.
-      if (string.IsNullOrEmpty(j)) j = "";
-      i = Path.GetFullPath(j);
+      if (string.IsNullOrEmpty(sciezka)) sciezka = "";
+      nazwaPliku = Path.GetFullPath(sciezka);
     }
-    return i;
+    return nazwaPliku;
   }
     [DescriptionAttribute("The DirectoryPath determines relative or absolute path of directory visible at component.")]
     [BrowsableAttribute(true)]
