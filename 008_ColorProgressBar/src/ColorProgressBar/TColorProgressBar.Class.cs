@@ -19,7 +19,7 @@ namespace ColorProgressBar
             /// </summary>
             static MetaTColorProgressBar() { e = new TColorProgressBar.MetaTColorProgressBar(); RuntimeHelpers.RunClassConstructor(typeof(TColorProgressBar).TypeHandle); }
 
-            public override object __n44d8890f883820620ec58307(Component AOwner) { object result = new TColorProgressBar(AOwner); return result; }
+            public override object __n44d8890f883820620ec58307(Component AOwner) { return new TColorProgressBar(AOwner); }
         }
     }
 }

@@ -250,8 +250,7 @@ namespace ColorProgressBar
         {
             get
             {
-                int result = FPosition;
-                return result;
+                return FPosition;
             }
             set
             {
@@ -265,8 +264,7 @@ namespace ColorProgressBar
         {
             get
             {
-                int result = FMin;
-                return result;
+                return FMin;
             }
             set
             {
@@ -280,8 +278,7 @@ namespace ColorProgressBar
         {
             get
             {
-                int result = FMax;
-                return result;
+                return FMax;
             }
             set
             {
@@ -295,8 +292,7 @@ namespace ColorProgressBar
         {
             get
             {
-                int result = FStep;
-                return result;
+                return FStep;
             }
             set
             {
@@ -310,8 +306,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TProgressBarOrientation result = FOrientation;
-                return result;
+                return FOrientation;
             }
             set
             {
@@ -325,8 +320,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TColor result = FColorBegin;
-                return result;
+                return FColorBegin;
             }
             set
             {
@@ -344,8 +338,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TColor result = FColorEnd;
-                return result;
+                return FColorEnd;
             }
             set
             {
@@ -359,8 +352,7 @@ namespace ColorProgressBar
         {
             get
             {
-                bool result = FSmooth;
-                return result;
+                return FSmooth;
             }
             set
             {
@@ -374,8 +366,7 @@ namespace ColorProgressBar
         {
             get
             {
-                bool result = FAutoStep;
-                return result;
+                return FAutoStep;
             }
             set
             {
@@ -393,8 +384,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TAlign result = base.Align;
-                return result;
+                return base.Align;
             }
             set
             {
@@ -409,8 +399,7 @@ namespace ColorProgressBar
         [SpecialName]
         public new TAnchors get_Anchors()
         {
-            TAnchors result = base.Anchors;
-            return result;
+            return base.Anchors;
         }
 
         [SpecialName]
@@ -421,8 +410,7 @@ namespace ColorProgressBar
 
         public new bool stored_Anchors()
         {
-            bool result = base.stored_Anchors();
-            return result;
+            return base.stored_Anchors();
         }
 
         [Browsable(true)]
@@ -430,8 +418,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TDockOrientation result = base.DockOrientation;
-                return result;
+                return base.DockOrientation;
             }
             set
             {
@@ -445,8 +432,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TCursor result = base.DragCursor;
-                return result;
+                return base.DragCursor;
             }
             set
             {
@@ -460,8 +446,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TDragKind result = base.DragKind;
-                return result;
+                return base.DragKind;
             }
             set
             {
@@ -475,8 +460,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TDragMode result = base.DragMode;
-                return result;
+                return base.DragMode;
             }
             set
             {
@@ -487,8 +471,7 @@ namespace ColorProgressBar
         [SpecialName]
         public new bool get_Enabled()
         {
-            bool result = base.Enabled;
-            return result;
+            return base.Enabled;
         }
 
         [SpecialName]
@@ -499,15 +482,13 @@ namespace ColorProgressBar
 
         public new bool stored_Enabled()
         {
-            bool result = base.stored_Enabled();
-            return result;
+            return base.stored_Enabled();
         }
 
         [SpecialName]
         public new bool get_ShowHint()
         {
-            bool result = base.ShowHint;
-            return result;
+            return base.ShowHint;
         }
 
         [SpecialName]
@@ -518,8 +499,7 @@ namespace ColorProgressBar
 
         public new bool stored_ShowHint()
         {
-            bool result = base.stored_ShowHint();
-            return result;
+            return base.stored_ShowHint();
         }
 
         [Browsable(true)]
@@ -527,8 +507,7 @@ namespace ColorProgressBar
         {
             get
             {
-                TPopupMenu result = base.PopupMenu;
-                return result;
+                return base.PopupMenu;
             }
             set
             {
@@ -539,8 +518,7 @@ namespace ColorProgressBar
         [SpecialName]
         public new bool get_Visible()
         {
-            bool result = base.Visible;
-            return result;
+            return base.Visible;
         }
 
         [SpecialName]
@@ -551,15 +529,13 @@ namespace ColorProgressBar
 
         public new bool stored_Visible()
         {
-            bool result = base.stored_Visible();
-            return result;
+            return base.stored_Visible();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TContextPopupEvent get_OnContextPopup()
         {
-            TContextPopupEvent result = base.OnContextPopup;
-            return result;
+            return base.OnContextPopup;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -571,8 +547,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TDragDropEvent get_OnDragDrop()
         {
-            TDragDropEvent result = base.OnDragDrop;
-            return result;
+            return base.OnDragDrop;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -584,8 +559,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TDragOverEvent get_OnDragOver()
         {
-            TDragOverEvent result = base.OnDragOver;
-            return result;
+            return base.OnDragOver;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -597,8 +571,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TEndDragEvent get_OnEndDock()
         {
-            TEndDragEvent result = base.OnEndDock;
-            return result;
+            return base.OnEndDock;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -610,8 +583,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TEndDragEvent get_OnEndDrag()
         {
-            TEndDragEvent result = base.OnEndDrag;
-            return result;
+            return base.OnEndDrag;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -623,8 +595,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseActivateEvent get_OnMouseActivate()
         {
-            TMouseActivateEvent result = base.OnMouseActivate;
-            return result;
+            return base.OnMouseActivate;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -636,8 +607,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseEvent get_OnMouseDown()
         {
-            TMouseEvent result = base.OnMouseDown;
-            return result;
+            return base.OnMouseDown;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -649,8 +619,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseMoveEvent get_OnMouseMove()
         {
-            TMouseMoveEvent result = base.OnMouseMove;
-            return result;
+            return base.OnMouseMove;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -662,8 +631,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseEvent get_OnMouseUp()
         {
-            TMouseEvent result = base.OnMouseUp;
-            return result;
+            return base.OnMouseUp;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -675,8 +643,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseWheelEvent get_OnMouseWheel()
         {
-            TMouseWheelEvent result = base.OnMouseWheel;
-            return result;
+            return base.OnMouseWheel;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -688,8 +655,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseWheelUpDownEvent get_OnMouseWheelDown()
         {
-            TMouseWheelUpDownEvent result = base.OnMouseWheelDown;
-            return result;
+            return base.OnMouseWheelDown;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -701,8 +667,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TMouseWheelUpDownEvent get_OnMouseWheelUp()
         {
-            TMouseWheelUpDownEvent result = base.OnMouseWheelUp;
-            return result;
+            return base.OnMouseWheelUp;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -714,8 +679,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TStartDockEvent get_OnStartDock()
         {
-            TStartDockEvent result = base.OnStartDock;
-            return result;
+            return base.OnStartDock;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -727,8 +691,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public new TStartDragEvent get_OnStartDrag()
         {
-            TStartDragEvent result = base.OnStartDrag;
-            return result;
+            return base.OnStartDrag;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -740,8 +703,7 @@ namespace ColorProgressBar
         [MethodImpl(MethodImplOptions.Synchronized)]
         public TNotifyEvent get_OnPositionChanged()
         {
-            TNotifyEvent result = FOnPositionChanged;
-            return result;
+            return FOnPositionChanged;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -804,26 +766,22 @@ namespace Borland.Vcl.Units
         internal static uint RGB(byte r, byte g, byte b)
         {
             // Packs the channels into the COLORREF layout. RGB(0, 0, 255) gives 0xFF0000.
-            uint result = (uint)(r | ((uint)g << 8) | ((uint)b << 16));
-            return result;
+            return (uint)(r | ((uint)g << 8) | ((uint)b << 16));
         }
 
         internal static byte GetRValue(uint rgb)
         {
-            byte result = (byte)rgb;
-            return result;
+            return (byte)rgb;
         }
 
         internal static byte GetGValue(uint rgb)
         {
-            byte result = (byte)(rgb >> 8);
-            return result;
+            return (byte)(rgb >> 8);
         }
 
         internal static byte GetBValue(uint rgb)
         {
-            byte result = (byte)(rgb >> 16);
-            return result;
+            return (byte)(rgb >> 16);
         }
 
         internal static void UnitInitialization() 
