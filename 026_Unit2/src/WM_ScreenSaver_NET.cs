@@ -226,12 +226,12 @@ namespace Unit1
 					polozenieMyszy = p;
 					break;
 				}
-				case (uint)((uint)(Messages.WM_LBUTTONDOWN)):
+				case (uint)(Messages.WM_LBUTTONDOWN):
 				{
 					Close();
 					break;
 				}
-				case (uint)((uint)(Messages.WM_RBUTTONDOWN)):
+				case (uint)(Messages.WM_RBUTTONDOWN):
 				{
 					Close();
 					break;
@@ -460,8 +460,7 @@ namespace Borland.Vcl.Units
 		/// </summary>
 		internal static ushort HiWord(uint l) 
 		{
-			ushort result = (ushort)(l >> 16);
-			return result;
+			return (ushort)(l >> 16);
 		}
 	}
 }
