@@ -469,7 +469,6 @@ namespace Unit2.Units
 {
 	using Borland.Vcl.Units;
 	using Unit1.Units;
-	using global::Unit2.Units;
 	using WM_ScreenSaver_NET.Units;
 	
 	
@@ -580,7 +579,6 @@ namespace Unit2.Units
 namespace Unit1.Units
 {
 	using Borland.Vcl.Units;
-	using global::Unit1.Units;
 	using Unit2.Units;
 	using WM_ScreenSaver_NET.Units;
 	
