@@ -226,12 +226,12 @@ namespace Unit1
 					polozenieMyszy = p;
 					break;
 				}
-				case (uint)((uint)(Messages.WM_LBUTTONDOWN)):
+				case (uint)(Messages.WM_LBUTTONDOWN):
 				{
 					Close();
 					break;
 				}
-				case (uint)((uint)(Messages.WM_RBUTTONDOWN)):
+				case (uint)(Messages.WM_RBUTTONDOWN):
 				{
 					Close();
 					break;
@@ -460,8 +460,7 @@ namespace Borland.Vcl.Units
 		/// </summary>
 		internal static ushort HiWord(uint l) 
 		{
-			ushort result = (ushort)(l >> 16);
-			return result;
+			return (ushort)(l >> 16);
 		}
 	}
 }
@@ -470,7 +469,6 @@ namespace Unit2.Units
 {
 	using Borland.Vcl.Units;
 	using Unit1.Units;
-	using global::Unit2.Units;
 	using WM_ScreenSaver_NET.Units;
 	
 	
@@ -581,7 +579,6 @@ namespace Unit2.Units
 namespace Unit1.Units
 {
 	using Borland.Vcl.Units;
-	using global::Unit1.Units;
 	using Unit2.Units;
 	using WM_ScreenSaver_NET.Units;
 	
