@@ -176,8 +176,7 @@ namespace ColorProgressBar
 		
 		public bool stored_Anchors()
 		{
-			bool result = base.stored_Anchors();
-			return result;
+			return base.stored_Anchors();
 		}
 		
 		[ BrowsableAttribute(true) ]
@@ -254,8 +253,7 @@ namespace ColorProgressBar
 		
 		public bool stored_Enabled()
 		{
-			bool result = base.stored_Enabled();
-			return result;
+			return base.stored_Enabled();
 		}
 		
 		public bool ShowHint
@@ -273,8 +271,7 @@ namespace ColorProgressBar
 		
 		public bool stored_ShowHint()
 		{
-			bool result = base.stored_ShowHint();
-			return result;
+			return base.stored_ShowHint();
 		}
 		
 		[ BrowsableAttribute(true) ]
@@ -306,15 +303,13 @@ namespace ColorProgressBar
 		
 		public bool stored_Visible()
 		{
-			bool result = base.stored_Visible();
-			return result;
+			return base.stored_Visible();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TContextPopupEvent get_OnContextPopup()
 		{
-			TContextPopupEvent result = base.get_OnContextPopup();
-			return result;
+			return base.get_OnContextPopup();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -341,8 +336,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TDragDropEvent get_OnDragDrop()
 		{
-			TDragDropEvent result = base.get_OnDragDrop();
-			return result;
+			return base.get_OnDragDrop();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -369,8 +363,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TDragOverEvent get_OnDragOver()
 		{
-			TDragOverEvent result = base.get_OnDragOver();
-			return result;
+			return base.get_OnDragOver();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -397,8 +390,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TEndDragEvent get_OnEndDock()
 		{
-			TEndDragEvent result = base.get_OnEndDock();
-			return result;
+			return base.get_OnEndDock();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -425,8 +417,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TEndDragEvent get_OnEndDrag()
 		{
-			TEndDragEvent result = base.get_OnEndDrag();
-			return result;
+			return base.get_OnEndDrag();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -453,8 +444,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseActivateEvent get_OnMouseActivate()
 		{
-			TMouseActivateEvent result = base.get_OnMouseActivate();
-			return result;
+			return base.get_OnMouseActivate();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -481,8 +471,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseEvent get_OnMouseDown()
 		{
-			TMouseEvent result = base.get_OnMouseDown();
-			return result;
+			return base.get_OnMouseDown();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -509,8 +498,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseMoveEvent get_OnMouseMove()
 		{
-			TMouseMoveEvent result = base.get_OnMouseMove();
-			return result;
+			return base.get_OnMouseMove();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -537,8 +525,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseEvent get_OnMouseUp()
 		{
-			TMouseEvent result = base.get_OnMouseUp();
-			return result;
+			return base.get_OnMouseUp();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -565,8 +552,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseWheelEvent get_OnMouseWheel()
 		{
-			TMouseWheelEvent result = base.get_OnMouseWheel();
-			return result;
+			return base.get_OnMouseWheel();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -593,8 +579,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseWheelUpDownEvent get_OnMouseWheelDown()
 		{
-			TMouseWheelUpDownEvent result = base.get_OnMouseWheelDown();
-			return result;
+			return base.get_OnMouseWheelDown();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -621,8 +606,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseWheelUpDownEvent get_OnMouseWheelUp()
 		{
-			TMouseWheelUpDownEvent result = base.get_OnMouseWheelUp();
-			return result;
+			return base.get_OnMouseWheelUp();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -649,8 +633,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TStartDockEvent get_OnStartDock()
 		{
-			TStartDockEvent result = base.get_OnStartDock();
-			return result;
+			return base.get_OnStartDock();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -677,8 +660,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TStartDragEvent get_OnStartDrag()
 		{
-			TStartDragEvent result = base.get_OnStartDrag();
-			return result;
+			return base.get_OnStartDrag();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -727,8 +709,7 @@ namespace ColorProgressBar
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TNotifyEvent get_OnPositionChanged()
 		{
-			TNotifyEvent result = FOnPositionChanged;
-			return result;
+			return FOnPositionChanged;
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -1011,8 +992,7 @@ namespace ColorProgressBar
 
 		public override object __n44d8890f883820620ec58307(Component AOwner)
 		{
-			object result = new TColorProgressBar(AOwner);
-			return result;
+			return new TColorProgressBar(AOwner);
 		}
 	}
 }

@@ -24,8 +24,7 @@ namespace DiskInfo {
 			}
 
 			public virtual object __n44d8890f883820620ec58307([DefaultParameterValue('c')] char ALiteraDysku) {
-				object result = new TDiskInfo(ALiteraDysku);
-				return result;
+				return new TDiskInfo(ALiteraDysku);
 			}
 		}
 	}

@@ -58,8 +58,7 @@ namespace DiskInfo {
 		[Browsable(true), DefaultValue('c')]
 		public char LiteraDysku {
 			get {
-				char result = FLiteraDysku;
-				return result;
+				return FLiteraDysku;
 			}
 			set {
 				SetLiteraDysku(value);
@@ -69,8 +68,7 @@ namespace DiskInfo {
 		[Browsable(true)]
 		public TDiskInfoStruct Informacje {
 			get {
-				TDiskInfoStruct result = FInformacje;
-				return result;
+				return FInformacje;
 			}
 		}
 

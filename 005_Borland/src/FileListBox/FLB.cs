@@ -373,8 +373,7 @@ namespace FileListBox
         {
             get
             {
-                string ret = sciezkaKatalogu;
-                return ret;
+                return sciezkaKatalogu;
             }
             set
             {
@@ -389,8 +388,7 @@ namespace FileListBox
         {
             get
             {
-                string ret = filtr;
-                return ret;
+                return filtr;
             }
             set
             {
@@ -405,8 +403,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijKatalogNadrzedny;
-                return ret;
+                return uwzglednijKatalogNadrzedny;
             }
             set
             {
@@ -421,8 +418,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijKatalogi;
-                return ret;
+                return uwzglednijKatalogi;
             }
             set
             {
@@ -437,8 +433,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijPliki;
-                return ret;
+                return uwzglednijPliki;
             }
             set
             {
@@ -453,8 +448,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijDyski;
-                return ret;
+                return uwzglednijDyski;
             }
             set
             {
@@ -469,8 +463,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = mozliweZmienianieKatalogow;
-                return ret;
+                return mozliweZmienianieKatalogow;
             }
             set
             {
@@ -486,8 +479,7 @@ namespace FileListBox
         {
             get
             {
-                string ret = getFileName();
-                return ret;
+                return getFileName();
             }
         }
 

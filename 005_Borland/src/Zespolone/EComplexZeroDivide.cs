@@ -32,18 +32,15 @@ namespace Zespolone
             /// </summary>
             public virtual System.Object __n44d8890f883820620ec58307 ( )
             {
-                System.Object Result = new global::Zespolone.EComplexZeroDivide();
-                return Result;
+                return new global::Zespolone.EComplexZeroDivide();
             }
             public virtual System.Object __n44d8890f883820620ec58307 ( string message )
             {
-                System.Object Result = new global::Zespolone.EComplexZeroDivide(message);
-                return Result;
+                return new global::Zespolone.EComplexZeroDivide(message);
             }
             public virtual System.Object __n44d8890f883820620ec58307 ( string message, System.Exception innerException )
             {
-                System.Object Result = new global::Zespolone.EComplexZeroDivide(message, innerException);
-                return Result;
+                return new global::Zespolone.EComplexZeroDivide(message, innerException);
             }
         }
         public EComplexZeroDivide()

@@ -41,23 +41,19 @@ namespace Zespolone
             /// </summary>
             public virtual System.Object __n44d8890f883820620ec58307 ( [System.Runtime.InteropServices.DefaultParameterValue(((double)(0)))] double AReal, [System.Runtime.InteropServices.DefaultParameterValue(((double)(0)))] double AImag )
             {
-                System.Object Result = new global::Zespolone.TComplex(AReal, AImag);
-                return Result;
+                return new global::Zespolone.TComplex(AReal, AImag);
             }
             public virtual System.Object __n44d8890f883820620ec58307 ( TComplex Pierwowzor )
             {
-                System.Object Result = new global::Zespolone.TComplex(Pierwowzor);
-                return Result;
+                return new global::Zespolone.TComplex(Pierwowzor);
             }
             public virtual System.Object __ne9bb24f849dd62ed0e22e398 ( [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue((d)0)] d I )
             {
-                System.Object Result = new global::Zespolone.TComplex(I);
-                return Result;
+                return new global::Zespolone.TComplex(I);
             }
             public virtual System.Object __n44d8890f883820620ec58307 ( )
             {
-                System.Object Result = new global::Zespolone.TComplex();
-                return Result;
+                return new global::Zespolone.TComplex();
             }
         }
         /// <summary>

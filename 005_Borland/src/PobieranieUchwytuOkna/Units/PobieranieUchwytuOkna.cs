@@ -43,8 +43,7 @@ namespace PobieranieUchwytuOkna.Units
             // Reset first so a process with no window yields zero, not the previous call's handle.
             uchwytSzukanegoOkna = 0;
             Borland.Vcl.Units.Windows.EnumWindows(new Borland.Vcl.TFNWndEnumProc(ZbadajOkno), identyfikatorSzukanegoProcesu);
-            int RetVal = uchwytSzukanegoOkna;
-            return RetVal;
+            return uchwytSzukanegoOkna;
         }
 
         public static void Inicjalizacja()
