@@ -726,7 +726,7 @@ namespace ColorProgressBar
 		internal void PositionChanged()
 		{
 			if (FOnPositionChanged != null) {
-				FOnPositionChanged((object)this);
+				FOnPositionChanged(this);
 			}
 		}
 
@@ -755,7 +755,7 @@ namespace ColorProgressBar
 		L = Width;
 		if (FOrientation == TProgressBarOrientation.pbVertical)
 			L = Height;
-		GetColorRes = (TColor)(TColor.clNone);
+		GetColorRes = TColor.clNone;
 		// Outside 0..L the result stays clNone. Inside, each channel is interpolated linearly with
 		// integer division. Example: red from 0 to 255 with L=150 at i=75 gives 0+75*255/150 =
 		// 127. A falling channel also works: from 255 to 0 it gives 255+75*(-255)/150 = 128.
@@ -891,10 +891,10 @@ namespace ColorProgressBar
 	        // Shadow on the left and top, highlight on the right and bottom, which makes the frame
 	        // look sunken.
 	        Canvas.MoveTo(0, Height - 1);
-	        Canvas.Pen.Color = (TColor)(TColor.clBtnShadow);
+	        Canvas.Pen.Color = TColor.clBtnShadow;
 	        Canvas.LineTo(0, 0);
 	        Canvas.LineTo(Width - 1, 0);
-	        Canvas.Pen.Color = (TColor)(TColor.clBtnHighlight);
+	        Canvas.Pen.Color = TColor.clBtnHighlight;
 	        Canvas.LineTo(Width - 1, Height - 1);
 	        Canvas.LineTo(0, Height - 1);
 			Max = Width;
@@ -961,8 +961,8 @@ namespace ColorProgressBar
 	    FSmooth = false;
 	    // Colours go through the setters and not straight into the fields, because the cached
 	    // channel bytes used by ObliczKolor must be filled as well.
-	    SetColorBegin((TColor)(TColor.clBlack));
-	    SetColorEnd((TColor)(TColor.clBlue));
+	    SetColorBegin(TColor.clBlack);
+	    SetColorEnd(TColor.clBlue);
 	} //constructor
 
 	static TColorProgressBar()
