@@ -45,8 +45,7 @@ namespace FileDetailsStringGrid
         internal string GetFilename()
         {
             string result = default(string);
-            TSearchRec[] __tempSet1 = FileInfoList;
-            if ((__tempSet1 != null ? __tempSet1.Length : 0) > Row - this.FixedRows)
+            if ((FileInfoList != null ? FileInfoList.Length : 0) > Row - this.FixedRows)
             {
                 result = SysUtils.ExpandFileName(FileInfoList[Row - this.FixedRows].Name);
             }
@@ -122,8 +121,7 @@ namespace FileDetailsStringGrid
             TSearchRec result = default(TSearchRec);
             if (ARow >= this.FixedRows && ARow < RowCount)
             {
-                TSearchRec[] __tempSet1 = FileInfoList;
-                if ((__tempSet1 != null ? __tempSet1.Length : 0) > ARow - this.FixedRows)
+                if ((FileInfoList != null ? FileInfoList.Length : 0) > ARow - this.FixedRows)
                 {
                     result = FileInfoList[ARow - this.FixedRows];
                 }

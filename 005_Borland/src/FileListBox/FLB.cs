@@ -213,10 +213,9 @@ namespace FileListBox
                 // The array is sorted in place so that array positions match list rows. Drives
                 // below keep the order from GetLogicalDrives.
                 System.Array.Sort(listaKatalogow);
-                string[] tempI_2 = listaKatalogow;
-                for (i = 0; i < ((tempI_2 == null) ? 0 : tempI_2.Length); i++)
+                for (i = 0; i < ((listaKatalogow == null) ? 0 : listaKatalogow.Length); i++)
                 {
-                    temp = tempI_2[i];
+                    temp = listaKatalogow[i];
                     ListBox1.Items.Add ("[" + Path.GetFileName(temp) + "]");
                 }
             }
@@ -233,20 +232,18 @@ namespace FileListBox
                     listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu); ;
                 }
                 System.Array.Sort(listaPlikow);
-                string[] tempI_3 = listaPlikow;
-                for (i = 0; i < ((tempI_3 == null) ? 0 : tempI_3.Length); i++)
+                for (i = 0; i < ((listaPlikow == null) ? 0 : listaPlikow.Length); i++)
                 {
-                    temp = tempI_3[i];
+                    temp = listaPlikow[i];
                     ListBox1.Items.Add(Path.GetFileName(temp));
                 }
             }
             if ((uwzglednijDyski))
             {
                 listaDyskow = System.IO.Directory.GetLogicalDrives(); ;
-                string[] tempI_4 = listaDyskow;
-                for (i = 0; i < ((tempI_4 == null) ? 0 : tempI_4.Length); i++)
+                for (i = 0; i < ((listaDyskow == null) ? 0 : listaDyskow.Length); i++)
                 {
-                    temp = tempI_4[i];
+                    temp = listaDyskow[i];
                     // Only the drive letter and colon are shown, so "C:\" appears as "<C:>".
                     // listaDyskow keeps the full root for navigation.
                     ListBox1.Items.Add(("<" + (temp.Substring(0, 2) + ">")));
