@@ -188,7 +188,7 @@ namespace FileListBox
             // constructor picks its starting folder.
             if ((System.String.CompareOrdinal(sciezkaKatalogu, null) == 0))
             {
-                sciezkaKatalogu = System.IO.Directory.GetCurrentDirectory(); ;
+                sciezkaKatalogu = System.IO.Directory.GetCurrentDirectory();
             }
             // No "[..]" row appears at a root. For "C:\" the path equals its own root, so the row
             // stays hidden even when DoubleDotVisible is true.
@@ -209,7 +209,7 @@ namespace FileListBox
                 {
                     ListBox1.Items.Add("[..]");
                 }
-                listaKatalogow = System.IO.Directory.GetDirectories(sciezkaKatalogu); ;
+                listaKatalogow = System.IO.Directory.GetDirectories(sciezkaKatalogu);
                 // The array is sorted in place so that array positions match list rows. Drives
                 // below keep the order from GetLogicalDrives.
                 System.Array.Sort(listaKatalogow);
@@ -225,11 +225,11 @@ namespace FileListBox
                 {
                     // A null filter lists every file; otherwise the mask, for example "*.txt",
                     // goes to Directory.GetFiles.
-                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu, filtr); ;
+                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu, filtr);
                 }
                 else
                 {
-                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu); ;
+                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu);
                 }
                 System.Array.Sort(listaPlikow);
                 for (i = 0; i < ((listaPlikow == null) ? 0 : listaPlikow.Length); i++)
@@ -240,7 +240,7 @@ namespace FileListBox
             }
             if ((uwzglednijDyski))
             {
-                listaDyskow = System.IO.Directory.GetLogicalDrives(); ;
+                listaDyskow = System.IO.Directory.GetLogicalDrives();
                 for (i = 0; i < ((listaDyskow == null) ? 0 : listaDyskow.Length); i++)
                 {
                     temp = listaDyskow[i];
