@@ -547,7 +547,7 @@ namespace FileListBox
                 // IncludeSubdirectories keeps its default of false.
                 wartownik.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName;
 
-                // Dodajemy ¿¹danie obs³ugi zdarzeñ.
+                // Dodajemy żądanie obsługi zdarzeń.
                 wartownik.Changed += new FileSystemEventHandler(PrzyZmianie);
                 wartownik.Created += new FileSystemEventHandler(PrzyZmianie);
                 wartownik.Deleted += new FileSystemEventHandler(PrzyZmianie);
