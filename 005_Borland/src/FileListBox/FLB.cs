@@ -56,7 +56,7 @@ namespace FileListBox
         private void ListBox1_DoubleClick(object sender, System.EventArgs e)
         {
 	        int indeks = 0;
-	        int liczbaPlikow = 0;
+	        int liczbaKatalogow = 0;
 	        string temp = null;
 
 	        if ((mozliweZmienianieKatalogow))
@@ -70,19 +70,19 @@ namespace FileListBox
                 // The list shows an optional "[..]" row, then directories, then files, then
                 // drives. The "[..]" row is present only when both the parent row and directories
                 // are shown, so the selected row is shifted by one before it indexes the arrays.
-                liczbaPlikow = 0;
+                liczbaKatalogow = 0;
                 if ((uwzglednijKatalogi))
                 {
-                    // Here liczbaPlikow holds the directory count and liczbaKatalogow holds
+                    // liczbaKatalogow holds the directory count and liczbaPlikow holds
                     // directories plus files. Example with "[..]", 3 directories and 2 files: row
                     // 0 gives indeks -1 (parent), rows 1-3 are directories 0-2, rows 4-5 are files
                     // 0-1, and row 6 is drive 0.
-                    liczbaPlikow = (listaKatalogow == null) ? 0 : listaKatalogow.Length;
+                    liczbaKatalogow = (listaKatalogow == null) ? 0 : listaKatalogow.Length;
                 }
-                int liczbaKatalogow = liczbaPlikow;
+                int liczbaPlikow = liczbaKatalogow;
                 if ((uwzglednijPliki))
                 {
-                    liczbaKatalogow += (listaPlikow == null) ? 0 : listaPlikow.Length;
+                    liczbaPlikow += (listaPlikow == null) ? 0 : listaPlikow.Length;
                 }
                 temp = null;
                 if (((indeks == -1) && (Przesuniecie == 1)))
@@ -91,15 +91,15 @@ namespace FileListBox
                     // "C:\a\b\.." becomes "C:\a".
                     temp = (sciezkaKatalogu + @"\..");
                 }
-                if (((indeks >= 0) && (indeks < liczbaPlikow)))
+                if (((indeks >= 0) && (indeks < liczbaKatalogow)))
                 {
                     temp = listaKatalogow[indeks];
                 }
-                if ((indeks >= liczbaKatalogow))
+                if ((indeks >= liczbaPlikow))
                 {
                     // Drive strings such as "C:\" also pass Directory.Exists, so double-clicking a
                     // drive opens its root.
-                    temp = listaDyskow[indeks - liczbaKatalogow];
+                    temp = listaDyskow[indeks - liczbaPlikow];
                 }
 
                 // A row whose folder no longer exists is ignored instead of opened.
@@ -128,9 +128,9 @@ namespace FileListBox
                 // The ranges are disjoint, so at most one of the directory and file branches acts.
                 // The counts were taken before the reload above, and because the ranges are
                 // disjoint, this branch never reads the new lists with the old counts.
-                if (((indeks >= liczbaPlikow) && (indeks < liczbaKatalogow)))
+                if (((indeks >= liczbaKatalogow) && (indeks < liczbaPlikow)))
                 {
-                    temp = listaPlikow[indeks - liczbaPlikow];
+                    temp = listaPlikow[indeks - liczbaKatalogow];
                 }
                 if (((System.String.CompareOrdinal(temp, null) != 0) && System.IO.File.Exists(temp)))
                 {
@@ -321,7 +321,7 @@ namespace FileListBox
                 {
                     Przesuniecie = 1;
                 }
-                // This uses the same row layout as ListBox1_DoubleClick, but here liczbaKatalogow
+                // This uses the same row layout as ListBox1_DoubleClick: liczbaKatalogow
                 // counts directories and liczbaPlikow counts directories plus files.
                 indeks = (this.ListBox1.SelectedIndex - Przesuniecie);
                 liczbaKatalogow = 0;
