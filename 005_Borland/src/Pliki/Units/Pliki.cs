@@ -89,8 +89,8 @@ namespace Pliki.Units
       /// </summary>
       public static void ZapelnijDrzewo(TTreeView drzewo, TTreeNode wezel, string katalog, bool czyDodawacPliki, bool czyPosortowac)
       {
-         bool JesteKat = default;
-         bool Pliki = default;
+         bool WlasciwyWpis = default;
+         bool JestKatalog = default;
          int DlKatalog = default;
          int I = default;
          TSearchRec SearchRec = default;
@@ -111,20 +111,20 @@ namespace Pliki.Units
          {
             do
             {
-               JesteKat = true;
-               Pliki = false;
-               // Attribute bit 16 marks a folder; despite the name, Pliki is true for folders.
+               WlasciwyWpis = true;
+               JestKatalog = false;
+               // Attribute bit 16 marks a folder.
                if ((SearchRec.Attr & 16) == 16)
                {
-                  Pliki = true;
+                  JestKatalog = true;
                }
                if (SearchRec.Name == "." || SearchRec.Name == "..")
                {
-                  JesteKat = false;
+                  WlasciwyWpis = false;
                }
-               if (JesteKat)
+               if (WlasciwyWpis)
                {
-                  if (Pliki)
+                  if (JestKatalog)
                   {
                      wezel2 = drzewo.Items.AddNode(null, wezel, SearchRec.Name, null, TNodeAttachMode.naAddChild);
                      ZapelnijDrzewo(drzewo, wezel2, string.Concat(katalog, "\\", SearchRec.Name), czyDodawacPliki, czyPosortowac);
