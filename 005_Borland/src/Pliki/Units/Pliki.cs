@@ -8,7 +8,8 @@ namespace Pliki.Units
     public sealed class Pliki
    {
       /// <summary>
-      /// A flag that starts false. Nothing in this file sets it later.
+      /// Starts false; ZapelnijDrzewoWatek clears it when it starts and sets it once the tree is
+      /// filled.
       /// </summary>
       public static bool ZapelnijDrzewoWatek_Zakonczony;
       static Pliki()
