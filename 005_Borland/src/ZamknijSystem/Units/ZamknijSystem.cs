@@ -11,7 +11,7 @@ namespace ZamknijSystem.Units
 			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Borland.Vcl.Units.Windows).TypeHandle);
 			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Borland.Vcl.Units.SysUtils).TypeHandle);
 			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Borland.Vcl.Units.Dialogs).TypeHandle);
-			finalization();
+			Inicjalizacja();
 		}
 		
 		/// <summary>
@@ -81,7 +81,7 @@ namespace ZamknijSystem.Units
 			return result;
 		}
 		
-		public static void finalization()
+		public static void Inicjalizacja()
 		{
 		}
 	}
