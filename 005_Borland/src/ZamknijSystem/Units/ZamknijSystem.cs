@@ -23,7 +23,7 @@ namespace ZamknijSystem.Units
 			int TokenHandle = 0;
 			_TOKEN_PRIVILEGES TokenPrivileges = new _TOKEN_PRIVILEGES();
 			TokenPrivileges.__Initialize__();
-			uint i = 0;
+			uint ReturnLength = 0;
 			// Logoff and the force flags alone need no shutdown privilege, so these skip the token
 			// work.
 			if (Action == Borland.Vcl.Units.Windows.EWX_LOGOFF
@@ -52,22 +52,22 @@ namespace ZamknijSystem.Units
 				TokenPrivileges.Privileges[0].Attributes = Borland.Vcl.Units.Windows.SE_PRIVILEGE_ENABLED;
 				// AdjustTokenPrivileges can return success without assigning the privilege, so
 				// success is judged by GetLastError right after it, not by the return value.
-				Borland.Vcl.Units.Windows.AdjustTokenPrivileges(TokenHandle, (Borland.Delphi.LongBool) 0, ref TokenPrivileges, 0U, IntPtr.Zero, ref i);
+				Borland.Vcl.Units.Windows.AdjustTokenPrivileges(TokenHandle, (Borland.Delphi.LongBool) 0, ref TokenPrivileges, 0U, IntPtr.Zero, ref ReturnLength);
 				if (Borland.Vcl.Units.Windows.GetLastError() != Borland.Vcl.Units.Windows.ERROR_SUCCESS)
 				{
 					Borland.Vcl.Units.Dialogs.ShowMessage("Przyznanie uprawnienia nie powiodlo sie.");
 				}
 				// The shutdown is attempted even if enabling the privilege failed; the message
 				// above is only a warning.
-				bool j = (int) Borland.Vcl.Units.Windows.ExitWindowsEx((uint) Action, 0U) != 0;
-				if (!j)
+				bool Zamknieto = (int) Borland.Vcl.Units.Windows.ExitWindowsEx((uint) Action, 0U) != 0;
+				if (!Zamknieto)
 				{
 					Borland.Vcl.Units.Dialogs.ShowMessage("Zamknięcie systemu nie jest możliwe - być może nie posiadasz odpowiednich uprawnień.");
 				}
 				// Attributes of zero removes the privilege again, so the token is left without it
 				// after the call whatever ExitWindowsEx returned.
 				TokenPrivileges.Privileges[0].Attributes = 0U;
-				Borland.Vcl.Units.Windows.AdjustTokenPrivileges(TokenHandle, (Borland.Delphi.LongBool) 0, ref TokenPrivileges, 0U, IntPtr.Zero, ref i);
+				Borland.Vcl.Units.Windows.AdjustTokenPrivileges(TokenHandle, (Borland.Delphi.LongBool) 0, ref TokenPrivileges, 0U, IntPtr.Zero, ref ReturnLength);
 				if (Borland.Vcl.Units.Windows.GetLastError() != Borland.Vcl.Units.Windows.ERROR_SUCCESS)
 				{
 					Borland.Vcl.Units.Dialogs.ShowMessage("Odebranie uprawnienia nie powiodlo sie.");
@@ -76,7 +76,7 @@ namespace ZamknijSystem.Units
 				Borland.Vcl.Units.Windows.CloseHandle(TokenHandle);
 				// The result reflects only ExitWindowsEx; privilege errors show a message but do
 				// not change it.
-				result = j;
+				result = Zamknieto;
 			}
 			return result;
 		}
