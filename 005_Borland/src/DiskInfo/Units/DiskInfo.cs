@@ -63,9 +63,9 @@ namespace DiskInfo.Units {
 
 			int win32api_call_result;
 
-			long calkowitaPrzestrzenUnused;
+			long dostepnaPrzestrzenUnused;
 
-			win32api_call_result = (int)(GetDiskFreeSpaceEx(driveletter, out calkowitaPrzestrzenUnused, out diskInfo.calkowitaPrzestrzen, out diskInfo.wolnaPrzestrzen));
+			win32api_call_result = (int)(GetDiskFreeSpaceEx(driveletter, out dostepnaPrzestrzenUnused, out diskInfo.calkowitaPrzestrzen, out diskInfo.wolnaPrzestrzen));
 			result = (win32api_call_result != 0);
 			diskInfo.zajetaPrzestrzen = diskInfo.calkowitaPrzestrzen - diskInfo.wolnaPrzestrzen;
 			if (result && (diskInfo.calkowitaPrzestrzen != 0)) {
