@@ -762,7 +762,7 @@ namespace ColorProgressBar
 		if ((i >= 0) & (i <= L))
 			GetColorRes = (TColor)(Windows.RGB((byte)(RedBegin + i * (RedEnd - RedBegin) / L), (byte)(GreenBegin + i * (GreenEnd - GreenBegin) / L), (byte)(BlueBegin + i * (BlueEnd - BlueBegin) / L)));
 		return GetColorRes;
-	} //fuction
+	} //function
 	
 	/// <summary>
 	/// This is the single point where range values are stored. Every setter routes through it, so
