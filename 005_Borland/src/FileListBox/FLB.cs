@@ -56,7 +56,7 @@ namespace FileListBox
         private void ListBox1_DoubleClick(object sender, System.EventArgs e)
         {
 	        int indeks = 0;
-	        int liczbaPlikow = 0;
+	        int liczbaKatalogow = 0;
 	        string temp = null;
 
 	        if ((mozliweZmienianieKatalogow))
@@ -70,19 +70,19 @@ namespace FileListBox
                 // The list shows an optional "[..]" row, then directories, then files, then
                 // drives. The "[..]" row is present only when both the parent row and directories
                 // are shown, so the selected row is shifted by one before it indexes the arrays.
-                liczbaPlikow = 0;
+                liczbaKatalogow = 0;
                 if ((uwzglednijKatalogi))
                 {
-                    // Here liczbaPlikow holds the directory count and liczbaKatalogow holds
+                    // liczbaKatalogow holds the directory count and liczbaPlikow holds
                     // directories plus files. Example with "[..]", 3 directories and 2 files: row
                     // 0 gives indeks -1 (parent), rows 1-3 are directories 0-2, rows 4-5 are files
                     // 0-1, and row 6 is drive 0.
-                    liczbaPlikow = (listaKatalogow == null) ? 0 : listaKatalogow.Length;
+                    liczbaKatalogow = (listaKatalogow == null) ? 0 : listaKatalogow.Length;
                 }
-                int liczbaKatalogow = liczbaPlikow;
+                int liczbaPlikow = liczbaKatalogow;
                 if ((uwzglednijPliki))
                 {
-                    liczbaKatalogow += (listaPlikow == null) ? 0 : listaPlikow.Length;
+                    liczbaPlikow += (listaPlikow == null) ? 0 : listaPlikow.Length;
                 }
                 temp = null;
                 if (((indeks == -1) && (Przesuniecie == 1)))
@@ -91,15 +91,15 @@ namespace FileListBox
                     // "C:\a\b\.." becomes "C:\a".
                     temp = (sciezkaKatalogu + @"\..");
                 }
-                if (((indeks >= 0) && (indeks < liczbaPlikow)))
+                if (((indeks >= 0) && (indeks < liczbaKatalogow)))
                 {
                     temp = listaKatalogow[indeks];
                 }
-                if ((indeks >= liczbaKatalogow))
+                if ((indeks >= liczbaPlikow))
                 {
                     // Drive strings such as "C:\" also pass Directory.Exists, so double-clicking a
                     // drive opens its root.
-                    temp = listaDyskow[indeks - liczbaKatalogow];
+                    temp = listaDyskow[indeks - liczbaPlikow];
                 }
 
                 // A row whose folder no longer exists is ignored instead of opened.
@@ -128,9 +128,9 @@ namespace FileListBox
                 // The ranges are disjoint, so at most one of the directory and file branches acts.
                 // The counts were taken before the reload above, and because the ranges are
                 // disjoint, this branch never reads the new lists with the old counts.
-                if (((indeks >= liczbaPlikow) && (indeks < liczbaKatalogow)))
+                if (((indeks >= liczbaKatalogow) && (indeks < liczbaPlikow)))
                 {
-                    temp = listaPlikow[indeks - liczbaPlikow];
+                    temp = listaPlikow[indeks - liczbaKatalogow];
                 }
                 if (((System.String.CompareOrdinal(temp, null) != 0) && System.IO.File.Exists(temp)))
                 {
@@ -188,7 +188,7 @@ namespace FileListBox
             // constructor picks its starting folder.
             if ((System.String.CompareOrdinal(sciezkaKatalogu, null) == 0))
             {
-                sciezkaKatalogu = System.IO.Directory.GetCurrentDirectory(); ;
+                sciezkaKatalogu = System.IO.Directory.GetCurrentDirectory();
             }
             // No "[..]" row appears at a root. For "C:\" the path equals its own root, so the row
             // stays hidden even when DoubleDotVisible is true.
@@ -209,14 +209,13 @@ namespace FileListBox
                 {
                     ListBox1.Items.Add("[..]");
                 }
-                listaKatalogow = System.IO.Directory.GetDirectories(sciezkaKatalogu); ;
+                listaKatalogow = System.IO.Directory.GetDirectories(sciezkaKatalogu);
                 // The array is sorted in place so that array positions match list rows. Drives
                 // below keep the order from GetLogicalDrives.
                 System.Array.Sort(listaKatalogow);
-                string[] tempI_2 = listaKatalogow;
-                for (i = 0; i < ((tempI_2 == null) ? 0 : tempI_2.Length); i++)
+                for (i = 0; i < ((listaKatalogow == null) ? 0 : listaKatalogow.Length); i++)
                 {
-                    temp = tempI_2[i];
+                    temp = listaKatalogow[i];
                     ListBox1.Items.Add ("[" + Path.GetFileName(temp) + "]");
                 }
             }
@@ -226,27 +225,25 @@ namespace FileListBox
                 {
                     // A null filter lists every file; otherwise the mask, for example "*.txt",
                     // goes to Directory.GetFiles.
-                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu, filtr); ;
+                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu, filtr);
                 }
                 else
                 {
-                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu); ;
+                    listaPlikow = System.IO.Directory.GetFiles(sciezkaKatalogu);
                 }
                 System.Array.Sort(listaPlikow);
-                string[] tempI_3 = listaPlikow;
-                for (i = 0; i < ((tempI_3 == null) ? 0 : tempI_3.Length); i++)
+                for (i = 0; i < ((listaPlikow == null) ? 0 : listaPlikow.Length); i++)
                 {
-                    temp = tempI_3[i];
+                    temp = listaPlikow[i];
                     ListBox1.Items.Add(Path.GetFileName(temp));
                 }
             }
             if ((uwzglednijDyski))
             {
-                listaDyskow = System.IO.Directory.GetLogicalDrives(); ;
-                string[] tempI_4 = listaDyskow;
-                for (i = 0; i < ((tempI_4 == null) ? 0 : tempI_4.Length); i++)
+                listaDyskow = System.IO.Directory.GetLogicalDrives();
+                for (i = 0; i < ((listaDyskow == null) ? 0 : listaDyskow.Length); i++)
                 {
-                    temp = tempI_4[i];
+                    temp = listaDyskow[i];
                     // Only the drive letter and colon are shown, so "C:\" appears as "<C:>".
                     // listaDyskow keeps the full root for navigation.
                     ListBox1.Items.Add(("<" + (temp.Substring(0, 2) + ">")));
@@ -324,7 +321,7 @@ namespace FileListBox
                 {
                     Przesuniecie = 1;
                 }
-                // This uses the same row layout as ListBox1_DoubleClick, but here liczbaKatalogow
+                // This uses the same row layout as ListBox1_DoubleClick: liczbaKatalogow
                 // counts directories and liczbaPlikow counts directories plus files.
                 indeks = (this.ListBox1.SelectedIndex - Przesuniecie);
                 liczbaKatalogow = 0;
@@ -373,8 +370,7 @@ namespace FileListBox
         {
             get
             {
-                string ret = sciezkaKatalogu;
-                return ret;
+                return sciezkaKatalogu;
             }
             set
             {
@@ -389,8 +385,7 @@ namespace FileListBox
         {
             get
             {
-                string ret = filtr;
-                return ret;
+                return filtr;
             }
             set
             {
@@ -405,8 +400,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijKatalogNadrzedny;
-                return ret;
+                return uwzglednijKatalogNadrzedny;
             }
             set
             {
@@ -421,8 +415,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijKatalogi;
-                return ret;
+                return uwzglednijKatalogi;
             }
             set
             {
@@ -437,8 +430,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijPliki;
-                return ret;
+                return uwzglednijPliki;
             }
             set
             {
@@ -453,8 +445,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = uwzglednijDyski;
-                return ret;
+                return uwzglednijDyski;
             }
             set
             {
@@ -469,8 +460,7 @@ namespace FileListBox
         {
             get
             {
-                bool ret = mozliweZmienianieKatalogow;
-                return ret;
+                return mozliweZmienianieKatalogow;
             }
             set
             {
@@ -486,8 +476,7 @@ namespace FileListBox
         {
             get
             {
-                string ret = getFileName();
-                return ret;
+                return getFileName();
             }
         }
 
@@ -558,7 +547,7 @@ namespace FileListBox
                 // IncludeSubdirectories keeps its default of false.
                 wartownik.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName;
 
-                // Dodajemy ¿¹danie obs³ugi zdarzeñ.
+                // Dodajemy żądanie obsługi zdarzeń.
                 wartownik.Changed += new FileSystemEventHandler(PrzyZmianie);
                 wartownik.Created += new FileSystemEventHandler(PrzyZmianie);
                 wartownik.Deleted += new FileSystemEventHandler(PrzyZmianie);

@@ -8,7 +8,8 @@ namespace Pliki.Units
     public sealed class Pliki
    {
       /// <summary>
-      /// A flag that starts false. Nothing in this file sets it later.
+      /// Starts false; ZapelnijDrzewoWatek clears it when it starts and sets it once the tree is
+      /// filled.
       /// </summary>
       public static bool ZapelnijDrzewoWatek_Zakonczony;
       static Pliki()
@@ -89,8 +90,8 @@ namespace Pliki.Units
       /// </summary>
       public static void ZapelnijDrzewo(TTreeView drzewo, TTreeNode wezel, string katalog, bool czyDodawacPliki, bool czyPosortowac)
       {
-         bool JesteKat = default;
-         bool Pliki = default;
+         bool WlasciwyWpis = default;
+         bool JestKatalog = default;
          int DlKatalog = default;
          int I = default;
          TSearchRec SearchRec = default;
@@ -111,20 +112,20 @@ namespace Pliki.Units
          {
             do
             {
-               JesteKat = true;
-               Pliki = false;
-               // Attribute bit 16 marks a folder; despite the name, Pliki is true for folders.
+               WlasciwyWpis = true;
+               JestKatalog = false;
+               // Attribute bit 16 marks a folder.
                if ((SearchRec.Attr & 16) == 16)
                {
-                  Pliki = true;
+                  JestKatalog = true;
                }
                if (SearchRec.Name == "." || SearchRec.Name == "..")
                {
-                  JesteKat = false;
+                  WlasciwyWpis = false;
                }
-               if (JesteKat)
+               if (WlasciwyWpis)
                {
-                  if (Pliki)
+                  if (JestKatalog)
                   {
                      wezel2 = drzewo.Items.AddNode(null, wezel, SearchRec.Name, null, TNodeAttachMode.naAddChild);
                      ZapelnijDrzewo(drzewo, wezel2, string.Concat(katalog, "\\", SearchRec.Name), czyDodawacPliki, czyPosortowac);
