@@ -8,9 +8,6 @@ using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 namespace WinForm
 {
-	/// <summary>
-	/// Declaring type TWinForm
-	/// </summary>
 	[Borland.Delphi.TUnitName("WinForm")]
 	public class TWinForm : System.Windows.Forms.Form
 	{
@@ -25,9 +22,6 @@ namespace WinForm
 			this.Name = "TWinForm";
 			this.Text = "DirectX.NET Przykład 4";
 		}
-		/// <summary>
-		/// Declaring type TWinForm.MetaTWinForm
-		/// </summary>
 		[ComVisible(false), CLSCompliant(false)]
 		public class MetaTWinForm : Borland.Delphi.a 
 		{
@@ -46,7 +40,6 @@ namespace WinForm
 			}
 			public virtual object CreateInstance()
 			{
-				// Setup local variables.
 				object Obj = null;
 				Obj = new TWinForm();
 				return Obj;
@@ -78,13 +71,8 @@ namespace WinForm
 			}
 			base.Dispose(Disposing);
 		}
-		/// <summary>
-		/// Implementing method TWinForm.InicjujGrafike
-		/// Documentation: <see langword="function" /> TWinForm.InicjujGrafike: System.Boolean;
-		/// </summary>
 		public bool InicjujGrafike()
 		{
-			// Setup local variables.
 			PresentParameters ap = default(PresentParameters);
 			bool InicjujGrafike = false;
 			try 
@@ -118,10 +106,6 @@ namespace WinForm
 			}
 			return InicjujGrafike;
 		}
-		/// <summary>
-		/// Implementing method TWinForm.Rysuj
-		/// Documentation: <see langword="procedure" /> TWinForm.Rysuj;
-		/// </summary>
 		public void Rysuj()
 		{
 			if (this.urzadzenie != null) 
@@ -139,13 +123,8 @@ namespace WinForm
 				this.urzadzenie.Present();
 			}
 		}
-		/// <summary>
-		/// Implementing method TWinForm.UtworzBuforWierzch
-		/// Documentation: <see langword="function" /> TWinForm.UtworzBuforWierzch(urzadzenie: Device): VertexBuffer;
-		/// </summary>
 		internal VertexBuffer UtworzBuforWierzch(ref Device urzadzenie)
 		{
-			// Setup local variables.
 			VertexBuffer UtworzBuforWierzch = null;
 			// Fixed-function pipeline: vertex format must match the buffer's format, or
 			// DrawPrimitives reads the stream wrongly.
@@ -158,13 +137,8 @@ namespace WinForm
 			UtworzBuforWierzch = BBuff;
 			return UtworzBuforWierzch;
 		}
-		/// <summary>
-		/// Implementing method TWinForm.WypelnijBuforWierzch
-		/// Documentation: <see langword="procedure" /> TWinForm.WypelnijBuforWierzch(bufor: VertexBuffer);
-		/// </summary>
 		internal void WypelnijBuforWierzch(ref VertexBuffer bufor)
 		{
-			// Setup local variables.
 			GraphicsStream ap = default(GraphicsStream);
 			// Pre-transformed screen-space quad covering the middle half of the client area. For
 			// 592x566: x from 148 to 444, y from 141.5 to 424.5. Texture coordinates run 0..1 over
@@ -184,13 +158,8 @@ namespace WinForm
 			ap.Write(v);
 			bufor.Unlock();
 		}
-		/// <summary>
-		/// Implementing method TWinForm.WczytajTeksture
-		/// Documentation: <see langword="function" /> TWinForm.WczytajTeksture(urzadzenie: Device): Texture;
-		/// </summary>
 		internal Texture WczytajTeksture(ref Device urzadzenie)
 		{
-			// Setup local variables.
 			Texture WczytajTeksture = null;
 			// Relative path, so the file is looked up in the process's current directory, not the
 			// executable's folder.

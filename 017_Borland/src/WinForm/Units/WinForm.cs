@@ -1,14 +1,7 @@
 namespace WinForm {
 	namespace Units {
-		/// <summary>
-		/// Declaring type WinForm.Units.WinForm
-		/// </summary>
 		public sealed class WinForm
 		{
-			/// <summary>
-			/// Implementing method WinForm.Units.WinForm.?unitctor
-			/// Documentation: <see langword="procedure" /> WinForm.Units.WinForm.?unitctor;
-			/// </summary>
 			static WinForm()
 			{
 				// The runtime unit's class constructor must run before this unit's own

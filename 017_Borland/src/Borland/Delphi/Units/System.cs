@@ -6,9 +6,6 @@ using System.Text;
 using System.Threading;
 namespace Borland.Delphi.Units
 {
-	/// <summary>
-	/// Declaring type System
-	/// </summary>
 	public sealed class System 
 	{
 		public static Encoding AnsiEncoding;
@@ -29,10 +26,6 @@ namespace Borland.Delphi.Units
 		internal static Hashtable MetaTypeMap;
 		internal static Hashtable MethodMaps;
 		internal static _FinalizeHandler OnProcessExit;
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.?unitctor
-		/// Documentation: <see langword="procedure" />  System.?unitctor;
-		/// </summary>
 		static System()
 		{
 			// Row 0 is common years and row 1 leap years; only February differs (28 vs 29).
@@ -44,19 +37,11 @@ namespace Borland.Delphi.Units
 			LastRandSeed = -1;
 			InitializeUnit();
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.ExceptObject
-		/// Documentation: <see langword="function" />  System.ExceptObject:  System.Object;
-		/// </summary>
 		public static object ExceptObject()
 		{
 			return CurrentExceptObject;
 		}
 
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.InitMetaTypeMap
-		/// Documentation: <see langword="procedure" />  System.InitMetaTypeMap;
-		/// </summary>
 		internal static void InitMetaTypeMap()
 		{
 			if (MetaTypeMap == null) 
@@ -64,13 +49,8 @@ namespace Borland.Delphi.Units
 				MetaTypeMap = new Hashtable();
 			}
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.MetaType
-		/// Documentation: <see langword="function" />  System.MetaType(ATypeHandle:  System.RuntimeTypeHandle):  System.MetaType;
-		/// </summary>
 		public static a MetaType(RuntimeTypeHandle ATypeHandle)
 		{
-			// Setup local variables.
 			Type MetaClass = null;
 			Type InstanceClass = null;
 			a Meta = null;
@@ -124,13 +104,8 @@ namespace Borland.Delphi.Units
 			}
 			return Meta;
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.MetaType
-		/// Documentation: <see langword="function" />  System.MetaType(Obj: System.Object):  System.MetaType;
-		/// </summary>
 		public static a MetaType(object Obj)
 		{
-			// Setup local variables.
 			a MetaType = null;
 			if (Obj == null) 
 			{
@@ -146,26 +121,16 @@ namespace Borland.Delphi.Units
 			}
 			return MetaType;
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.GetMessageID
-		/// Documentation: <see langword="function" />  System.GetMessageID(Obj: System.Object):  System.Integer;
-		/// </summary>
 		internal static int GetMessageID(object Obj)
 		{
-			// Setup local variables.
 			int GetMessageID = 0;
 			// Takes the first public field as the message ID and requires it to be an int. Throws
 			// if the object has no public fields.
 			GetMessageID = (int)(Obj.GetType().GetFields()[0].GetValue(Obj));
 			return GetMessageID;
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.Length
-		/// Documentation: <see langword="function" />  System.Length(Dest: [Borland.Delphi.In]  System.String):  System.Integer;
-		/// </summary>
 		public static int Length([In] string Dest)
 		{
-			// Setup local variables.
 			int ALength = 0;
 			// Null counts as length 0.
 			if (Dest != null) 
@@ -174,15 +139,8 @@ namespace Borland.Delphi.Units
 			}
 			return ALength;
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.CompareStr
-		/// Documentation: <see langword="function" />  System.CompareStr(
-		///  L: [Borland.Delphi.In]  System.String,  R: [Borland.Delphi.In]  System.String
-		/// ):  System.Integer;
-		/// </summary>
 		public static int CompareStr([In] string L, [In] string R)
 		{
-			// Setup local variables.
 			int I = 0;
 			// Ordinal comparison by UTF-16 code unit, with null treated as empty. For example,
 			// "ab" vs "abc" gives -1, and "b" vs "abc" gives 1.
@@ -227,10 +185,6 @@ namespace Borland.Delphi.Units
 			}
 			return CompareStr;
 		}
-		/// <summary>
-		/// Implementing method Borland.Delphi.System.?initializeunit?
-		/// Documentation: <see langword="procedure" />  System.?initializeunit?;
-		/// </summary>
 		public static void InitializeUnit()
 		{
 			DefaultInstance = new c();
