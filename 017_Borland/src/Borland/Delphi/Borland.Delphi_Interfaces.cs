@@ -14,13 +14,13 @@ namespace Borland.Delphi {
 	}
 
 	/// <summary>
-	/// Callback delegate for property Borland.Delphi.VCLFreeNotify
+	/// Callback delegate for the field System.VCLFreeNotify
 	/// </summary>
 	public delegate void TVCLFreeNotify(object AInstance);
 	/// <summary>
-	/// Callback delegate for property Borland.Delphi.VCLGetClassName
+	/// Callback delegate for the field System.VCLGetClassName
 	/// </summary>
 	public delegate string TVCLGetClassName(Type AType, string ASuggestedName);
-	/// <summary>A callback delegate that represents a class constructor.</summary>
+	/// <summary>The type of System.OnProcessExit.</summary>
 	public delegate void _FinalizeHandler();
 }
