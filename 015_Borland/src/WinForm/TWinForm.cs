@@ -340,8 +340,7 @@ namespace WinForm
 
             public virtual object CreateInstance()
             {
-                object instance = new TWinForm();
-                return instance;
+                return new TWinForm();
             }
         }
     }

@@ -40,9 +40,7 @@ namespace WinForm
 			}
 			public virtual object CreateInstance()
 			{
-				object Obj = null;
-				Obj = new TWinForm();
-				return Obj;
+				return new TWinForm();
 			}
 		}
 		static TWinForm()
@@ -125,7 +123,6 @@ namespace WinForm
 		}
 		internal VertexBuffer UtworzBuforWierzch(ref Device urzadzenie)
 		{
-			VertexBuffer UtworzBuforWierzch = null;
 			// Fixed-function pipeline: vertex format must match the buffer's format, or
 			// DrawPrimitives reads the stream wrongly.
 			urzadzenie.VertexFormat = CustomVertex.TransformedTextured.Format;
@@ -134,8 +131,7 @@ namespace WinForm
 			WypelnijBuforWierzch(ref BBuff);
 			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 			BBuff.Created += delegate { WypelnijBuforWierzch(ref BBuff); };
-			UtworzBuforWierzch = BBuff;
-			return UtworzBuforWierzch;
+			return BBuff;
 		}
 		internal void WypelnijBuforWierzch(ref VertexBuffer bufor)
 		{

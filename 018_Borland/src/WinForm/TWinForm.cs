@@ -124,7 +124,6 @@ namespace WinForm
 		
 		internal VertexBuffer UtworzBuforWierzch(ref Device urzadzenie)
 		{
-			VertexBuffer Result;
 			VertexBuffer bufor;
 			
 			urzadzenie.VertexFormat = VertexFormats.Diffuse | VertexFormats.Position;
@@ -135,9 +134,7 @@ namespace WinForm
 			// A device reset (a resize) hands the default-pool buffer back empty, so it is filled again.
 			bufor.Created += delegate { WypelnijBuforWierzch(ref bufor); };
 			
-			Result = bufor;
-			
-			return Result;
+			return bufor;
 		}
 		
 		
@@ -151,14 +148,11 @@ namespace WinForm
 			stream = bufor.Lock(0, 0, LockFlags.None);
 
 			//Wierzcholki
-			ref CustomVertex.PositionColored tempRef_vertices = ref vertices[0];
 			// Right-bottom, left-bottom, top. Culling is off, so the winding order does not
 			// matter.
-			tempRef_vertices = new CustomVertex.PositionColored((float) 1, - 0.5F,(float) 0, Color.Green.ToArgb());
-			ref CustomVertex.PositionColored tempRef_vertices2 = ref vertices[1];
-			tempRef_vertices2 = new CustomVertex.PositionColored(- 1, - 0.5F,(float) 0, Color.Red.ToArgb());
-			ref CustomVertex.PositionColored tempRef_vertices3 = ref vertices[2];
-			tempRef_vertices3 = new CustomVertex.PositionColored((float) 0, (float) 1,(float) 0, Color.Blue.ToArgb());
+			vertices[0] = new CustomVertex.PositionColored((float) 1, - 0.5F,(float) 0, Color.Green.ToArgb());
+			vertices[1] = new CustomVertex.PositionColored(- 1, - 0.5F,(float) 0, Color.Red.ToArgb());
+			vertices[2] = new CustomVertex.PositionColored((float) 0, (float) 1,(float) 0, Color.Blue.ToArgb());
 
 			stream.Write(vertices);
 			bufor.Unlock();
@@ -203,10 +197,7 @@ namespace WinForm
 			
 			public virtual object New()
 			{
-				object ret;
-				
-				ret = new TWinForm();
-				return ret;
+				return new TWinForm();
 			}
 		}
 	}

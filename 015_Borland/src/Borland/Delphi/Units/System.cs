@@ -34,8 +34,7 @@ namespace Borland.Delphi.Units
         // Methods
         static System()
         {
-            ushort[][] numArray1 = new ushort[2][] { new ushort[] { 0x1f, 0x1c, 0x1f, 30, 0x1f, 30, 0x1f, 0x1f, 30, 0x1f, 30, 0x1f }, new ushort[] { 0x1f, 0x1d, 0x1f, 30, 0x1f, 30, 0x1f, 0x1f, 30, 0x1f, 30, 0x1f } };
-            MonthDays = numArray1;
+            MonthDays = new ushort[2][] { new ushort[] { 0x1f, 0x1c, 0x1f, 30, 0x1f, 30, 0x1f, 0x1f, 30, 0x1f, 30, 0x1f }, new ushort[] { 0x1f, 0x1d, 0x1f, 30, 0x1f, 30, 0x1f, 0x1f, 30, 0x1f, 30, 0x1f } };
             RandSeed = 0;
             TraditionalClassNames = false;
             ProxySystemSupport = null;
@@ -115,8 +114,7 @@ namespace Borland.Delphi.Units
             // Takes the first public field as the message ID and expects it to be an int; a type
             // with no public fields throws.
             FieldInfo info = Obj.GetType().GetFields()[0];
-            int messageID = (int)info.GetValue(Obj);
-            return messageID;
+            return (int)info.GetValue(Obj);
         }
 
         public static int Length([In] string Dest)

@@ -123,11 +123,9 @@ namespace Borland.Delphi.Units
 		}
 		internal static int GetMessageID(object Obj)
 		{
-			int GetMessageID = 0;
 			// Takes the first public field as the message ID and requires it to be an int. Throws
 			// if the object has no public fields.
-			GetMessageID = (int)(Obj.GetType().GetFields()[0].GetValue(Obj));
-			return GetMessageID;
+			return (int)(Obj.GetType().GetFields()[0].GetValue(Obj));
 		}
 		public static int Length([In] string Dest)
 		{

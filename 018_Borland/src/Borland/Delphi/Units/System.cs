@@ -152,15 +152,12 @@ namespace Borland.Delphi.Units
 		
 		internal static int GetMessageID(Object Obj)
 		{
-			int Result;
 			FieldInfo w;
 			
 			// Unboxes the first public field as int. This throws when there is no public field or
 			// the value is not an int.
 			w = Obj.GetType().GetFields()[0];
-			Result = (int) w.GetValue(Obj);
-			
-			return Result;
+			return (int) w.GetValue(Obj);
 		}
 		
 		public static int Length_String([In] string Dest)
