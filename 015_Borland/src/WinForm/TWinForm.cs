@@ -28,7 +28,7 @@ namespace WinForm
         private void InitializeComponent()
         {
             base.AutoScaleBaseSize = new Size(5, 13);
-            base.ClientSize = new Size(0x250, 0x236);
+            base.ClientSize = new Size(592, 566);
             base.Name = "TWinForm";
             this.Text = "DirectX.NET Przykład 14";
             base.KeyUp += new KeyEventHandler(this.TWinForm_KeyUp);

@@ -34,7 +34,7 @@ namespace Borland.Delphi.Units
         // Methods
         static System()
         {
-            MonthDays = new ushort[2][] { new ushort[] { 0x1f, 0x1c, 0x1f, 30, 0x1f, 30, 0x1f, 0x1f, 30, 0x1f, 30, 0x1f }, new ushort[] { 0x1f, 0x1d, 0x1f, 30, 0x1f, 30, 0x1f, 0x1f, 30, 0x1f, 30, 0x1f } };
+            MonthDays = new ushort[2][] { new ushort[] { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 }, new ushort[] { 31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 } };
             RandSeed = 0;
             TraditionalClassNames = false;
             ProxySystemSupport = null;
