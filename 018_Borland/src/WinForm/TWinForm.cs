@@ -103,10 +103,10 @@ namespace WinForm
 		
 		public void Rysuj()
 		{
-			if ((object) (this.urzadzenie) != null)
+			if (this.urzadzenie != null)
 			{
 				//Czyścimy bufor docelowy przed rysowaniem (ze sceny wszystko wymazuje)
-				urzadzenie.Clear(ClearFlags.Target, Color.White, (float) 1, 0);
+				urzadzenie.Clear(ClearFlags.Target, Color.White, 1, 0);
 				//Zaczyna sceng
 				urzadzenie.BeginScene();
 				//Ustawia macierz
@@ -150,9 +150,9 @@ namespace WinForm
 			//Wierzcholki
 			// Right-bottom, left-bottom, top. Culling is off, so the winding order does not
 			// matter.
-			vertices[0] = new CustomVertex.PositionColored((float) 1, - 0.5F,(float) 0, Color.Green.ToArgb());
-			vertices[1] = new CustomVertex.PositionColored(- 1, - 0.5F,(float) 0, Color.Red.ToArgb());
-			vertices[2] = new CustomVertex.PositionColored((float) 0, (float) 1,(float) 0, Color.Blue.ToArgb());
+			vertices[0] = new CustomVertex.PositionColored(1, - 0.5F, 0, Color.Green.ToArgb());
+			vertices[1] = new CustomVertex.PositionColored(- 1, - 0.5F, 0, Color.Red.ToArgb());
+			vertices[2] = new CustomVertex.PositionColored(0, 1, 0, Color.Blue.ToArgb());
 
 			stream.Write(vertices);
 			bufor.Unlock();
@@ -169,10 +169,10 @@ namespace WinForm
 			urzadzenie.Transform.World = Matrix.RotationY((float) czas);
 			
 			//Ustawia macierz trasformacji View
-			urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3((float) 0, (float) 0, - 3), new Vector3((float) 0, (float) 0, (float) 0), new Vector3((float) 0, (float) 1, (float) 0));
+			urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3(0, 0, - 3), new Vector3(0, 0, 0), new Vector3(0, 1, 0));
 			
 			//Ustawia macierz Projection
-			urzadzenie.Transform.Projection = Matrix.PerspectiveFovLH(Geometry.DegreeToRadian((float) 60), (float) 1, (float) 1, (float) 100);
+			urzadzenie.Transform.Projection = Matrix.PerspectiveFovLH(Geometry.DegreeToRadian(60), 1, 1, 100);
 		}
 		
 		[System.Runtime.InteropServices.ComVisible(false)]

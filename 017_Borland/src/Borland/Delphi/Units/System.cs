@@ -59,7 +59,7 @@ namespace Borland.Delphi.Units
 			// to the base type's meta class, then to a plain a. Recursion stops at a type with no
 			// BaseType.
 			InitMetaTypeMap();
-			Meta = MetaTypeMap[(object)(ATypeHandle)] as a;
+			Meta = MetaTypeMap[ATypeHandle] as a;
 			if (Meta == null) 
 			{
 				InstanceClass = Type.GetTypeFromHandle(ATypeHandle);
@@ -100,7 +100,7 @@ namespace Borland.Delphi.Units
 				}
 				// Hashtable.Add throws on a duplicate key if two threads fill the same entry at
 				// once, since there is no locking.
-				MetaTypeMap.Add((object)(ATypeHandle), Meta);
+				MetaTypeMap.Add(ATypeHandle, Meta);
 			}
 			return Meta;
 		}

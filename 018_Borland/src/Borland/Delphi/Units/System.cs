@@ -66,7 +66,7 @@ namespace Borland.Delphi.Units
 			MonthDays = new ushort[2][]{ new ushort[12]{31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31}, new ushort[12]{31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31} };
 			RandSeed = 0;
 			TraditionalClassNames = false;
-			ProxySystemSupport = ((IProxySystemSupport) (null));
+			ProxySystemSupport = null;
 			LastRandSeed = - 1;
 			TSystem_Init();
 		}
