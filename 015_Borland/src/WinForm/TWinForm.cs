@@ -268,9 +268,9 @@ namespace WinForm
             // Rotation angles grow with elapsed milliseconds: one radian every 5 s of yaw and
             // every 3.12 s of pitch. For example, at TickCount 15600 this gives yaw 3.12 and pitch
             // 5.0.
-            double num = Environment.TickCount / 5000.0;
-            double num2 = Environment.TickCount / 3120.0;
-            this.urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float) num, (float) num2, 0f);
+            double katY = Environment.TickCount / 5000.0;
+            double katX = Environment.TickCount / 3120.0;
+            this.urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float) katY, (float) katX, 0f);
             this.urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3(0f, 0f, -25f), new Vector3(0f, 0f, 0f), new Vector3(0f, 1f, 0f));
             // Pi/4 field of view with aspect 1. Geometry nearer than 1 or farther than 50 units is
             // clipped; the camera sits 25 units from the origin.
