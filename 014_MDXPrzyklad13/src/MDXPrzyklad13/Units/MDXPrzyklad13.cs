@@ -35,8 +35,8 @@ namespace MDXPrzyklad13
             // Without Application.Run, this is the only message pump; without it the window never
             // closes and Created stays true forever.
             Application.DoEvents();
-          };
-        };
+          }
+        }
       }
     }
   }
