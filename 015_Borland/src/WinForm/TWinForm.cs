@@ -28,7 +28,7 @@ namespace WinForm
         private void InitializeComponent()
         {
             base.AutoScaleBaseSize = new Size(5, 13);
-            base.ClientSize = new Size(0x250, 0x236);
+            base.ClientSize = new Size(592, 566);
             base.Name = "TWinForm";
             this.Text = "DirectX.NET Przykład 14";
             base.KeyUp += new KeyEventHandler(this.TWinForm_KeyUp);
@@ -268,9 +268,9 @@ namespace WinForm
             // Rotation angles grow with elapsed milliseconds: one radian every 5 s of yaw and
             // every 3.12 s of pitch. For example, at TickCount 15600 this gives yaw 3.12 and pitch
             // 5.0.
-            double num = unchecked(Environment.TickCount) / 5000.0;
-            double num2 = unchecked(Environment.TickCount) / 3120.0;
-            this.urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float) num, (float) num2, 0f);
+            double katY = Environment.TickCount / 5000.0;
+            double katX = Environment.TickCount / 3120.0;
+            this.urzadzenie.Transform.World = Matrix.RotationYawPitchRoll((float) katY, (float) katX, 0f);
             this.urzadzenie.Transform.View = Matrix.LookAtLH(new Vector3(0f, 0f, -25f), new Vector3(0f, 0f, 0f), new Vector3(0f, 1f, 0f));
             // Pi/4 field of view with aspect 1. Geometry nearer than 1 or farther than 50 units is
             // clipped; the camera sits 25 units from the origin.
@@ -340,8 +340,7 @@ namespace WinForm
 
             public virtual object CreateInstance()
             {
-                object instance = new TWinForm();
-                return instance;
+                return new TWinForm();
             }
         }
     }

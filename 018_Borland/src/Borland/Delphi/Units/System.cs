@@ -66,7 +66,7 @@ namespace Borland.Delphi.Units
 			MonthDays = new ushort[2][]{ new ushort[12]{31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31}, new ushort[12]{31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31} };
 			RandSeed = 0;
 			TraditionalClassNames = false;
-			ProxySystemSupport = ((IProxySystemSupport) (null));
+			ProxySystemSupport = null;
 			LastRandSeed = - 1;
 			TSystem_Init();
 		}
@@ -152,15 +152,12 @@ namespace Borland.Delphi.Units
 		
 		internal static int GetMessageID(Object Obj)
 		{
-			int Result;
 			FieldInfo w;
 			
 			// Unboxes the first public field as int. This throws when there is no public field or
 			// the value is not an int.
 			w = Obj.GetType().GetFields()[0];
-			Result = (int) w.GetValue(Obj);
-			
-			return Result;
+			return (int) w.GetValue(Obj);
 		}
 		
 		public static int Length_String([In] string Dest)
