@@ -35,11 +35,11 @@ namespace Unit1
             }
             /// <summary>
             /// Forwards all three arguments unchanged to the matching TForm1 constructor; Dummy and
-            /// CreateMode are only passed through.
+            /// Marker are only passed through.
             /// </summary>
-            public override System.Object __n031d950c2947446590b0e203 ( System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(((int)(0)))] int Dummy, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue((global::Borland.Vcl.__n42ae3995bb5a27f8201ec102)0)] global::Borland.Vcl.__n42ae3995bb5a27f8201ec102 CreateMode )
+            public override System.Object __n031d950c2947446590b0e203 ( System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(((int)(0)))] int Dummy, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue((global::Borland.Vcl.__n42ae3995bb5a27f8201ec102)0)] global::Borland.Vcl.__n42ae3995bb5a27f8201ec102 Marker )
             {
-                System.Object Result = new global::Unit1.TForm1(AOwner, Dummy, CreateMode);
+                System.Object Result = new global::Unit1.TForm1(AOwner, Dummy, Marker);
                 return Result;
             }
         }

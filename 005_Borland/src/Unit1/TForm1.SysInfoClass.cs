@@ -39,8 +39,8 @@ namespace Unit1 {
 				return result;
 			}
 
-			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(__n42ae3995bb5a27f8201ec102))] __n42ae3995bb5a27f8201ec102 AYPos) {
-				object result = new TForm1(AOwner, Dummy, AYPos);
+			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(__n42ae3995bb5a27f8201ec102))] __n42ae3995bb5a27f8201ec102 Marker) {
+				object result = new TForm1(AOwner, Dummy, Marker);
 				return result;
 			}
 		}

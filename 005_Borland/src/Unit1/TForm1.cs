@@ -50,7 +50,7 @@ public partial class TForm1 : TForm
 	public TForm1(global::System.ComponentModel.Component AOwner) : base(AOwner)
 	{
 	}
-	public TForm1(global::System.ComponentModel.Component AOwner, int Dummy, __n42ae3995bb5a27f8201ec102 CreateMode) : base(AOwner, Dummy, CreateMode)
+	public TForm1(global::System.ComponentModel.Component AOwner, int Dummy, __n42ae3995bb5a27f8201ec102 Marker) : base(AOwner, Dummy, Marker)
 	{
 	}
 	public void Button6Click(object Sender)
