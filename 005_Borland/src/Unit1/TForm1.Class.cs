@@ -30,8 +30,7 @@ namespace Unit1
             }
             public override System.Object __n44d8890f883820620ec58307 ( System.ComponentModel.Component AOwner )
             {
-                System.Object Result = new global::Unit1.TForm1(AOwner);
-                return Result;
+                return new global::Unit1.TForm1(AOwner);
             }
             /// <summary>
             /// Forwards all three arguments unchanged to the matching TForm1 constructor; Dummy and
@@ -39,8 +38,7 @@ namespace Unit1
             /// </summary>
             public override System.Object __n031d950c2947446590b0e203 ( System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(((int)(0)))] int Dummy, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue((global::Borland.Vcl.__n42ae3995bb5a27f8201ec102)0)] global::Borland.Vcl.__n42ae3995bb5a27f8201ec102 Marker )
             {
-                System.Object Result = new global::Unit1.TForm1(AOwner, Dummy, Marker);
-                return Result;
+                return new global::Unit1.TForm1(AOwner, Dummy, Marker);
             }
         }
     }

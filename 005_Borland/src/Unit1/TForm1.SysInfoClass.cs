@@ -35,13 +35,11 @@ namespace Unit1 {
 			}
 
 			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
-				object result = new TForm1(AOwner);
-				return result;
+				return new TForm1(AOwner);
 			}
 
 			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(__n42ae3995bb5a27f8201ec102))] __n42ae3995bb5a27f8201ec102 Marker) {
-				object result = new TForm1(AOwner, Dummy, Marker);
-				return result;
+				return new TForm1(AOwner, Dummy, Marker);
 			}
 		}
 	}

@@ -50,11 +50,9 @@ namespace WinForm
             /// </summary>
             public static bool CzyIstniejeZapisDodajUsun(string nazwaKlucza)
             {
-                bool wynik;
                 TDodajUsunInfo p1 = new TDodajUsunInfo();
 
-                wynik = KonfigurujDodajUsun(nazwaKlucza, p1, 1);
-                return wynik;
+                return KonfigurujDodajUsun(nazwaKlucza, p1, 1);
             }
 
 

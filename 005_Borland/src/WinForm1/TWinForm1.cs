@@ -24,8 +24,7 @@ namespace WinForm1
 			public MetaTWinForm1() : 
 					base()
 			{
-				global::System.RuntimeTypeHandle typeHandle = typeof(TWinForm1).TypeHandle;
-				this.FInstanceTypeHandle = typeHandle;
+				this.FInstanceTypeHandle = typeof(TWinForm1).TypeHandle;
 			}
 
 			/// <summary>
@@ -37,8 +36,7 @@ namespace WinForm1
 			}
 
 			public virtual object CreateInstance() {
-				TWinForm1 result = new TWinForm1();
-				return result;
+				return new TWinForm1();
 			}
 		}
 		

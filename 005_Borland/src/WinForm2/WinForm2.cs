@@ -172,9 +172,7 @@ namespace WinForm2
       #region  Virtual Class Method  
       public virtual object __n44d8890f883820620ec58307()
       {
-        object result;
-        result = new TWinForm2();
-        return result;
+        return new TWinForm2();
       }
       #endregion  Virtual Class Method 
     }// p

@@ -52,20 +52,17 @@ namespace Borland.Delphi
       /// </summary>
       public virtual object Create()
       {
-        object obj2 = new EConvertError();
-        return obj2;
+        return new EConvertError();
       }
 
       public virtual object Create(string message)
       {
-        object obj2 = new EConvertError(message);
-        return obj2;
+        return new EConvertError(message);
       }
 
       public virtual object Create(string message, Exception innerException)
       {
-        object obj2 = new EConvertError(message, innerException);
-        return obj2;
+        return new EConvertError(message, innerException);
       }
     }
   }

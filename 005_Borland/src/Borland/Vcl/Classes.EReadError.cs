@@ -52,20 +52,17 @@ namespace Borland.Vcl
 			{
 				// The three overloads create EReadError by descriptor, matching the exception's
 				// three constructors.
-				object result = new Borland.Vcl.EReadError();
-				return result;
+				return new Borland.Vcl.EReadError();
 			}
 			
 			public override object __n44d8890f883820620ec58307(string message)
 			{
-				object result = new Borland.Vcl.EReadError(message);
-				return result;
+				return new Borland.Vcl.EReadError(message);
 			}
 			
 			public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
 			{
-				object result = new Borland.Vcl.EReadError(message, innerException);
-				return result;
+				return new Borland.Vcl.EReadError(message, innerException);
 			}
 		}
 	}

@@ -51,20 +51,17 @@ namespace Borland.Vcl
             /// </summary>
             public override object __n44d8890f883820620ec58307()
             {
-                object f = new global::Borland.Vcl.EInvalidImage();
-                return f;
+                return new global::Borland.Vcl.EInvalidImage();
             }
 
             public override object __n44d8890f883820620ec58307(string message)
             {
-                object f = new global::Borland.Vcl.EInvalidImage(message);
-                return f;
+                return new global::Borland.Vcl.EInvalidImage(message);
             }
 
             public override object __n44d8890f883820620ec58307(string message, global::System.Exception innerException)
             {
-                object f = new global::Borland.Vcl.EInvalidImage(message, innerException);
-                return f;
+                return new global::Borland.Vcl.EInvalidImage(message, innerException);
             }
         }
     }

@@ -126,8 +126,7 @@ namespace Borland.Delphi.Units
 		/// </summary>
 		internal static int GetMessageID(object Obj) {
 			FieldInfo[] fields = Obj.GetType().GetFields();
-			int result = (int)fields[0].GetValue(Obj);
-			return result;
+			return (int)fields[0].GetValue(Obj);
 		}
 		
 		public static int StringLength([In()] string Dest) {
