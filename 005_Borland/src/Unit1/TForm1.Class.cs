@@ -36,7 +36,7 @@ namespace Unit1
             /// Forwards all three arguments unchanged to the matching TForm1 constructor; Dummy and
             /// Marker are only passed through.
             /// </summary>
-            public override System.Object __n031d950c2947446590b0e203 ( System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(((int)(0)))] int Dummy, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue((global::Borland.Vcl.__n42ae3995bb5a27f8201ec102)0)] global::Borland.Vcl.__n42ae3995bb5a27f8201ec102 Marker )
+            public override System.Object __n031d950c2947446590b0e203 ( System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue((global::Borland.Vcl.__n42ae3995bb5a27f8201ec102)0)] global::Borland.Vcl.__n42ae3995bb5a27f8201ec102 Marker )
             {
                 return new global::Unit1.TForm1(AOwner, Dummy, Marker);
             }

@@ -103,7 +103,7 @@ namespace WinForm1
 			// Removes earlier results. A null node makes ZapelnijDrzewo build the root node from
 			// the typed path.
 			this.TreeView1.Nodes.Clear();
-			this.ZapelnijDrzewo(this.TreeView1, ((global::System.Windows.Forms.TreeNode)(null)), this.TextBox1.Text, true);
+			this.ZapelnijDrzewo(this.TreeView1, null, this.TextBox1.Text, true);
 		}
 		
 		private void TWinForm1_Load(object sender, global::System.EventArgs e) {
@@ -114,7 +114,7 @@ namespace WinForm1
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose(bool Disposing) {
-			if (Disposing && (object)this.components != null) 
+			if (Disposing && this.components != null) 
 			{
 				this.components.Dispose();
 			}
@@ -177,7 +177,7 @@ namespace WinForm1
 			catch (global::System.Exception ex) {
 				// A thrown object that is not an Exception arrives wrapped. The unwrapped object
 				// is exposed as CurrentException while the message is up, then reset to null.
-				object exceptionObject = (object)ex is global::System.Runtime.CompilerServices.RuntimeWrappedException ? (object)((global::System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : (object)ex;
+				object exceptionObject = ex is global::System.Runtime.CompilerServices.RuntimeWrappedException ? ((global::System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
 				Borland.Delphi.Units.System.CurrentException = exceptionObject;
 				if (wezel == null || wezel.Parent == null) {
 					drzewo.Nodes.Clear();

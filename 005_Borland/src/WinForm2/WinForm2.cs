@@ -87,8 +87,8 @@ namespace WinForm2
 
       lb = (ListBox)sender;
       // Recorded for any button, because the drop handler takes its entries from this list.
-      sourcelb = ((ListBox)((sender)));
-      if (((int)e.Button == (int)(System.Windows.Forms.MouseButtons.Left)))
+      sourcelb = (ListBox)sender;
+      if (e.Button == System.Windows.Forms.MouseButtons.Left)
       {
           // Returns NoMatches when the press falls below the last entry, so no drag starts there.
           index = lb.IndexFromPoint(e.X, e.Y);
@@ -114,7 +114,7 @@ namespace WinForm2
       int I;
       ListBox Source, Target;
 	
-      Target = (ListBox)((sender));
+      Target = (ListBox)sender;
       // Text dragged in from another program has no source list: the dropped text is added.
       if (sourcelb == null)
       {

@@ -53,7 +53,7 @@ namespace Borland.Delphi.Units
 		public static IProxySystemSupport ProxySystemSupport;
 		
 		internal static void InitMetaTypeMap() {
-			if ((object)Borland.Delphi.Units.System.MetaTypeMap == null) {
+			if (Borland.Delphi.Units.System.MetaTypeMap == null) {
 				Borland.Delphi.Units.System.MetaTypeMap = new global::System.Collections.Hashtable();
 			}
 		}
@@ -61,28 +61,28 @@ namespace Borland.Delphi.Units
 		public static Borland.Delphi.a GetMetaFromHandle(global::System.RuntimeTypeHandle ATypeHandle) {
 			Borland.Delphi.Units.System.InitMetaTypeMap();
 			global::System.Type type;
-			Borland.Delphi.a result = Borland.Delphi.Units.System.MetaTypeMap[(object)ATypeHandle] as Borland.Delphi.a;
-			if ((object)result == null) {
+			Borland.Delphi.a result = Borland.Delphi.Units.System.MetaTypeMap[ATypeHandle] as Borland.Delphi.a;
+			if (result == null) {
 				type = global::System.Type.GetTypeFromHandle(ATypeHandle);
 				global::System.Type t = type;
 				if (!t.IsSubclassOf(typeof(Borland.Delphi.a))) {
 					t = t.GetNestedType("@Meta" + t.Name, BindingFlags.Public | BindingFlags.NonPublic);
 				}
 
-				if ((object)t != null) {
+				if (t != null) {
 					FieldInfo instanceField = t.GetField("@Instance");
 					result = instanceField.GetValue(null) as Borland.Delphi.a;
 				}
 				else {
 					type = type.BaseType;
-					if ((object)type != null) {
+					if (type != null) {
 						// Recursion climbs base types until one resolves, and each level is cached
 						// on the way.
 						Borland.Delphi.a ametatype = Borland.Delphi.Units.System.GetMetaFromHandle(type.TypeHandle);
 						t = ametatype.GetType();
 						if (t.IsSubclassOf(typeof(Borland.Delphi.a))) {
 							ConstructorInfo constructor = t.GetConstructor(global::System.Type.EmptyTypes);
-							if ((object)constructor != null) {
+							if (constructor != null) {
 								result = constructor.Invoke(null) as Borland.Delphi.a;
 								result.SetInstanceType(ATypeHandle);
 							}
@@ -94,7 +94,7 @@ namespace Borland.Delphi.Units
 					}
 				}
 
-				Borland.Delphi.Units.System.MetaTypeMap.Add((object)ATypeHandle, (object)result);
+				Borland.Delphi.Units.System.MetaTypeMap.Add(ATypeHandle, result);
 			}
 
 			return result;
@@ -152,8 +152,8 @@ namespace Borland.Delphi.Units
 			while (i <= Len1 && i <= Len2) {
 				l = L[i - 1];
 				r = R[i - 1];
-				if ((int)l != (int)r) {
-					if ((int)l < (int)r) {
+				if (l != r) {
+					if (l < r) {
 						result = -1;
 					}
 					else {
@@ -180,7 +180,7 @@ namespace Borland.Delphi.Units
 		}
 		
 		public static void Initialize() {
-			Borland.Delphi.Units.System.DefaultHelper = (object)new Borland.Delphi.c();
+			Borland.Delphi.Units.System.DefaultHelper = new Borland.Delphi.c();
 			Borland.Delphi.Units.System.AnsiEncoding = global::System.Text.Encoding.Default;
 			// The thread running this class constructor is recorded as the main thread.
 			Borland.Delphi.Units.System.LMainThread = global::System.Threading.Thread.CurrentThread;
