@@ -50,9 +50,9 @@ namespace WinForm
             /// </summary>
             public static bool CzyIstniejeZapisDodajUsun(string nazwaKlucza)
             {
-                TDodajUsunInfo p1 = new TDodajUsunInfo();
+                TDodajUsunInfo pustyRekord = new TDodajUsunInfo();
 
-                return KonfigurujDodajUsun(nazwaKlucza, p1, 1);
+                return KonfigurujDodajUsun(nazwaKlucza, pustyRekord, 1);
             }
 
 
@@ -63,43 +63,43 @@ namespace WinForm
             /// </summary>
             public static bool KonfigurujDodajUsun(string nazwaKlucza, TDodajUsunInfo rekord, int czynnosc)
             {
-                bool ou = false;
+                bool wynik = false;
                 // The parent Uninstall key is opened read-only only to confirm it exists; if it is
                 // missing, every action returns false and nothing is created.
                 RegistryKey r = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall");
                 if (r != null)
                 {
-                    bool ow;
+                    bool istnieje;
                     string name = "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + nazwaKlucza;
                     r.Close();
                     // The entry is opened writable only to be changed; the check opens it read-only.
                     r = Registry.LocalMachine.OpenSubKey(name, czynnosc != 1);
                     if (r != null)
                     {
-                        ow = true;
+                        istnieje = true;
                     }
                     else
                     {
-                        ow = false;
+                        istnieje = false;
                     }
                     // Action codes: 1 checks for the entry, 2 creates it only if absent, 3 deletes
                     // it only if present; any other code returns false.
                     if (czynnosc == 1)
                     {
-                        ou = ow;
-                        if (ow)
+                        wynik = istnieje;
+                        if (istnieje)
                         {
                             r.Close();
                         }
                     }
-                    else if (ow)
+                    else if (istnieje)
                     {
                         switch (czynnosc)
                         {
                             case 2:
                                 // Creating over an existing entry is refused and reports false, so
                                 // existing values are never overwritten.
-                                ou = false;
+                                wynik = false;
                                 r.Close();
                                 break;
 
@@ -108,12 +108,12 @@ namespace WinForm
                                 // while the writable handle is still open, which is closed only
                                 // afterwards.
                                 Registry.LocalMachine.DeleteSubKey(name);
-                                ou = true;
+                                wynik = true;
                                 r.Close();
                                 break;
 
                             default:
-                                ou = false;
+                                wynik = false;
                                 r.Close();
                                 break;
                         }
@@ -243,7 +243,7 @@ namespace WinForm
                                 r.SetValue("Language", rekord.Language);
                             }
 
-                            ou = true;
+                            wynik = true;
                             r.Close();
                         }
                         else
@@ -254,7 +254,7 @@ namespace WinForm
                 }
                 // Stays false when the parent key is missing, on a failed check, or on a create or
                 // delete the entry's state does not allow.
-                return ou;
+                return wynik;
             }
         }
     }
