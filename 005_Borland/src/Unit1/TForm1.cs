@@ -71,7 +71,7 @@ public partial class TForm1 : TForm
 						ListowanieKatalogu();
 					}
 					catch (Exception E) {
-						Dialogs.ShowMessage((E).Message);
+						Dialogs.ShowMessage(E.Message);
 					}
 				}
 			}
@@ -87,7 +87,7 @@ public partial class TForm1 : TForm
 					ListowanieKatalogu();
 				}
 				catch (Exception E) {
-					Dialogs.ShowMessage((E).Message);
+					Dialogs.ShowMessage(E.Message);
 				}
 			}
 		}
@@ -110,7 +110,7 @@ public partial class TForm1 : TForm
 				Memo1.Lines.Add("Wysyłanie zakńczone ...");
 			}
 			catch (Exception E) {
-				Dialogs.ShowMessage((E).Message);
+				Dialogs.ShowMessage(E.Message);
 			}
 		}
 		if (IdFTP1.Connected()) {
@@ -167,7 +167,7 @@ public partial class TForm1 : TForm
 			Memo1.Lines.Add("Użytkownik=" + Edit2.Text);
 		}
 		catch (Exception E) {
-			Dialogs.ShowMessage((E).Message);
+			Dialogs.ShowMessage(E.Message);
 		}
 		if (IdFTP1.Connected()) {
 			ListowanieKatalogu();
