@@ -184,16 +184,16 @@ public partial class TForm1 : TForm
 		int j;
 		TStringList NaList = new TStringList();
 		IdFTP1.List(NaList,"",true);
-		int stop3 = NaList.Count - 1;
+		int stop = NaList.Count - 1;
 		j = 0;
-		if (stop3 >= j) {
-			// The bound is made exclusive: Count 3 gives stop3 2, then 3, so j runs 0 to 2; an
+		if (stop >= j) {
+			// The bound is made exclusive: Count 3 gives stop 2, then 3, so j runs 0 to 2; an
 			// empty listing skips the loop.
-			stop3++;
+			stop++;
 			do {
 				ListBox1.Items.Add(NaList.get_Strings(j));
 				j++;
-			} while (j != stop3);
+			} while (j != stop);
 		}
 		Edit4.Text = IdFTP1.RetrieveCurrentDir();
 	}
