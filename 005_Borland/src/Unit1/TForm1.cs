@@ -50,7 +50,7 @@ public partial class TForm1 : TForm
 	public TForm1(global::System.ComponentModel.Component AOwner) : base(AOwner)
 	{
 	}
-	public TForm1(global::System.ComponentModel.Component AOwner, int Dummy, __n42ae3995bb5a27f8201ec102 CreateMode) : base(AOwner, Dummy, CreateMode)
+	public TForm1(global::System.ComponentModel.Component AOwner, int Dummy, __n42ae3995bb5a27f8201ec102 Marker) : base(AOwner, Dummy, Marker)
 	{
 	}
 	public void Button6Click(object Sender)
@@ -71,7 +71,7 @@ public partial class TForm1 : TForm
 						ListowanieKatalogu();
 					}
 					catch (Exception E) {
-						Dialogs.ShowMessage((E).Message);
+						Dialogs.ShowMessage(E.Message);
 					}
 				}
 			}
@@ -87,7 +87,7 @@ public partial class TForm1 : TForm
 					ListowanieKatalogu();
 				}
 				catch (Exception E) {
-					Dialogs.ShowMessage((E).Message);
+					Dialogs.ShowMessage(E.Message);
 				}
 			}
 		}
@@ -110,7 +110,7 @@ public partial class TForm1 : TForm
 				Memo1.Lines.Add("Wysyłanie zakńczone ...");
 			}
 			catch (Exception E) {
-				Dialogs.ShowMessage((E).Message);
+				Dialogs.ShowMessage(E.Message);
 			}
 		}
 		if (IdFTP1.Connected()) {
@@ -167,7 +167,7 @@ public partial class TForm1 : TForm
 			Memo1.Lines.Add("Użytkownik=" + Edit2.Text);
 		}
 		catch (Exception E) {
-			Dialogs.ShowMessage((E).Message);
+			Dialogs.ShowMessage(E.Message);
 		}
 		if (IdFTP1.Connected()) {
 			ListowanieKatalogu();
@@ -184,16 +184,16 @@ public partial class TForm1 : TForm
 		int j;
 		TStringList NaList = new TStringList();
 		IdFTP1.List(NaList,"",true);
-		int stop3 = NaList.Count - 1;
+		int stop = NaList.Count - 1;
 		j = 0;
-		if (stop3 >= j) {
-			// The bound is made exclusive: Count 3 gives stop3 2, then 3, so j runs 0 to 2; an
+		if (stop >= j) {
+			// The bound is made exclusive: Count 3 gives stop 2, then 3, so j runs 0 to 2; an
 			// empty listing skips the loop.
-			stop3++;
+			stop++;
 			do {
 				ListBox1.Items.Add(NaList.get_Strings(j));
 				j++;
-			} while (j != stop3);
+			} while (j != stop);
 		}
 		Edit4.Text = IdFTP1.RetrieveCurrentDir();
 	}
