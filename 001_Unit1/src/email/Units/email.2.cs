@@ -1,6 +1,0 @@
-namespace email.Units
-{
-    public partial class email
-    {
-    }
-}
