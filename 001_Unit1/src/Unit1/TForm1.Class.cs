@@ -36,8 +36,7 @@ namespace Unit1
             /// </summary>
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
             {
-                object result = new TForm1(AOwner);
-                return result;
+                return new TForm1(AOwner);
             }
 
             /// <summary>
@@ -45,8 +44,7 @@ namespace Unit1
             /// </summary>
             public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValueAttribute(0)] int Dummy, [System.Runtime.InteropServices.InAttribute, System.Runtime.InteropServices.DefaultParameterValueAttribute((Borland.Vcl.__n42ae3995bb5a27f8201ec102)0)] Borland.Vcl.__n42ae3995bb5a27f8201ec102 i)
             {
-                object result = new TForm1(AOwner, Dummy, i);
-                return result;
+                return new TForm1(AOwner, Dummy, i);
             }
         }
     }

@@ -48,7 +48,7 @@ namespace Unit1
             IdMessage1.Recipients.EMailAddresses = Edit2.Text + "," + Edit3.Text;
             IdMessage1.Subject = Edit4.Text;
             IdMessage1.Body.Text = Memo1.Text;
-            int first = 0x0;
+            int first = 0;
             // With an empty list, last is -1, the guard below is false and no attachment is
             // created.
             int last = ListBox1.Items.Count - 1;
@@ -79,11 +79,10 @@ namespace Unit1
                 // Success lines are appended to the end of the log.
                 Memo2.Lines.Add("Wiadomość wysłano");
             }
-            catch (Exception caught)
+            catch (Exception ex)
             {
-                Exception ex = caught;
                 // Error lines are inserted at the top of the log instead of appended.
-                Memo2.Lines.Insert(0x0, "Błąd: " + ex.Message);
+                Memo2.Lines.Insert(0, "Błąd: " + ex.Message);
             }
 
             // A failed Connect may leave no session open, so Disconnect is called only when a
@@ -116,7 +115,7 @@ namespace Unit1
         /// Pass-through constructor used when a form is created through the CreateNew path.
         /// </summary>
         [Borland.Delphi.TIdentifier("CreateNew")]
-        public TForm1(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0x0)] int Dummy, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.DefaultParameterValue((__n42ae3995bb5a27f8201ec102)0x0)] __n42ae3995bb5a27f8201ec102 i)
+        public TForm1(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.DefaultParameterValue((__n42ae3995bb5a27f8201ec102)0)] __n42ae3995bb5a27f8201ec102 i)
             : base(AOwner, Dummy, i)
         {
         }
