@@ -115,8 +115,8 @@ namespace Unit1
         /// Pass-through constructor used when a form is created through the CreateNew path.
         /// </summary>
         [Borland.Delphi.TIdentifier("CreateNew")]
-        public TForm1(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.DefaultParameterValue((__n42ae3995bb5a27f8201ec102)0)] __n42ae3995bb5a27f8201ec102 i)
-            : base(AOwner, Dummy, i)
+        public TForm1(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.DefaultParameterValue((__n42ae3995bb5a27f8201ec102)0)] __n42ae3995bb5a27f8201ec102 Marker)
+            : base(AOwner, Dummy, Marker)
         {
         }
     }
