@@ -23,12 +23,10 @@ namespace email.Units
         {
             // Initialize must come before CreateForm.
             Forms.Application.Initialize();
-            TApplication application = Forms.Application;
-            var formClass = TForm1.TForm1Class.e;
             object form = Unit1.Units.Unit1.Form1;
             // CreateForm builds the form through the class reference and returns it through the
             // ref argument, which is why an object local is used and cast back afterwards.
-            application.CreateForm(formClass, ref form);
+            Forms.Application.CreateForm(TForm1.TForm1Class.e, ref form);
             Unit1.Units.Unit1.Form1 = form as TForm1;
             Forms.Application.Run();
         }
