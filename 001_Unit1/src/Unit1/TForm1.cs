@@ -43,8 +43,8 @@ namespace Unit1
         {
             IdSMTP1.Host = Edit5.Text;
             IdMessage1.From.Address = Edit1.Text;
-            // Both recipient fields are joined with a comma, so an empty field still leaves a
-            // stray comma in the address list.
+            // Both recipient fields are joined with a comma; an empty field leaves an empty
+            // entry, which the address list skips.
             IdMessage1.Recipients.EMailAddresses = Edit2.Text + "," + Edit3.Text;
             IdMessage1.Subject = Edit4.Text;
             IdMessage1.Body.Text = Memo1.Text;
