@@ -27,14 +27,12 @@ namespace Unit1
 
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
             {
-                object result = new TForm1(AOwner);
-                return result;
+                return new TForm1(AOwner);
             }
 
             public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.DefaultParameterValue(default(__n42ae3995bb5a27f8201ec102))] __n42ae3995bb5a27f8201ec102 Options)
             {
-                object result = new TForm1(AOwner, Dummy, Options);
-                return result;
+                return new TForm1(AOwner, Dummy, Options);
             }
         }
     }

@@ -25,12 +25,10 @@ namespace http.Units
         {
             // Must come before CreateForm so the application object exists for the form.
             Forms.Application.Initialize();
-            TApplication application = Forms.Application;
-            TForm1.FormFactory formFactory = TForm1.FormFactory.Instance;
             object form = Unit1.Units.Unit1.Form1;
             // CreateForm builds the form through the factory and stores it in form; the first form
             // created becomes the main form.
-            application.CreateForm(formFactory, ref form);
+            Forms.Application.CreateForm(TForm1.FormFactory.Instance, ref form);
             Unit1.Units.Unit1.Form1 = form as TForm1;
             // Blocks in the message loop until the main form closes.
             Forms.Application.Run();
