@@ -20,8 +20,8 @@ namespace Unit1 {
         public Borland.Vcl.TLabel Label2 = default(Borland.Vcl.TLabel);
         public void Button2Click(object Sender) {
             // Only disconnects when connected, so a second click logs nothing.
-            if (((IdTCPConnection.TIdTCPConnection)(IdTCPClient1)).Connected()) {
-                ((IdTCPConnection.TIdTCPConnection)(IdTCPClient1)).Disconnect();
+            if (IdTCPClient1.Connected()) {
+                IdTCPClient1.Disconnect();
                 // Host is read after Disconnect and still holds the value Button1Click assigned.
                 Memo1.Lines.Add("- Rozlaczono z " + IdTCPClient1.Host);
             }
@@ -35,7 +35,7 @@ namespace Unit1 {
                 // StrToInt throws on text such as "abc" or an empty box, so Connect is skipped,
                 // but Host has already been overwritten.
                 IdTCPClient1.Port = Borland.Vcl.Units.SysUtils.StrToInt(Edit2.Text);
-                ((IdTCPClient.TIdTCPClientCustom)(IdTCPClient1)).Connect();
+                IdTCPClient1.Connect();
                 // Reached only when Connect returned without throwing.
                 Memo1.Lines.Add("- Ustanowiono połączenie z " + IdTCPClient1.Host);
             }
