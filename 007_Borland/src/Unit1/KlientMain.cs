@@ -39,12 +39,11 @@ namespace Unit1 {
                 // Reached only when Connect returned without throwing.
                 Memo1.Lines.Add("- Ustanowiono połączenie z " + IdTCPClient1.Host);
             }
-            catch (System.Exception caught) {
+            catch (System.Exception E) {
                 
                 // Holds the caught exception only while it is logged, and is cleared to null
                 // afterwards.
-                Borland.Delphi.Units.System.CurrentException = caught;
-                System.Exception E = caught;
+                Borland.Delphi.Units.System.CurrentException = E;
                 Memo1.Lines.Add("!!! " + E.Message);
                 Borland.Delphi.Units.System.CurrentException = null;
             }
