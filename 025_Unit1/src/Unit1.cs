@@ -107,9 +107,7 @@ namespace Unit1
             /// </summary>
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
             {
-                object result;
-                result = new TForm1(AOwner);
-                return result;
+                return new TForm1(AOwner);
             }
 
             /// <summary>
@@ -117,9 +115,7 @@ namespace Unit1
             /// </summary>
             public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode i)
             {
-                object result;
-                result = new TForm1(AOwner, Dummy, i);
-                return result;
+                return new TForm1(AOwner, Dummy, i);
             }
 
         }
@@ -215,12 +211,10 @@ namespace Serwer.Units
         {
             // Must come before CreateForm.
             Forms.Application.Initialize();
-            TApplication application = Forms.Application;
-            global::Unit1.TForm1.TForm1Class formClass = global::Unit1.TForm1.TForm1Class.Instance;
             object form = global::Unit1.Units.Unit1.Form1;
             // The first form created here becomes the main form; its reference comes back through
             // form.
-            application.CreateForm(formClass, ref form);
+            Forms.Application.CreateForm(global::Unit1.TForm1.TForm1Class.Instance, ref form);
             // as yields null if the created object is not a TForm1.
             global::Unit1.Units.Unit1.Form1 = form as global::Unit1.TForm1;
             // Blocks until the main form closes.
