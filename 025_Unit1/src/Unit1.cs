@@ -80,7 +80,7 @@ namespace Unit1
         }
 
         [TIdentifier("CreateNew")]
-        public TForm1(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode i) : base(AOwner, Dummy, i)
+        public TForm1(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode Marker) : base(AOwner, Dummy, Marker)
         {
         }
 
@@ -113,9 +113,9 @@ namespace Unit1
             /// <summary>
             /// Creates the form through the CreateNew constructor.
             /// </summary>
-            public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode i)
+            public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode Marker)
             {
-                return new TForm1(AOwner, Dummy, i);
+                return new TForm1(AOwner, Dummy, Marker);
             }
 
         }
