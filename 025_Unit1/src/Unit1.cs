@@ -131,9 +131,9 @@ namespace Borland.Vcl.Units
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Types).TypeHandle);
-            __UnitInitialize__();
+            Initialize();
         }
-        internal static void __UnitInitialize__()
+        internal static void Initialize()
         {
         }
     }
@@ -151,7 +151,7 @@ namespace Unit1.Units
         public static TForm1 Form1;
 
         /// <summary>
-        /// Runs each listed unit's class constructor in this order before loading resources;
+        /// Runs each listed unit's class constructor in this order before Initialize runs;
         /// RunClassConstructor runs a given constructor at most once.
         /// </summary>
         static Unit1()
@@ -174,9 +174,9 @@ namespace Unit1.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IdSocketHandle.Units.IdSocketHandle).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IdTCPConnection.Units.IdTCPConnection).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IdIOHandlerSocket.Units.IdIOHandlerSocket).TypeHandle);
-            __LoadResources__();
+            Initialize();
         }
-        public static void __LoadResources__()
+        public static void Initialize()
         {
         }
     }
