@@ -80,7 +80,7 @@ namespace Unit1
         }
 
         [TIdentifier("CreateNew")]
-        public TForm1(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode i) : base(AOwner, Dummy, i)
+        public TForm1(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode Marker) : base(AOwner, Dummy, Marker)
         {
         }
 
@@ -107,19 +107,15 @@ namespace Unit1
             /// </summary>
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
             {
-                object result;
-                result = new TForm1(AOwner);
-                return result;
+                return new TForm1(AOwner);
             }
 
             /// <summary>
             /// Creates the form through the CreateNew constructor.
             /// </summary>
-            public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode i)
+            public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In][DefaultParameterValue(TCreateMode.cmNormal)] TCreateMode Marker)
             {
-                object result;
-                result = new TForm1(AOwner, Dummy, i);
-                return result;
+                return new TForm1(AOwner, Dummy, Marker);
             }
 
         }
@@ -135,9 +131,9 @@ namespace Borland.Vcl.Units
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Types).TypeHandle);
-            __UnitInitialize__();
+            Initialize();
         }
-        internal static void __UnitInitialize__()
+        internal static void Initialize()
         {
         }
     }
@@ -155,7 +151,7 @@ namespace Unit1.Units
         public static TForm1 Form1;
 
         /// <summary>
-        /// Runs each listed unit's class constructor in this order before loading resources;
+        /// Runs each listed unit's class constructor in this order before Initialize runs;
         /// RunClassConstructor runs a given constructor at most once.
         /// </summary>
         static Unit1()
@@ -178,9 +174,9 @@ namespace Unit1.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IdSocketHandle.Units.IdSocketHandle).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IdTCPConnection.Units.IdTCPConnection).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IdIOHandlerSocket.Units.IdIOHandlerSocket).TypeHandle);
-            __LoadResources__();
+            Initialize();
         }
-        public static void __LoadResources__()
+        public static void Initialize()
         {
         }
     }
@@ -215,12 +211,10 @@ namespace Serwer.Units
         {
             // Must come before CreateForm.
             Forms.Application.Initialize();
-            TApplication application = Forms.Application;
-            global::Unit1.TForm1.TForm1Class formClass = global::Unit1.TForm1.TForm1Class.Instance;
             object form = global::Unit1.Units.Unit1.Form1;
             // The first form created here becomes the main form; its reference comes back through
             // form.
-            application.CreateForm(formClass, ref form);
+            Forms.Application.CreateForm(global::Unit1.TForm1.TForm1Class.Instance, ref form);
             // as yields null if the created object is not a TForm1.
             global::Unit1.Units.Unit1.Form1 = form as global::Unit1.TForm1;
             // Blocks until the main form closes.
