@@ -180,7 +180,7 @@ namespace WinForm
         /// </summary>
         internal void UtworzSiatke(string sciezka)
         {
-            int num2;
+            int ostatni;
             ExtendedMaterial[] materialArray;
             this.siatka = Mesh.FromFile(sciezka, MeshFlags.IbSystemMem | MeshFlags.VbManaged, this.urzadzenie, out materialArray);
             if (this.tekstury != null)
@@ -191,10 +191,10 @@ namespace WinForm
             Array.Resize(ref this.tekstury, liczba);
             Array.Resize(ref this.materialy, liczba);
             int index = 0;
-            int num3 = num2 = (((materialArray == null) ? 0 : materialArray.Length) - 1);
-            if (num2 >= index)
+            int koniec = ostatni = (((materialArray == null) ? 0 : materialArray.Length) - 1);
+            if (ostatni >= index)
             {
-                num3++;
+                koniec++;
                 do
                 {
                     // A null or empty TextureFilename compares equal to null in CompareStrings, so subsets
@@ -210,7 +210,7 @@ namespace WinForm
                     this.materialy[index].Ambient = this.materialy[index].Diffuse;
                     index++;
                 }
-                while (index != num3);
+                while (index != koniec);
             }
         }
 
@@ -220,23 +220,23 @@ namespace WinForm
         /// </summary>
         internal void RysujSiatke()
         {
-            int num2;
-            int num = 0;
-            int num3 = num2 = (((this.materialy == null) ? 0 : this.materialy.Length) - 1);
-            if (num2 >= num)
+            int ostatni;
+            int index = 0;
+            int koniec = ostatni = (((this.materialy == null) ? 0 : this.materialy.Length) - 1);
+            if (ostatni >= index)
             {
-                num3++;
+                koniec++;
                 do
                 {
-                    if (this.tekstury[num] != null)
+                    if (this.tekstury[index] != null)
                     {
-                        this.urzadzenie.SetTexture(0, this.tekstury[num]);
+                        this.urzadzenie.SetTexture(0, this.tekstury[index]);
                     }
-                    this.urzadzenie.Material = this.materialy[num];
-                    this.siatka.DrawSubset(num);
-                    num++;
+                    this.urzadzenie.Material = this.materialy[index];
+                    this.siatka.DrawSubset(index);
+                    index++;
                 }
-                while (num != num3);
+                while (index != koniec);
             }
         }
 
@@ -244,21 +244,21 @@ namespace WinForm
         {
             if (this.tekstury != null)
             {
-                int num2;
-                int num = 0;
-                int num3 = num2 = (((this.tekstury == null) ? 0 : this.tekstury.Length) - 1);
-                if (num2 >= num)
+                int ostatni;
+                int index = 0;
+                int koniec = ostatni = (((this.tekstury == null) ? 0 : this.tekstury.Length) - 1);
+                if (ostatni >= index)
                 {
-                    num3++;
+                    koniec++;
                     do
                     {
-                        if (this.tekstury[num] != null)
+                        if (this.tekstury[index] != null)
                         {
-                            this.tekstury[num].Dispose();
+                            this.tekstury[index].Dispose();
                         }
-                        num++;
+                        index++;
                     }
-                    while (num != num3);
+                    while (index != koniec);
                 }
             }
         }
