@@ -132,7 +132,7 @@ public partial class TFileListBox : UserControl {
     this.OnMouseMove(e);
   }
   private void PobierzZawartoscKatalogu() {
-    int e, f, g;
+    int indeks, ostatni, ostatniDysk;
     if (string.IsNullOrEmpty(sciezkaKatalogu)) {
       sciezkaKatalogu = Directory.GetCurrentDirectory();
     }
@@ -149,12 +149,12 @@ public partial class TFileListBox : UserControl {
       // Arrays are sorted before display because row positions must match array positions for the
       // index arithmetic in the double-click and FileName code.
       Array.Sort(listaKatalogow);
-      e = 0;
-      f = (listaKatalogow != null ? listaKatalogow.Length : 0) - 1;
-      if (f >= e) {
+      indeks = 0;
+      ostatni = (listaKatalogow != null ? listaKatalogow.Length : 0) - 1;
+      if (ostatni >= indeks) {
         do {
-          ListBox1.Items.Add("["+Path.GetFileName(listaKatalogow[e])+"]");
-        } while (e++ != f);
+          ListBox1.Items.Add("["+Path.GetFileName(listaKatalogow[indeks])+"]");
+        } while (indeks++ != ostatni);
       }
     }
     if (uwzglednijPliki) {
@@ -164,24 +164,24 @@ public partial class TFileListBox : UserControl {
         listaPlikow = Directory.GetFiles(sciezkaKatalogu);
       }
       Array.Sort(listaPlikow);
-      e = 0;
-      f = (listaPlikow != null ? listaPlikow.Length : 0) - 1;
-      if (f >= e) {
+      indeks = 0;
+      ostatni = (listaPlikow != null ? listaPlikow.Length : 0) - 1;
+      if (ostatni >= indeks) {
         do {
-          ListBox1.Items.Add(Path.GetFileName(listaPlikow[e]));
-        } while (e++ != f);
+          ListBox1.Items.Add(Path.GetFileName(listaPlikow[indeks]));
+        } while (indeks++ != ostatni);
       }
     }
     if (uwzglednijDyski) {
       listaDyskow = Directory.GetLogicalDrives();
-      e = 0;
-      g = (listaDyskow != null ? listaDyskow.Length : 0) - 1;
-      if (g >= e) {
+      indeks = 0;
+      ostatniDysk = (listaDyskow != null ? listaDyskow.Length : 0) - 1;
+      if (ostatniDysk >= indeks) {
         do {
           // Drive strings are shown without their trailing backslash, "C:\\" as "C:" (a mount point
           // such as "/" as it is).
-          ListBox1.Items.Add("<"+listaDyskow[e].TrimEnd('\\')+">");
-        } while (e++ != g);
+          ListBox1.Items.Add("<"+listaDyskow[indeks].TrimEnd('\\')+">");
+        } while (indeks++ != ostatniDysk);
       }
     }
   }
